@@ -1,0 +1,332 @@
+using Expressive;
+using Expressive.Exceptions;
+using Lornebex.Models;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+
+namespace Lornebex.BusinessLogic.StatementProcessors
+{
+    /// <summary>
+    /// Builds an Expressive expression string from the statement's items in order, then evaluates
+    /// it to true, false, null (NullResult) or an error text (ErrorType and ErrorDescrption).
+    /// </summary>
+    public class LogicStatementProcessor : CommonStatementProcessor<bool>
+    {
+        public LogicStatementProcessor(IEnumerable<QuestionExtendedModel> questions,
+                                       IEnumerable<ListItemModel> listItems,
+                                       IEnumerable<QuestionDataExtendedModel> questionDatas,
+                                       FormExtendedModel form,
+                                       VisitExtendedModel visit,
+                                       CenterModel center)
+            : base(questions, listItems, questionDatas, form, visit, null, center)
+        { }
+
+        public LogicStatementProcessor(IEnumerable<QuestionExtendedModel> questions,
+                                       IEnumerable<ListItemModel> listItems,
+                                       IEnumerable<QuestionDataExtendedModel> questionDatas,
+                                       FormExtendedModel form,
+                                       VisitExtendedModel visit,
+                                       IEnumerable<FormDataExtendedModel> subjectFormsData,
+                                       CenterModel center)
+           : base(questions, listItems, questionDatas, form, visit, subjectFormsData, center) { }
+
+        public override void Execute(ref StatementContainerModel<bool> statement)
+        {
+            StringBuilder bSQL = new StringBuilder();
+
+            var statementItems = statement.Items;
+            for (int index = 0; index < statementItems.Count(); index++)
+            {
+                var item = statement.Items[index];
+
+                switch (item.Type)
+                {
+                    // return correct item values
+                    case StatementItemType.Null:
+                        // if nullable value is set then add " null" 
+                        bSQL.Append(" null");
+                        break;
+                    // return value as is for brackets
+                    case StatementItemType.Bracket:
+                        bSQL.Append(" " + item.Value);
+                        break;
+                    case StatementItemType.QuestionValue:
+                        // add question item data
+
+                        if (item.Question == null)
+                        {
+                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorDescrption = "No question found in item.";
+                            return;
+                        }
+
+                        // A missing answer is not an error. It makes this part of the expression
+                        // null, so the final result can become NullResult.
+                        if (item.Question.Data == null || item.Question.Data.f_value == null)
+                        {
+                            // there is no data, check if next operation is "IN" and add temporary "-1", 
+                            // it will be changed to correct list item later
+                            if (index + 1 < statementItems.Count())
+                            {
+                                var nextItem = statement.Items[index + 1];
+                                if (nextItem.Type == StatementItemType.Operator && 
+                                    (nextItem.Value == "⊂" || nextItem.Value == "!⊂"))
+                                {
+                                    // The "<list>" placeholder sits inside the parentheses, so the
+                                    // list value that follows the operator can be swapped in
+                                    // later; with no answer, -1 stands for the missing value.
+                                    bSQL.Append($" {nextItem.Value.Replace("!⊂", "not In").Replace("⊂", "In")} (<list>, -1)");
+                                    break;
+                                }
+                            }
+                            if (index - 1 >= 0)
+                            {
+                                var prevItem = statement.Items[index - 1];
+                                if (prevItem.Type == StatementItemType.Operator && 
+                                    (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
+                                {
+                                    // Replace swaps every "<list>" in the text built so far, so
+                                    // this assumes only one membership test is still waiting for
+                                    // its list value.
+                                    bSQL.Replace("<list>", "-1");
+                                    break;
+                                }
+                            }
+                            // if there is no next operation to be "IN", meaning there is no question data,
+                            // "null" will be set - it means that the logic is not valid for current bevaior or data has no value yet
+                            bSQL.Append(" null");
+                        }
+                        else
+                        {
+                            switch (item.Question.f_format)
+                            {
+                                case Format.Date:
+                                    // date is escaped by # character, eventually returns null when data is not parsable date
+                                    if (!DateTime.TryParseExact(item.Question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
+                                    {
+                                        // falback when format is incorrect, eventually return null
+                                        bSQL.Append(" null");
+                                        break;
+                                    }
+                                    bSQL.Append(" #" + item.Question.Data.f_value + "#");
+                                    break;
+                                case Format.Time:
+                                    // time is escaped by # character, eventually returns null when data is empty
+                                    if (!String.IsNullOrEmpty(item.Question.Data.f_value))
+                                    {
+                                        bSQL.Append(" #" + item.Question.Data.f_value + "#");
+                                    }
+                                    else
+                                    {
+                                        // eventually return null
+                                        bSQL.Append(" null");
+                                    }
+                                    break;
+                                case Format.Number:
+                                    // The check uses the current culture, but the original text is
+                                    // what gets appended. A value such as "1,5" can pass the check
+                                    // and then be read differently by Expressive.
+                                    if (float.TryParse(item.Question.Data.f_value, out var numValue))
+                                    {
+                                        bSQL.Append(" " + item.Question.Data.f_value);
+                                    }
+                                    else
+                                    {
+                                        // eventually return null
+                                        bSQL.Append(" null");
+                                    }
+                                    break;
+
+                                default:
+                                    // check if next operation is "IN" and add the question value to the list,
+                                    // the list will be completed by the list item later
+                                    if (index + 1 < statementItems.Count())
+                                    {
+                                        var nextItem = statement.Items[index + 1];
+                                        if (nextItem.Type == StatementItemType.Operator &&
+                                            (nextItem.Value == "⊂" || nextItem.Value == "!⊂"))
+                                        {
+                                            // The answer is written unquoted into the list, so for
+                                            // "⊂" or "!⊂" it has to be a plain value such as a
+                                            // list item id.
+                                            bSQL.Append($" {nextItem.Value.Replace("!⊂", "not In").Replace("⊂", "In")} (<list>, {item.Question.Data.f_value})");
+                                            break;
+                                        }
+                                    }
+                                    if (index - 1 >= 0)
+                                    {
+                                        var prevItem = statement.Items[index - 1];
+                                        if (prevItem.Type == StatementItemType.Operator &&
+                                            (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
+                                        {
+                                            // An empty answer on the right of a membership test
+                                            // becomes -1, so the list never holds an empty entry.
+                                            bSQL.Replace("<list>", item.Question.Data.f_value == "" ? "-1" : item.Question.Data.f_value);
+                                            break;
+                                        }
+                                    }
+                                    // otherwise escape string value with ' character, escape all existing ' characters with \'
+                                    bSQL.Append(" '" + item.Question.Data.f_value.Replace("'", "\\'") + "'");
+
+                                    break;
+                            }
+                        }
+                        break;
+                    // return item id escapted by ' for ListItem
+                    case StatementItemType.ListItemValue:
+                        // This case sets an error without returning. The check after the switch
+                        // stops the loop.
+                        if (item.Item == null)
+                        {
+                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorDescrption = "Question related to list doesn't exist.";
+                        }
+                        else
+                        {
+                            if (index - 1 >= 0)
+                            {
+                                var prevItem = statement.Items[index - 1];
+                                if (prevItem.Type == StatementItemType.Operator && 
+                                    (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
+                                {
+                                    // The list item id fills the open "<list>" placeholder, so "a
+                                    // ⊂ item" becomes "In (item, a)". The item id goes in unquoted
+                                    // here but is quoted when it is compared outside a list.
+                                    bSQL.Replace("<list>", $"{item.Item.f_item_id}");
+                                    break;
+                                }
+                            }
+                            bSQL.Append($" '{item.Item.f_item_id}'");
+                        }
+                        break;
+                    // return value as is for AND, OR - for SQL operators as is
+                    case StatementItemType.Operator:
+                        // decline operators like "⊂" or "!⊂", they are handled together with the list values
+                        if (item.Value == "⊂" || item.Value == "!⊂")
+                            break;
+                        bSQL.Append(" " + item.Value);
+                        break;
+                    // return value as is for numbers
+                    case StatementItemType.NumberValue:
+                        bSQL.Append(" " + item.Value);
+                        break;
+                    // return value escapted by ' for comparison with value
+                    case StatementItemType.StringValue:
+                        // if previous item is comparison operator likes "<=>=", do not add ' character around value - for number comparison like SSN digit calculation
+                        var curLogicExpOperationIndex = index - 1 >= 0 ? statement.Items[index - 1] : null;
+                        // Contains checks for a substring, so any operator value that occurs
+                        // inside "<=>=" makes the value go in unquoted. Examples are "<", ">",
+                        // "=", "<=", ">=" and "=>".
+                        if (curLogicExpOperationIndex != null && "<=>=".Contains(curLogicExpOperationIndex.Value))
+                        {
+                            bSQL.Append(" " + item.Value.Replace("'", "\\'"));
+                            break;
+                        }
+                        // escape all existing ' characters with \'
+                        bSQL.Append(" '" + item.Value.Replace("'", "\\'") + "'");
+                        break;
+                    case StatementItemType.Logic:
+                    case StatementItemType.Boolean:
+                        bSQL.Append(" " + GetNotEmptyValue(item.Value));
+                        break;
+                    case StatementItemType.Uid:
+                        bSQL.Append(" '" + item.Value + "'");
+                        break;
+                    case StatementItemType.CurrentCountry:
+                        // The site's country uid is compared as a quoted string.
+                        bSQL.Append($" '{_currentCenter.f_country_uid}'");
+                        break;
+                    case StatementItemType.BaseDateTime:
+                        if (item.FunctionParameters.Count() > 0)
+                        {
+                            // Only the first function parameter is used. The helper may set
+                            // NullResult, and then the value becomes null in the expression.
+                            int res = ProcessBaseDateTime(item.Value, item.FunctionParameters[0], ref statement);
+                            if (statement.NullResult)
+                                bSQL.Append(" null");
+                            else
+                                bSQL.Append($" {res}");
+                        }
+                        else
+                        {
+                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorDescrption = $"Function parameter is not defined";
+                            return;
+                        }
+                        break;
+                    case StatementItemType.Function:
+                        {
+                            // NullResult is set on the whole statement, so once any function sets
+                            // it, later functions also append null.
+                            int res = ProcessComplexDateTime(item, ref statement);
+                            if (statement.NullResult)
+                                bSQL.Append(" null");
+                            else
+                                bSQL.Append($" {res}");
+                            break;
+                        }
+                    case StatementItemType.DateValue:
+                        if(item.Date == null)
+                        {
+                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorDescrption = "Date can't be null.";
+                            return;
+                        }
+                        // date is escaped by # character
+                        bSQL.Append(" #" + item.Date.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "#");
+                        break;
+                    case StatementItemType.TimeValue:
+                        if (item.Date == null)
+                        {
+                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorDescrption = "Date can't be null.";
+                            return;
+                        }
+                        bSQL.Append(" #" + item.Date.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "#");
+                        break;
+                    case StatementItemType.FormState:
+                        // If the form has no data, -1 is used as its state. Otherwise the sign
+                        // status is cast to its int value.
+                        if (item.FormData == null)
+                            bSQL.Append(" -1");
+                        else
+                            bSQL.Append($" {(int)item.FormData.f_sign_status.Value}");
+                        break;
+                    case StatementItemType.SignatureState:
+                        bSQL.Append($" {(int)item.Signature.status}");
+                        break;
+                    default:
+                        statement.ErrorType = ErrorType.Setting;
+                        statement.ErrorDescrption = $"Type {item.Type} is not supported.";
+                        return;
+                }
+                // Stops at the first error so that a partial expression is never evaluated.
+                if (statement.ErrorType != null)
+                    return;
+            }
+
+            // use Expression library to calculate bSQL query as math expression
+            try
+            {
+                var expression = new Expression(bSQL.ToString());
+                // Any result that is not a bool makes the cast throw. That exception, like parse
+                // and evaluation errors, is turned into a Setting error below.
+                var result = (bool?)expression.Evaluate();
+                // A null result means some part had no value yet. It is reported through
+                // NullResult, and Result is left as it was.
+                if (result.HasValue)
+                    statement.Result = result.Value;
+                else
+                    statement.NullResult = true;
+            }
+            catch (Exception e)
+            {
+                statement.ErrorType = ErrorType.Setting;
+                statement.ErrorDescrption = e.Message;
+            }
+        }
+    }
+}

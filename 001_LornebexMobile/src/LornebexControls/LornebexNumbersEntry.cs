@@ -1,0 +1,19 @@
+using Lornebex.Mobile.Interfaces;
+using Xamarin.Forms;
+
+namespace Lornebex.Mobile.LornebexControls
+{
+    /// <summary>
+    /// Numeric text control; IsValid starts false until validation sets it.
+    /// </summary>
+    public class LornebexNumbersEntry : Entry, ILornebexControl, IValid
+    {
+        public IControlBuilderModel ControlModel { get; set; }
+        public bool IsValid { get ; set; } = false;
+
+        public void ValidChanged()
+        {
+            OnPropertyChanged(nameof(IsValid));
+        }
+    }
+}

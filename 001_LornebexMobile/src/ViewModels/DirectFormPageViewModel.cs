@@ -1,0 +1,382 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Autofac;
+using Newtonsoft.Json;
+using Lornebex.BusinessLogic.StatementProcessors;
+using Lornebex.Models;
+using Lornebex.Mobile.Helpers;
+using Lornebex.Mobile.Interfaces;
+using Lornebex.Mobile.Models;
+using Lornebex.Mobile.Pages;
+using Lornebex.WebClients;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace Lornebex.Mobile.ViewModels
+{
+    public class DirectFormPageViewModel : BaseViewModel
+    {
+        private readonly LornebexClient _lornebexClient;
+        private Guid _subjectId;
+        private StudyExtendedModel _study;
+        private Guid _centerId;
+
+        private IEnumerable<FormDataModel> _directForms;
+
+        private int _currentDirectFormPosition;
+
+        public FormExtendedModel CurrentDirectForm;
+        public FormDataModel CurrentFormData;
+
+        public Guid? FormId { get; set; }
+        public Guid? VisitId { get; set; }
+        public int? FormOccurrence { get; set; }
+        public int? VisitOccurrence { get; set; }
+        public string SubjectName { get; set; }
+
+        public string Header { get; set; }
+        public bool IsVisibleHeader { get; set; }
+        public string Footer { get; set; }
+        public bool IsVisibleFooter { get; set; }
+        public string ValidationText { get; set; }
+
+        public List<IControlBuilderModel> Controls { get; set; }
+        public List<QuestionDataExtendedModel> QuestionDatas { get; set; }
+
+        public List<Lornebex.Models.ControlType> OriginControlTypes { get; private set; }
+        public List<bool> OriginControlsEditing { get; private set; }
+
+        public LogicStatementProcessor Processor;
+
+        public DirectFormPageViewModel()
+        {
+            // The token is read once, here. A later change to AppConfig.Token does not reach this
+            // client.
+            _lornebexClient = App.Container.Resolve<LornebexClient>(new NamedParameter("token", AppConfig.Token));
+        }
+
+        public async Task Init(StudyExtendedModel study, Guid subjectId, Guid centerId,
+            IEnumerable<FormDataModel> directForms, int currentDirectFormPosition)
+        {
+            _directForms = directForms;
+            _currentDirectFormPosition = currentDirectFormPosition;
+            _subjectId = subjectId;
+            _study = study;
+            _centerId = centerId;
+
+
+            // Throws if the position is outside the sequence, so callers must pass an index from 0
+            // to Count - 1.
+            var formData = _directForms.ElementAt(_currentDirectFormPosition);
+
+            // An empty Id means no instance exists yet, so the form is looked up by its FormId.
+            // Otherwise the existing instance is loaded by its own Id. ANodeId is sent in both
+            // cases.
+            var currentDirectForm =
+                formData.Id != Guid.Empty
+                    ? await _lornebexClient.GetAsync<FormExtendedModel>(
+                        $"https://api.forms-portal.example/api/v1.0/directFormInstances?id={formData.Id}&instanceId={formData.ANodeId}")
+                    : await _lornebexClient.GetAsync<FormExtendedModel>(
+                        $"https://api.forms-portal.example/api/v1.0/directFormInstances?formId={formData.FormId}&instanceId={formData.ANodeId}");
+
+            CurrentDirectForm = currentDirectForm;
+            CurrentFormData = formData;
+
+            FormId = formData.FormId;
+
+            RaisePropertyChanged("SubjectName");
+
+
+            // The form has already been fetched by this point. When offline the method returns
+            // before the controls are built and leaves InProgress unchanged, so Save stays
+            // blocked.
+            if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+            {
+                ShowInfo(LanguageHelper.Resources["InternetConnectionMissing"], true);
+                return;
+            }
+
+            HideInfo();
+
+            await GenerateControlsList();
+
+            HideLoading();
+
+            InProgress = false;
+        }
+
+        private async Task GenerateControlsList()
+        {
+            // Label controls are left out, so every control built below has a question.
+            var ctrl = CurrentDirectForm.Controls.Where(item => item.QuestionId != null && item.Type != Lornebex.Models.ControlType.Label);
+
+            if (CurrentDirectForm.HeaderVisibilityState == VisibilityState.Repeat || CurrentDirectForm.HeaderVisibilityState == VisibilityState.Always)
+            {
+                IsVisibleHeader = true;
+                // This removes <br>, <br/> and <br /> in any letter case. For example,
+                // "Visit<BR/>1" becomes "Visit1". A null text becomes an empty string.
+                Header = Regex.Replace(CurrentDirectForm.HeaderText ?? "", "<br\\s?/?>", string.Empty,
+                    RegexOptions.IgnoreCase);
+
+                RaisePropertyChanged("Header");
+                RaisePropertyChanged("IsVisibleHeader");
+            }
+
+            if (CurrentDirectForm.FooterVisibilityState == VisibilityState.Repeat || CurrentDirectForm.FooterVisibilityState == VisibilityState.Always)
+            {
+                IsVisibleFooter = true;
+                Footer = Regex.Replace(CurrentDirectForm.FooterText ?? "", "<br\\s?/?>", string.Empty,
+                    RegexOptions.IgnoreCase);
+
+                RaisePropertyChanged("Footer");
+                RaisePropertyChanged("IsVisibleFooter");
+            }
+
+            // Visit and its Subject.Center are dereferenced without a check, so the loaded form
+            // must include them.
+            VisitId = CurrentDirectForm.Visit.Id;
+            FormOccurrence = CurrentDirectForm.FormOccurrance;
+            VisitOccurrence = CurrentDirectForm.VisitOccurrance;
+
+            // These three calls are awaited one after another, and all must complete before the
+            // processor and the controls can be built.
+            var allQuestion = await _lornebexClient.GetAsync<IEnumerable<QuestionExtendedModel>>(
+                $"api/v1.0/questions/{CurrentDirectForm.StudyId}");
+
+            var allListItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>(
+                $"api/v1.0/listItems/{CurrentDirectForm.StudyId}");
+
+            var questionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
+                    $"api/v1.0/questionData/{_subjectId}");
+
+            QuestionDatas = questionDatas;
+
+            // The processor is created after QuestionDatas is assigned so that it sees the
+            // subject's stored answers.
+            Processor = new LogicStatementProcessor(allQuestion, allListItems, QuestionDatas, CurrentDirectForm,
+                CurrentDirectForm.Visit, CurrentDirectForm.Visit.Subject.Center);
+
+            Controls = new List<IControlBuilderModel>();
+            OriginControlTypes = new List<Lornebex.Models.ControlType>();
+            OriginControlsEditing = new List<bool>();
+            // Controls, OriginControlTypes and OriginControlsEditing are filled in step, so index
+            // i in each list refers to the same control.
+            foreach (var control in ctrl)
+            {
+                var controlModel = new ControlBuilderModel();
+                var items = new List<ListItem>();
+                if (control.QuestionId != null)
+                {
+                    controlModel.QuestionDataID = control.Question?.Data?.Id;
+                    controlModel.QuestionID = control.QuestionId;
+                    controlModel.SectionID = control.SectionId;
+                    controlModel.ReasonChange = "";
+                    controlModel.QuestionDataStatus = control.Question?.Data?.Status;
+                    controlModel.Question = control.Question;
+                    controlModel.Layout = control.Layout;
+                    controlModel.Aligment = control.Align;
+                    controlModel.DisplayType = control.DisplayType;
+                    // When the form has no Data, the status is not New, so the control stays
+                    // editable.
+                    controlModel.IsEnabled = CurrentDirectForm.Data?.Status != FormDataStatus.New;
+                }
+
+                // A Rowspan of 0 or less keeps the model's default RowSpan.
+                if (control.Rowspan > 0)
+                {
+                    controlModel.RowSpan = control.Rowspan;
+                }
+
+                controlModel.Type = control.Type;
+
+                var labelControl = ctrl.FirstOrDefault(item => item.QuestionId == control.Question.Id &&
+                                                               item.SectionId == control.SectionId &&
+                                                               item.Type == Lornebex.Models.ControlType.Label);
+
+                controlModel.LabelText = control.Question.Html;
+
+                switch (control.Type)
+                {
+                    case Lornebex.Models.ControlType.ComboBox:
+                    {
+                        controlModel.ValueText = control.Value;
+                        controlModel.Format = control.Question?.Format;
+
+                        break;
+                    }
+                    case Lornebex.Models.ControlType.Input:
+                    {
+                        controlModel.ValueText = control.Value;
+                        break;
+                    }
+                    case Lornebex.Models.ControlType.RadioButtons:
+                    {
+                        // A choice is selected when its Id, as a string, appears in the control's
+                        // Values. When Values is null, nothing is selected. When the question has
+                        // no lists, the item list stays empty.
+                        foreach (var list in control.Question?.Lists ?? new List<ListExtendedModel>())
+                        {
+                            foreach (var item in list.Items)
+                            {
+                                items.Add(new ListItem
+                                {
+                                    IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
+                                    Label = item.Sdes,
+                                    Key = item.Id
+                                });
+                            }
+                        }
+
+                        controlModel.ListItems = items;
+                        controlModel.ValueText = control.Value;
+
+                        break;
+                    }
+
+                    case Lornebex.Models.ControlType.CheckBox:
+                        {
+                            foreach (var list in control.Question?.Lists ?? new List<ListExtendedModel>())
+                            {
+                                foreach (var item in list.Items)
+                                {
+                                    items.Add(new ListItem
+                                    {
+                                        IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
+                                        Label = item.Sdes,
+                                        Key = item.Id
+                                    });
+                                }
+                            }
+
+                            controlModel.ListItems = items;
+                            controlModel.ValueText = control.Value;
+
+                            break;
+                        }
+
+                    case Lornebex.Models.ControlType.Dropdown:
+                    {
+                        foreach (var list in control.Question?.Lists ?? new List<ListExtendedModel>())
+                        {
+                            foreach (var item in list.Items)
+                            {
+                                items.Add(new ListItem
+                                {
+                                    IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
+                                    Label = item.Sdes,
+                                    Key = item.Id
+                                });
+                            }
+                        }
+
+                        controlModel.ListItems = items;
+                        controlModel.ValueText = control.Value;
+
+                        break;
+                    }
+
+                    case Lornebex.Models.ControlType.TextArea:
+                    {
+                        controlModel.ValueText = control.Value;
+                        break;
+                    }
+                    // These types get no value or items. They still produce a control, which Save
+                    // sends with a null Value and Values.
+                    case Lornebex.Models.ControlType.Text:
+                        break;
+                    case Lornebex.Models.ControlType.WebControl:
+                        break;
+                    case Lornebex.Models.ControlType.ImageControl:
+                        break;
+                    case Lornebex.Models.ControlType.FileControl:
+                        break;
+                }
+
+                Controls.Add(controlModel);
+                OriginControlTypes.Add(controlModel.Type);
+                OriginControlsEditing.Add(controlModel.IsEnabled);
+
+            }
+        }
+        
+        public async Task Save()
+        {
+            // This ignores a save while a load or earlier save is still running, which also stops
+            // a second PUT from repeated taps.
+            if (InProgress) return;
+
+            // This matches IsEnabled in GenerateControlsList. A form whose data status is New has
+            // every control disabled and is never sent. A form that is not Editable is not sent
+            // either.
+            if (CurrentDirectForm.Data?.Status == FormDataStatus.New || !CurrentDirectForm.Editable) return;
+
+            if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+            {
+                ShowInfo(LanguageHelper.Resources["InternetConnectionMissing"], true);
+                return;
+            }
+
+            HideInfo();
+
+            ShowLoading(LanguageHelper.Resources["Saving"]);
+
+            var questionDatas = new List<QuestionDataExtendedModel>();
+            foreach (var control in Controls)
+            {
+                // A disabled Calculated control sends null Value and Values instead of what the
+                // client holds.
+                QuestionDataExtendedModel quest = new QuestionDataExtendedModel()
+                {
+                    Values = control.Type == Lornebex.Models.ControlType.Calculated && !control.IsEnabled ? null : control.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
+                    Value = control.Type == Lornebex.Models.ControlType.Calculated && !control.IsEnabled ? null : control.ValueText,
+                    QuestionId = control.QuestionID ?? Guid.Empty,
+                    SectionId = control.SectionID ?? Guid.Empty,
+                    Id = control.QuestionDataID ?? Guid.Empty,
+                    Status = control.QuestionDataStatus
+                };
+                questionDatas.Add(quest);
+            }
+
+            using (var request = new HttpRequestMessage())
+            {
+                // The whole form's answers go in one request body as a JSON array.
+                request.Content = new StringContent(JsonConvert.SerializeObject(questionDatas.AsEnumerable()),
+                    Encoding.UTF8,
+                    "application/json");
+                // This uses the same Id-or-FormId choice as Init, so the PUT addresses the same
+                // instance that was loaded.
+                request.RequestUri = CurrentFormData.Id != Guid.Empty 
+                    ? new Uri($"https://api.forms-portal.example/{$"api/v1.0/directFormInstances?id={CurrentFormData.Id}&instanceId={CurrentFormData.ANodeId}"}") 
+                    : new Uri($"https://api.forms-portal.example/{$"api/v1.0/directFormInstances?formId={CurrentFormData.FormId}&instanceId={CurrentFormData.ANodeId}"}");
+                request.Method = HttpMethod.Put;
+
+                await _lornebexClient.SendAsync<FormExtendedModel>(request);
+            }
+
+            HideLoading();
+
+            // Pop then push replaces this page instead of stacking on it, so the navigation depth
+            // stays the same. With 3 forms, positions 0 and 1 open the next form and position 2
+            // returns to the subject list.
+            if (_currentDirectFormPosition != _directForms.Count() - 1)
+            {
+                await ((Application.Current.MainPage as MasterDetailPage).Detail as NavigationPage).PopAsync();
+                await
+                    ((Application.Current.MainPage as MasterDetailPage).Detail as NavigationPage).PushAsync(
+                        new DirectFormPage(_study, _subjectId, _centerId, _directForms, _currentDirectFormPosition + 1));
+            }
+            else
+            {
+                await ((Application.Current.MainPage as MasterDetailPage).Detail as NavigationPage).PopAsync();
+                await
+                    ((Application.Current.MainPage as MasterDetailPage).Detail as NavigationPage).PushAsync(
+                        new SubjectsPage(_study, _subjectId, _centerId));
+            }
+        }
+    }
+}
