@@ -11,7 +11,7 @@ namespace Lornebex.Mobile
         public const string AppName = "DALNOREN-VELNEVIO";
         
         public const string WebViewUrl = "https://web.lornebex.example/";
-        public const string ApiUrl = "https://api.lornebex.example/";
+        public static string ApiUrl { get; set; } = "https://api.lornebex.example/";
         /// <summary>
         /// Default relative path for every client call that omits one; combined with ApiUrl, which
         /// ends in a slash so the path is appended rather than replacing a segment.

@@ -8,10 +8,15 @@ using Firebase.Messaging;
 
 namespace Lornebex.Mobile.Droid
 {
-    [Service]
+    [Service(Exported = false)]
     [IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
     public class FirebaseNotificationService : FirebaseMessagingService
     {
+        public override void OnNewToken(string token)
+        {
+            FirebaseRegistrationService.SendRegistrationToServer(token);
+        }
+
         public override void OnMessageReceived(RemoteMessage message)
         {
             string body = "";
@@ -47,8 +52,8 @@ namespace Lornebex.Mobile.Droid
             int requestCode = random.Next(1, 10000000);
 
             // OneShot lets the pending intent be used once, and tapping opens MainActivity with
-            // Body and Title extras.
-            var pendingIntent = PendingIntent.GetActivity(this, requestCode, intent, PendingIntentFlags.OneShot);
+            // Body and Title extras. Android 12 and later require it to be marked immutable.
+            var pendingIntent = PendingIntent.GetActivity(this, requestCode, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
 
             string channelId = "Lornebex channel";
             var bigTextStyle = new NotificationCompat.BigTextStyle();

@@ -1,24 +1,19 @@
-using Android.App;
-using Android.Util;
-using Firebase.Iid;
-
 namespace Lornebex.Mobile.Droid
 {
-    [Service]
-    [IntentFilter(new[] { "com.google.firebase.INSTANCE_ID_EVENT" })]
-    public class FirebaseRegistrationService : FirebaseInstanceIdService
+    /// <summary>
+    /// Keeps the device's FCM token under "fcm-token", where the sign-in (LoginViewModel) takes it to
+    /// register on the notification hub. MainActivity hands it the token at start,
+    /// FirebaseNotificationService.OnNewToken each new one.
+    /// </summary>
+    public static class FirebaseRegistrationService
     {
-        public override void OnTokenRefresh()
+        public static void SendRegistrationToServer(string token)
         {
-            // The token is only stored under "fcm-token" for later hub registration, not sent
-            // here.
-            var refreshedToken = FirebaseInstanceId.Instance.Token;
-            SendRegistrationToServer(refreshedToken);
-        }
-
-        void SendRegistrationToServer(string token)
-        {
-            Xamarin.Forms.Application.Current.Properties["fcm-token"] = token;
+            // The token is only stored here for the later hub registration, not sent. A token that
+            // comes while no app runs is fetched again at the next start.
+            if (Xamarin.Forms.Application.Current == null)
+                return;
+            Xamarin.Forms.Device.BeginInvokeOnMainThread(() => Xamarin.Forms.Application.Current.Properties["fcm-token"] = token);
         }
     }
 }

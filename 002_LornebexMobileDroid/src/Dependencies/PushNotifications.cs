@@ -1,4 +1,3 @@
-using Firebase.Iid;
 using Newtonsoft.Json;
 using Lornebex.Mobile.Interfaces;
 using Lornebex.Mobile.Models;

@@ -1,4 +1,4 @@
-using Lornebex.Mobile.Controls;
+using Lornebex.Mobile.LornebexControls;
 using Lornebex.Mobile.Droid;
 using Lornebex.Mobile.Droid.Renderers;
 using Android.Content;

@@ -6,7 +6,7 @@ using Xamarin.Forms.Platform.Android;
 using Android.Views;
 using Android.Graphics.Drawables;
 
-[assembly: ExportRenderer(typeof(Lornebex.Mobile.Controls.LornebexEditor), typeof(LornebexEditorRendererDroid))]
+[assembly: ExportRenderer(typeof(Lornebex.Mobile.LornebexControls.LornebexEditor), typeof(LornebexEditorRendererDroid))]
 namespace Lornebex.Mobile.Droid.Renderers
 {
     public class LornebexEditorRendererDroid : EditorRenderer

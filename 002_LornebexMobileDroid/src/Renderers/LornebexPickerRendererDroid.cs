@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Android.Views;
 using Android.Graphics.Drawables;
-using Lornebex.Mobile.Controls;
+using Lornebex.Mobile.LornebexControls;
 using AndroidX.Core.Content;
 using Android.Content.Res;
 using Android.Graphics;
