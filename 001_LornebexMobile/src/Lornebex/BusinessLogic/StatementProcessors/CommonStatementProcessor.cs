@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Lornebex.Models;
-using Lornebex.BusinessLogic.Interfaces;
 using System.Globalization;
 
 namespace Lornebex.BusinessLogic.StatementProcessors
@@ -117,10 +116,10 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 // An empty logic statement means "always true", so a form rule with no condition
                 // passes. Other processors treat an empty statement as an error.
                 if (GetType() == typeof(LogicStatementProcessor))
-                    result.Items.Add(new ExpressionModel { Type = StatementItemType.LogicOperation, Value = "true" });
+                    result.Items.Add(new ExpressionModel { Type = StatementItemType.LogicOperator, Value = "true" });
                 else
                 {
-                    result.ErrorType = ErrorType.ValidationError;
+                    result.ErrorType = ErrorType.ParseError;
                     result.ErrorDescrption = "statement can't be empty";
                 }
                 return result;
@@ -131,7 +130,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             var elements = statement.Split('▪');
             if (elements.Length < 1)
             {
-                result.ErrorType = ErrorType.ValidationError;
+                result.ErrorType = ErrorType.ParseError;
                 result.ErrorDescrption = "at least 1 elements should be present in the statement";
                 return result;
             }
@@ -141,7 +140,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 if (string.IsNullOrEmpty(element) || element == " ")
                 {
-                    result.ErrorType = ErrorType.ValidationError;
+                    result.ErrorType = ErrorType.ParseError;
                     result.ErrorDescrption = "elements can't be empty";
                     return result;
                 }
@@ -150,7 +149,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 // character.
                 if (element.Length < length + 1)
                 {
-                    result.ErrorType = ErrorType.ValidationError;
+                    result.ErrorType = ErrorType.ParseError;
                     result.ErrorDescrption = "unfinished element";
                     return result;
                 }
@@ -161,7 +160,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "BR": //break statement
                         result.Items.Add(new ExpressionModel
                         {
-                            Type = StatementItemType.Break,
+                            Type = StatementItemType.Brackets,
                             Value = element.Substring(length)
                         });
                         break;
@@ -172,14 +171,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (element.Substring(length) == "T")
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.DateTimeToday,
+                                Type = StatementItemType.Date,
                                 Value = element.Substring(length),
                                 Date = DateTime.UtcNow
                             });
                         else if (element.Substring(length) == "N")
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.DateTimeNow,
+                                Type = StatementItemType.Time,
                                 Value = element.Substring(length),
                                 Date = DateTime.UtcNow
                             });
@@ -187,12 +186,12 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         {
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.NullExpression
+                                Type = StatementItemType.Empty
                             });
                         }
                         else
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = "only EMPTY,TODAY and NOW in Miscellaneous category is supported";
                             return result;
                         }
@@ -201,7 +200,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         //Value entry displays manually written value since this manually written value can only be constant itself it can't be evaluated just reproduces or do simple calculations
                         result.Items.Add(new ExpressionModel
                         {
-                            Type = StatementItemType.OperationValue,
+                            Type = StatementItemType.Value,
                             Value = element.Substring(length)
                         });
                         break;
@@ -214,33 +213,33 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (logic.Contains(operation))
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.LogicOperation,
+                                Type = StatementItemType.LogicOperator,
                                 Value = operation
                             });
                         else
                         if (compare.Contains(operation))
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.CompareOperation,
+                                Type = StatementItemType.CompareOperator,
                                 Value = operation
                             });
                         else
                         if (math.Contains(operation))
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.MathOperation,
+                                Type = StatementItemType.MathOperator,
                                 Value = operation
                             });
                         else
                         if (join.Contains(operation))
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.MathOperation,
+                                Type = StatementItemType.MathOperator,
                                 Value = operation
                             });
                         else
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = $"operator {operation} is not supported";
                             return result;
                         }
@@ -252,7 +251,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             var listElements = listElement.Split(':');
                             if (listElements.Count() < 2)
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = "list value not selected.";
                                 return result;
                             }
@@ -265,9 +264,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             // A list value is only valid as the right side of "question compare
                             // value". The question and its list are needed to check that the item
                             // belongs to that question's first list.
-                            if (resultItemCount < 2 || result.Items[resultItemCount - 1].Type != StatementItemType.CompareOperation || result.Items[resultItemCount - 2].Type != StatementItemType.QuestionData)
+                            if (resultItemCount < 2 || result.Items[resultItemCount - 1].Type != StatementItemType.CompareOperator || result.Items[resultItemCount - 2].Type != StatementItemType.Question)
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = "list value should be after question and compare operator";
                                 return result;
                             }
@@ -276,21 +275,21 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             // throws here and is reported as a corrupted item.
                             if (result.Items[resultItemCount - 2].Question.Lists.First().f_uid != currentStudyListItem.f_list_uid)
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = "list is not related to question";
                                 return result;
                             }
 
                             result.Items.Add(new ExpressionModel
                             {
-                                Type = StatementItemType.StudyData,
+                                Type = StatementItemType.List,
                                 Value = listElements.Last().Substring(1),
                                 Item = currentStudyListItem
                             });
                         }
                         catch
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = "list item id is corrupted or list item doesn't exist";
                             return result;
                         }
@@ -298,7 +297,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         break;
                     case "QA":
                         var questionElements = element.Substring(length + 1).Split(':');
-                        var questionResultItem = new ExpressionModel { Type = StatementItemType.QuestionData, Value = element.Substring(length) };
+                        var questionResultItem = new ExpressionModel { Type = StatementItemType.Question, Value = element.Substring(length) };
                         ProcessCrfQuestion(questionElements, ref questionResultItem, ref result);
                         if (result.ErrorType.HasValue)
                             return result;
@@ -324,21 +323,21 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // The type set here is overwritten by the switch below. TQ takes the
                         // QuestionData type but goes through the count-and-score scope without
                         // ApplyQuestionForStatementItem, so no question metadata is attached.
-                        var statementItem = new ExpressionModel { Type = currentScope == "CO" ? StatementItemType.QuestionDataCount : StatementItemType.QuestionDataCountScore };
+                        var statementItem = new ExpressionModel { Type = currentScope == "CO" ? StatementItemType.Count : StatementItemType.Score };
 
                         switch (element.Substring(0, length))
                         {
                             case "CO":
-                                statementItem.Type = StatementItemType.QuestionDataCount;
+                                statementItem.Type = StatementItemType.Count;
                                 break;
                             case "CS":
-                                statementItem.Type = StatementItemType.QuestionDataCountScore;
+                                statementItem.Type = StatementItemType.Score;
                                 break;
                             case "TQ":
-                                statementItem.Type = StatementItemType.QuestionData;
+                                statementItem.Type = StatementItemType.Question;
                                 break;
                             default:
-                                statementItem.Type = StatementItemType.QuestionDataCountScore;
+                                statementItem.Type = StatementItemType.Score;
                                 break;
                         }
 
@@ -351,7 +350,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // the count and from the score. The match is on exact visit and form
                         // occurrence, so an occurrence left null matches only data with a null
                         // occurrence.
-                        var compliteQuestions = _subjectQuestionDatas?.Where(item => item.f_form_uid == statementItem.f_form_uid && item.f_visit_uid == statementItem.f_visit_uid && item.f_form_occurrence == statementItem.f_form_occurrence && item.f_visit_occurrence == statementItem.f_visit_occurrence && item.f_status == QuestionDataStatus.COMPLETE && item.f_miss_state != true && (item._conversation_opened_count ?? 0) == 0 && (item._conversation_answered_count ?? 0) == 0); //not missed
+                        var compliteQuestions = _subjectQuestionDatas?.Where(item => item.f_form_uid == statementItem.f_form_uid && item.f_visit_uid == statementItem.f_visit_uid && item.f_form_occurrence == statementItem.f_form_occurrence && item.f_visit_occurrence == statementItem.f_visit_occurrence && item.f_status == QuestionDataStatus.Filled && item.f_miss_state != true && (item._conversation_opened_count ?? 0) == 0 && (item._conversation_answered_count ?? 0) == 0); //not missed
                         // An empty section or question id widens the scope. With both empty, every
                         // qualifying answer on the form occurrence counts.
                         if (statementItem.f_section_uid != Guid.Empty)
@@ -378,7 +377,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                     var studyQuestion = _studyQuestions.FirstOrDefault(item => item.Lists != null && completeSubjectQuestionData.f_question_uid == item.f_uid);
                                     if (studyQuestion != null)
                                     {
-                                        if (studyQuestion.f_type == ControlType.MULTISELECT)
+                                        if (studyQuestion.f_type == ControlType.CheckboxList)
                                         {
                                             if (!string.IsNullOrEmpty(completeSubjectQuestionData.f_value))
                                             {
@@ -410,9 +409,8 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 }
                             }
 
-                            // double.ToString uses the current culture, so a fractional score may
-                            // be written with a comma as the decimal separator.
-                            statementItem.Value = scoreSum.ToString();
+                            // Invariant, so a fractional score keeps its '.' in the expression.
+                            statementItem.Value = scoreSum.ToString(CultureInfo.InvariantCulture);
                         }
 
                         ApplyIsCurrentFormState(statementItem);
@@ -425,7 +423,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        var timerItem = new ExpressionModel { Type = StatementItemType.Timer };
+                        var timerItem = new ExpressionModel { Type = StatementItemType.Dependency };
                         ProcessCrfQuestion(timerElements, ref timerItem, ref result);
                         if (result.ErrorType.HasValue)
                             return result;
@@ -439,7 +437,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "HO":
                     case "MN":
                     case "SC":
-                        var questionTimeItemResultItem = new ExpressionModel { Type = StatementItemType.DateTimeQuestionData, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
+                        var questionTimeItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameter, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
                         var questionTimeElements = element.Substring(length + 1).Split(':');
 
@@ -452,11 +450,11 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // Question on it and returns a null result.
                         if (questionTimeElements.Length == 1 && int.Parse(questionTimeElements[0].Substring(0, 1)) == 7)
                         {
-                            questionTimeItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.QuestionDataCount });
+                            questionTimeItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.Count });
                         }
                         else
                         {
-                            var questionTimeResultItem = new ExpressionModel { Type = StatementItemType.QuestionData };
+                            var questionTimeResultItem = new ExpressionModel { Type = StatementItemType.Question };
                             ProcessCrfQuestion(questionTimeElements, ref questionTimeResultItem, ref result);
                             if (result.ErrorType.HasValue)
                                 return result;
@@ -473,7 +471,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "HD":
                     case "MF":
                     case "SD":
-                        var questionTimeComplexItemResultItem = new ExpressionModel { Type = StatementItemType.DateTimeDifferenceQuestionData, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
+                        var questionTimeComplexItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameters, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
                         var questionTimeComplexElements = element.Substring(length + 1).Split(':');
 
@@ -535,10 +533,10 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // at parse time, but ProcessComplexDateTime reads the clock again and does
                         // not use it.
                         if (firstDateTimeStatementElements.Length == 1 && int.Parse(firstDateTimeStatementElements[0].Substring(0, 1)) == 7)
-                            questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.DateTimeToday, Value = DateTime.UtcNow.ToString() });
+                            questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.Date, Value = DateTime.UtcNow.ToString() });
                         else
                         {
-                            var itemEl = new ExpressionModel { Type = StatementItemType.QuestionData };
+                            var itemEl = new ExpressionModel { Type = StatementItemType.Question };
                             ProcessCrfQuestion(firstDateTimeStatementElements, ref itemEl, ref result);
                             if (result.ErrorType.HasValue)
                                 return result;
@@ -549,10 +547,10 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         var secondDateTimeStatementElements = secondDateTimeElements.ToArray();
                         if (secondDateTimeStatementElements.Length == 1 && int.Parse(secondDateTimeStatementElements[0].Substring(0, 1)) == 7)
-                            questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.DateTimeToday, Value = DateTime.UtcNow.ToString() });
+                            questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.Date, Value = DateTime.UtcNow.ToString() });
                         else
                         {
-                            var itemEl2 = new ExpressionModel { Type = StatementItemType.QuestionData };
+                            var itemEl2 = new ExpressionModel { Type = StatementItemType.Question };
                             ProcessCrfQuestion(secondDateTimeStatementElements, ref itemEl2, ref result);
                             if (result.ErrorType.HasValue)
                                 return result;
@@ -584,14 +582,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 Value = element.Substring(length + 1),
                                 Signature = new SignatureDefinitionExtendedModel()
                                 {
-                                    status = (isNeagtive ? SignStatus.NOT_SIGNED : SignStatus.SIGNED),
+                                    status = (isNeagtive ? SignStatus.Unsigned : SignStatus.Signed),
                                     f_profile_uid = Guid.Parse(scope)
                                 }
                             });
                         }
                         catch (Exception ex)
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = $"sign parse. {ex.Message}";
                             return result;
                         }
@@ -612,14 +610,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 });
                             else
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = "not valid center statement";
                                 return result;
                             }
                         }
                         catch (Exception ex)
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = $"Center parse. {ex.Message}";
                             return result;
                         }
@@ -632,19 +630,19 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             if (Guid.TryParse(scope, out var guidResult))
                                 result.Items.Add(new ExpressionModel()
                                 {
-                                    Type = StatementItemType.StudyCountry,
+                                    Type = StatementItemType.Country,
                                     Value = scope
                                 });
                             else
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = "not valid country statement";
                                 return result;
                             }
                         }
                         catch (Exception ex)
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = $"Country parse: {ex.Message}";
                             return result;
                         }
@@ -660,27 +658,27 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             {
                                 switch ((crfEnum)int.Parse(item[0].ToString()))
                                 {
-                                    case crfEnum.VISIT_UID:
+                                    case crfEnum.Visit:
                                         // An empty visit Guid means the current visit, and its
                                         // occurrence is then taken from the current visit data.
                                         formResultItem.f_visit_uid = Guid.Parse(item.Substring(1)) == Guid.Empty ? _currentVisit?.f_uid ?? Guid.Empty : Guid.Parse(item.Substring(1));
                                         if (Guid.Parse(item.Substring(1)) == Guid.Empty && _currentVisitData != null && _currentVisitData.f_occurrence != null)
                                             formResultItem.f_visit_occurrence = _currentVisitData.f_occurrence.Value;
                                         break;
-                                    case crfEnum.VISIT_OCCURRENCE:
+                                    case crfEnum.VisitOccurrence:
                                         var parsedVisitOccurence = int.Parse(item.Substring(1));
                                         // A negative occurrence means the current occurrence. It
                                         // is null when no current visit or form data exists.
                                         formResultItem.f_visit_occurrence = parsedVisitOccurence < 0 ? _currentVisitData?.f_occurrence : parsedVisitOccurence;
                                         break;
-                                    case crfEnum.FORM_UID:
+                                    case crfEnum.Form:
                                         formResultItem.f_form_uid = Guid.Parse(item.Substring(1));
                                         break;
-                                    case crfEnum.FORM_OCCURRENCE:
+                                    case crfEnum.FormOccurrence:
                                         var parsedFormOccurence = int.Parse(item.Substring(1));
                                         formResultItem.f_occurrence = parsedFormOccurence < 0 ? _currentFormData?.f_occurrence : parsedFormOccurence;
                                         break;
-                                    case crfEnum.PROPERTY:
+                                    case crfEnum.Property:
                                         // A property element adds its own item and suppresses the
                                         // FormDataItem, so a scope with a property is never
                                         // checked for a signature.
@@ -691,7 +689,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         }
                                         else if (item.Substring(1) == "date")
                                         {
-                                            result.Items.Add(new ExpressionModel { Type = StatementItemType.DateTimeToday, Value = item.Substring(1) });
+                                            result.Items.Add(new ExpressionModel { Type = StatementItemType.Date, Value = item.Substring(1) });
                                             isDate = true;
                                         }
                                         else if (item.Substring(1) == "desc")
@@ -701,20 +699,20 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         }
                                         else
                                         {
-                                            result.ErrorType = ErrorType.ValidationError;
+                                            result.ErrorType = ErrorType.ParseError;
                                             result.ErrorDescrption = "only 'Occurrence' ,'Create date' and 'Description' is supported";
                                             return result;
                                         }
                                         break;
                                     default:
-                                        result.ErrorType = ErrorType.ValidationError;
+                                        result.ErrorType = ErrorType.ParseError;
                                         result.ErrorDescrption = $"scope type {item[0]} is not supported";
                                         return result;
                                 }
                             }
                             catch (Exception ex)
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = ex.Message;
 
                                 return result;
@@ -724,7 +722,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // A plain form scope becomes a FormDataItem. ProcessForms later requires
                         // it to be followed by a compare operator and a signature.
                         if (!isDate)
-                            result.Items.Add(new ExpressionModel { Type = StatementItemType.FormDataItem, Value = element.Substring(length), FormData = formResultItem });
+                            result.Items.Add(new ExpressionModel { Type = StatementItemType.Form, Value = element.Substring(length), FormData = formResultItem });
                         break;
 
                     case "VI"://visit
@@ -734,7 +732,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // and not visitElements.
                         if (!elements.Any())
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = "scope has no elements";
                             return result;
                         }
@@ -747,29 +745,29 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 // occurrences are rejected as unsupported.
                                 switch ((crfEnum)int.Parse(item[0].ToString()))
                                 {
-                                    case crfEnum.PROPERTY:
+                                    case crfEnum.Property:
                                         if (item.Substring(1) == "#")
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Occurrence, Value = item.Substring(1) });
                                         else if (item.Substring(1) == "date")
-                                            result.Items.Add(new ExpressionModel { Type = StatementItemType.DateTimeToday, Value = item.Substring(1) });
+                                            result.Items.Add(new ExpressionModel { Type = StatementItemType.Date, Value = item.Substring(1) });
                                         else if (item.Substring(1) == "desc")
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Description, Value = item.Substring(1) });
                                         else
                                         {
-                                            result.ErrorType = ErrorType.ValidationError;
+                                            result.ErrorType = ErrorType.ParseError;
                                             result.ErrorDescrption = "only 'Occurrence' ,'Create date' and 'Description' is supported";
                                             return result;
                                         }
                                         break;
                                     default:
-                                        result.ErrorType = ErrorType.ValidationError;
+                                        result.ErrorType = ErrorType.ParseError;
                                         result.ErrorDescrption = $"scope type {item[0]} is not supported";
                                         return result;
                                 }
                             }
                             catch (Exception ex)
                             {
-                                result.ErrorType = ErrorType.ValidationError;
+                                result.ErrorType = ErrorType.ParseError;
                                 result.ErrorDescrption = ex.Message;
 
                                 return result;
@@ -777,7 +775,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         }
                         break;
                     default:
-                        result.ErrorType = ErrorType.ValidationError;
+                        result.ErrorType = ErrorType.ParseError;
                         result.ErrorDescrption = $"type {element[0]} is not supported";
                         return result;
                 }
@@ -801,7 +799,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         {
             if (!questionElements.Any())
             {
-                result.ErrorType = ErrorType.ValidationError;
+                result.ErrorType = ErrorType.ParseError;
                 result.ErrorDescrption = "Not valid expression, Question scope has no elements.";
                 return;
             }
@@ -809,7 +807,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             var length = questionElements.Count();
             if (length < min || length > max)
             {
-                result.ErrorType = ErrorType.ValidationError;
+                result.ErrorType = ErrorType.ParseError;
                 result.ErrorDescrption = "Not valid expression, Question scope isn't completed or is broken.";
                 return;
             }
@@ -823,22 +821,22 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         {
             for (int i = 0; i < result.Items.Count; i++)
             {
-                if (result.Items[i].Type == StatementItemType.FormDataItem)
+                if (result.Items[i].Type == StatementItemType.Form)
                 {
                     try
                     {
                         // A form scope at the end of the statement makes i + 1 or i + 2 go out of
                         // range. That exception is turned into the generic sequence error.
-                        if (!(compare.Contains(result.Items[i + 1].Value) && result.Items[i + 1].Type == StatementItemType.CompareOperation))
+                        if (!(compare.Contains(result.Items[i + 1].Value) && result.Items[i + 1].Type == StatementItemType.CompareOperator))
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = "Not valid expression, wrong sequence of elements, compare operator should be after form scope.";
                             return;
                         }
 
                         if (result.Items[i + 2].Type != StatementItemType.Signature)
                         {
-                            result.ErrorType = ErrorType.ValidationError;
+                            result.ErrorType = ErrorType.ParseError;
                             result.ErrorDescrption = "Not valid expression, wrong sequence of elements, signture status should be after form scope.";
                             return;
                         }
@@ -853,7 +851,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     }
                     catch
                     {
-                        result.ErrorType = ErrorType.ValidationError;
+                        result.ErrorType = ErrorType.ParseError;
                         result.ErrorDescrption = "Not valid expression, wrong sequence of elements.";
                         return;
                     }
@@ -872,7 +870,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             var currentStudyQuestion = _studyQuestions.FirstOrDefault(item => item.f_uid == statementItem.f_question_uid);
             if (currentStudyQuestion == null)
             {
-                result.ErrorType = ErrorType.ValidationError;
+                result.ErrorType = ErrorType.ParseError;
                 result.ErrorDescrption = "question doesn't exist";
                 return;
             }
@@ -900,12 +898,12 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 // nonexistent list item.
                 if (statementItem.Question.Data != null && !string.IsNullOrEmpty(statementItem.Question.Data.f_value))
                     if (statementItem.Question.Lists != null)
-                        if (statementItem.Question.f_type == ControlType.RADIO || statementItem.Question.f_type == ControlType.DROPDOWN)
+                        if (statementItem.Question.f_type == ControlType.RadioList || statementItem.Question.f_type == ControlType.DropDownList)
                             statementItem.Item = _studyListItems.First(item => item.f_list_uid == statementItem.Question.Lists.First().f_uid && item.f_item_id == int.Parse(statementItem.Question.Data.f_value));
             }
             catch
             {
-                result.ErrorType = ErrorType.ValidationError;
+                result.ErrorType = ErrorType.ParseError;
                 result.ErrorDescrption = "question list item doesn't exist";
                 return;
             }
@@ -944,17 +942,17 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     // so later elements are ignored.
                     switch ((crfEnum)int.Parse(item[0].ToString()))
                     {
-                        case crfEnum.VISIT_UID:
+                        case crfEnum.Visit:
                             var visitUid = Guid.Parse(item.Substring(1));
                             statementItem.f_visit_uid = visitUid == Guid.Empty ? _currentVisit?.f_uid ?? Guid.Empty : visitUid;
                             if (visitUid == Guid.Empty && _currentVisitData != null && _currentVisitData.f_occurrence != null)
                                 statementItem.f_visit_occurrence = _currentVisitData.f_occurrence.Value;
                             break;
-                        case crfEnum.VISIT_OCCURRENCE:
+                        case crfEnum.VisitOccurrence:
                             var acutalVisitOccurrenceCount = int.Parse(item.Substring(1));
                             statementItem.f_visit_occurrence = acutalVisitOccurrenceCount < 0 ? _currentVisitData?.f_occurrence : acutalVisitOccurrenceCount;
                             break;
-                        case crfEnum.FORM_UID:
+                        case crfEnum.Form:
                             var formUid = Guid.Parse(item.Substring(1));
                             // An empty form Guid means the current form, and its occurrence is
                             // copied from the current form data.
@@ -962,7 +960,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             if (formUid == Guid.Empty && _currentFormData != null && _currentFormData.f_occurrence != null)
                                 statementItem.f_form_occurrence = _currentFormData.f_occurrence.Value;
                             break;
-                        case crfEnum.FORM_OCCURRENCE:
+                        case crfEnum.FormOccurrence:
                             var actualFormOccurrenceCount = int.Parse(item.Substring(1));
                             // The form id must already be set for the occurrence to resolve, so a
                             // form id element has to come before its occurrence. A negative
@@ -981,13 +979,13 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                     statementItem.f_form_occurrence = actualFormOccurrenceCount;
                             }
                             break;
-                        case crfEnum.SECTION_UID:
+                        case crfEnum.Section:
                             statementItem.f_section_uid = Guid.Parse(item.Substring(1));
                             break;
-                        case crfEnum.QUESTION_UID:
+                        case crfEnum.Question:
                             statementItem.f_question_uid = Guid.Parse(item.Substring(1));
                             break;
-                        case crfEnum.PROPERTY:
+                        case crfEnum.Property:
                             // Any integer is cast to Property without range checking.
                             statementItem.Property = (Property?)int.Parse(item.Substring(1));
                             break;
@@ -997,7 +995,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 }
                 catch (Exception ex)
                 {
-                    result.ErrorType = ErrorType.ValidationError;
+                    result.ErrorType = ErrorType.ParseError;
                     result.ErrorDescrption = ex.Message;
                     break;
                 }
@@ -1022,9 +1020,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     // DATE answers must be exactly yyyy-MM-dd, and TIME answers exactly HH:mm:ss
                     // with a 24-hour clock. Other formats, empty answers and parse failures give a
                     // null result and return 0.
-                    if (parameter.Question.f_format == Format.DATE)
+                    if (parameter.Question.f_format == Format.Date)
                         dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
-                    else if (parameter.Question.f_format == Format.TIME)
+                    else if (parameter.Question.f_format == Format.Time)
                         dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
                     else
                     {
@@ -1062,7 +1060,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
             // An unknown part code is treated as a server error rather than a validation error,
             // since Parse only creates the six codes listed above.
-            statement.ErrorType = ErrorType.ServerError;
+            statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {parameter.Value}.";
 
             return 0;
@@ -1085,9 +1083,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     // Both DATE and TIME use local DateTime.Now, unlike the UTC clock used by the
                     // difference methods. For a time question, the year, month and day parts still
                     // come from today.
-                    if (model.Question.f_format == Format.DATE)
+                    if (model.Question.f_format == Format.Date)
                         dateTime = DateTime.Now;
-                    else if (model.Question.f_format == Format.TIME)
+                    else if (model.Question.f_format == Format.Time)
                         dateTime = DateTime.Now;
                     else
                     {
@@ -1125,7 +1123,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     return dateTime.Second;
             }
 
-            statement.ErrorType = ErrorType.ServerError;
+            statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {model.Value}.";
             return 0;
         }
@@ -1156,7 +1154,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // the Date captured during Parse. Question values are parsed without a
                         // kind, so a question operand is compared against UTC as if it were in the
                         // same zone.
-                        if (first.Type == StatementItemType.DateTimeToday)
+                        if (first.Type == StatementItemType.Date)
                             value1 = DateTime.UtcNow;
                         else
                         {
@@ -1167,9 +1165,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 return 0;
                             }
 
-                            if (question.f_format == Format.DATE)
+                            if (question.f_format == Format.Date)
                                 value1 = DateTime.ParseExact(question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
-                            else if (question.f_format == Format.TIME)
+                            else if (question.f_format == Format.Time)
                                 value1 = DateTime.ParseExact(question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
                             else
                             {
@@ -1178,7 +1176,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
                         }
 
-                        if (second.Type == StatementItemType.DateTimeToday)
+                        if (second.Type == StatementItemType.Date)
                             value2 = DateTime.UtcNow;
                         else
                         {
@@ -1189,9 +1187,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 return 0;
                             }
 
-                            if (question.f_format == Format.DATE)
+                            if (question.f_format == Format.Date)
                                 value2 = DateTime.ParseExact(question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
-                            else if (question.f_format == Format.TIME)
+                            else if (question.f_format == Format.Time)
                                 value2 = DateTime.ParseExact(question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
                             else
                             {
@@ -1243,7 +1241,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     return Convert.ToInt32((value2 - value1).TotalSeconds);
             }
 
-            statement.ErrorType = ErrorType.ServerError;
+            statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {model.Value}.";
             return 0;
         }
@@ -1277,7 +1275,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         var second = model.FunctionParameters.Last();
 
-                        if (first.Type == StatementItemType.DateTimeToday)
+                        if (first.Type == StatementItemType.Date)
                             value1 = DateTime.UtcNow;
                         else
                         {
@@ -1285,9 +1283,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             // Question answers are not read here. Only the question format decides
                             // whether a value exists, so the call checks that the expression can
                             // be evaluated without needing subject data.
-                            if (question.f_format == Format.DATE)
+                            if (question.f_format == Format.Date)
                                 value1 = DateTime.UtcNow;
-                            else if (question.f_format == Format.TIME)
+                            else if (question.f_format == Format.Time)
                                 value1 = DateTime.UtcNow;
                             else
                             {
@@ -1296,14 +1294,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
                         }
 
-                        if (second.Type == StatementItemType.DateTimeToday)
+                        if (second.Type == StatementItemType.Date)
                             value2 = DateTime.UtcNow;
                         else
                         {
                             var question = second.Question;
-                            if (question.f_format == Format.DATE)
+                            if (question.f_format == Format.Date)
                                 value2 = DateTime.UtcNow;
-                            else if (question.f_format == Format.TIME)
+                            else if (question.f_format == Format.Time)
                                 value2 = DateTime.UtcNow;
                             else
                             {
@@ -1350,7 +1348,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     return Convert.ToInt32((value1 - value2).TotalSeconds);
             }
 
-            statement.ErrorType = ErrorType.ServerError;
+            statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {model.Value}.";
             return 0;
         }

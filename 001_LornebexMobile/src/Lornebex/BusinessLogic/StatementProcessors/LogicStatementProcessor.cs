@@ -1,5 +1,4 @@
 using Expressive;
-using Expressive.Exceptions;
 using Lornebex.Models;
 using System;
 using System.Collections.Generic;
@@ -45,20 +44,20 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 switch (item.Type)
                 {
                     // return correct item values
-                    case StatementItemType.Null:
+                    case StatementItemType.Empty:
                         // if nullable value is set then add " null" 
                         bSQL.Append(" null");
                         break;
                     // return value as is for brackets
-                    case StatementItemType.Bracket:
+                    case StatementItemType.Brackets:
                         bSQL.Append(" " + item.Value);
                         break;
-                    case StatementItemType.QuestionValue:
+                    case StatementItemType.Question:
                         // add question item data
 
                         if (item.Question == null)
                         {
-                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorType = ErrorType.ExecuteError;
                             statement.ErrorDescrption = "No question found in item.";
                             return;
                         }
@@ -72,7 +71,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             if (index + 1 < statementItems.Count())
                             {
                                 var nextItem = statement.Items[index + 1];
-                                if (nextItem.Type == StatementItemType.Operator && 
+                                if (nextItem.Type == StatementItemType.CompareOperator && 
                                     (nextItem.Value == "⊂" || nextItem.Value == "!⊂"))
                                 {
                                     // The "<list>" placeholder sits inside the parentheses, so the
@@ -85,7 +84,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             if (index - 1 >= 0)
                             {
                                 var prevItem = statement.Items[index - 1];
-                                if (prevItem.Type == StatementItemType.Operator && 
+                                if (prevItem.Type == StatementItemType.CompareOperator && 
                                     (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
                                 {
                                     // Replace swaps every "<list>" in the text built so far, so
@@ -125,7 +124,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         bSQL.Append(" null");
                                     }
                                     break;
-                                case Format.Number:
+                                case Format.Numeric:
                                     // The check uses the current culture, but the original text is
                                     // what gets appended. A value such as "1,5" can pass the check
                                     // and then be read differently by Expressive.
@@ -146,7 +145,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                     if (index + 1 < statementItems.Count())
                                     {
                                         var nextItem = statement.Items[index + 1];
-                                        if (nextItem.Type == StatementItemType.Operator &&
+                                        if (nextItem.Type == StatementItemType.CompareOperator &&
                                             (nextItem.Value == "⊂" || nextItem.Value == "!⊂"))
                                         {
                                             // The answer is written unquoted into the list, so for
@@ -159,7 +158,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                     if (index - 1 >= 0)
                                     {
                                         var prevItem = statement.Items[index - 1];
-                                        if (prevItem.Type == StatementItemType.Operator &&
+                                        if (prevItem.Type == StatementItemType.CompareOperator &&
                                             (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
                                         {
                                             // An empty answer on the right of a membership test
@@ -176,12 +175,12 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         }
                         break;
                     // return item id escapted by ' for ListItem
-                    case StatementItemType.ListItemValue:
+                    case StatementItemType.List:
                         // This case sets an error without returning. The check after the switch
                         // stops the loop.
                         if (item.Item == null)
                         {
-                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorType = ErrorType.ExecuteError;
                             statement.ErrorDescrption = "Question related to list doesn't exist.";
                         }
                         else
@@ -189,7 +188,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             if (index - 1 >= 0)
                             {
                                 var prevItem = statement.Items[index - 1];
-                                if (prevItem.Type == StatementItemType.Operator && 
+                                if (prevItem.Type == StatementItemType.CompareOperator && 
                                     (prevItem.Value == "⊂" || prevItem.Value == "!⊂"))
                                 {
                                     // The list item id fills the open "<list>" placeholder, so "a
@@ -203,18 +202,21 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         }
                         break;
                     // return value as is for AND, OR - for SQL operators as is
-                    case StatementItemType.Operator:
+                    case StatementItemType.LogicOperator:
+                    case StatementItemType.CompareOperator:
+                    case StatementItemType.MathOperator:
                         // decline operators like "⊂" or "!⊂", they are handled together with the list values
                         if (item.Value == "⊂" || item.Value == "!⊂")
                             break;
                         bSQL.Append(" " + item.Value);
                         break;
                     // return value as is for numbers
-                    case StatementItemType.NumberValue:
+                    case StatementItemType.Count:
+                    case StatementItemType.Score:
                         bSQL.Append(" " + item.Value);
                         break;
                     // return value escapted by ' for comparison with value
-                    case StatementItemType.StringValue:
+                    case StatementItemType.Value:
                         // if previous item is comparison operator likes "<=>=", do not add ' character around value - for number comparison like SSN digit calculation
                         var curLogicExpOperationIndex = index - 1 >= 0 ? statement.Items[index - 1] : null;
                         // Contains checks for a substring, so any operator value that occurs
@@ -228,18 +230,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // escape all existing ' characters with \'
                         bSQL.Append(" '" + item.Value.Replace("'", "\\'") + "'");
                         break;
-                    case StatementItemType.Logic:
-                    case StatementItemType.Boolean:
-                        bSQL.Append(" " + GetNotEmptyValue(item.Value));
-                        break;
-                    case StatementItemType.Uid:
+                    case StatementItemType.Country:
                         bSQL.Append(" '" + item.Value + "'");
                         break;
-                    case StatementItemType.CurrentCountry:
+                    case StatementItemType.CenterCountry:
                         // The site's country uid is compared as a quoted string.
                         bSQL.Append($" '{_currentCenter.f_country_uid}'");
                         break;
-                    case StatementItemType.BaseDateTime:
+                    case StatementItemType.FunctionWithParameter:
                         if (item.FunctionParameters.Count() > 0)
                         {
                             // Only the first function parameter is used. The helper may set
@@ -252,12 +250,12 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         }
                         else
                         {
-                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorType = ErrorType.ExecuteError;
                             statement.ErrorDescrption = $"Function parameter is not defined";
                             return;
                         }
                         break;
-                    case StatementItemType.Function:
+                    case StatementItemType.FunctionWithParameters:
                         {
                             // NullResult is set on the whole statement, so once any function sets
                             // it, later functions also append null.
@@ -268,26 +266,26 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                 bSQL.Append($" {res}");
                             break;
                         }
-                    case StatementItemType.DateValue:
+                    case StatementItemType.Date:
                         if(item.Date == null)
                         {
-                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorType = ErrorType.ExecuteError;
                             statement.ErrorDescrption = "Date can't be null.";
                             return;
                         }
                         // date is escaped by # character
                         bSQL.Append(" #" + item.Date.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "#");
                         break;
-                    case StatementItemType.TimeValue:
+                    case StatementItemType.Time:
                         if (item.Date == null)
                         {
-                            statement.ErrorType = ErrorType.Setting;
+                            statement.ErrorType = ErrorType.ExecuteError;
                             statement.ErrorDescrption = "Date can't be null.";
                             return;
                         }
                         bSQL.Append(" #" + item.Date.Value.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "#");
                         break;
-                    case StatementItemType.FormState:
+                    case StatementItemType.Form:
                         // If the form has no data, -1 is used as its state. Otherwise the sign
                         // status is cast to its int value.
                         if (item.FormData == null)
@@ -295,11 +293,11 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         else
                             bSQL.Append($" {(int)item.FormData.f_sign_status.Value}");
                         break;
-                    case StatementItemType.SignatureState:
+                    case StatementItemType.Signature:
                         bSQL.Append($" {(int)item.Signature.status}");
                         break;
                     default:
-                        statement.ErrorType = ErrorType.Setting;
+                        statement.ErrorType = ErrorType.ExecuteError;
                         statement.ErrorDescrption = $"Type {item.Type} is not supported.";
                         return;
                 }
@@ -324,7 +322,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             }
             catch (Exception e)
             {
-                statement.ErrorType = ErrorType.Setting;
+                statement.ErrorType = ErrorType.ExecuteError;
                 statement.ErrorDescrption = e.Message;
             }
         }
