@@ -88,7 +88,8 @@ namespace Lornebex.Models
 
     public enum FormDataStatus
     {
-        Filled = 0
+        Filled = 0,
+        New = 1
     }
 
     /// <summary>

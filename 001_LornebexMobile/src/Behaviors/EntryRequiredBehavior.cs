@@ -25,7 +25,7 @@ namespace Lornebex.Mobile.Behaviors
             var isValid = !string.IsNullOrEmpty(args.NewTextValue);
 
             ((Entry)sender).BackgroundColor = isValid ? (Color)AppConfig.ValidFieldColor : (Color)AppConfig.NotValidFieldColor;
-            ((Entry)sender).PlaceholderColor = isValid ? (Color)Application.Current.Resources["GrayColor"] : Color.White;
+            ((Entry)sender).PlaceholderColor = isValid ? (Color)App.Current.Resources["GrayColor"] : Color.White;
         }
     }
 }

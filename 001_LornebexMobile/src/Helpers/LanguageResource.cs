@@ -11,6 +11,8 @@ namespace Lornebex.Mobile.Helpers
         public const string BackToStart = "Back to start";
         public const string Close = "Close";
         public const string Contact = "Contact";
+        public const string DateFormat = "Date format";
+        public const string DecimalSeparator = "Decimal separator";
         public const string Email = "E-mail";
         public const string EmailEmpty = "Please enter your e-mail address.";
         public const string EmailNotValid = "The e-mail address is not valid.";
@@ -44,6 +46,8 @@ namespace Lornebex.Mobile.Helpers
         public const string SubjectNotInStudy = "The subject is not in this study.";
         public const string Success = "Saved successfully.";
         public const string TapToHide = "Tap to hide";
+        public const string TimeFormat = "Time format";
+        public const string TimeZone = "Time zone";
         public const string UpdateNow = "Update now";
         public const string UpdatePassword = "Your password has expired. Please update it.";
         public const string ValueIsRequired = "A value is required.";

@@ -14,7 +14,6 @@ namespace Lornebex.Mobile.Pages
     using Lornebex.Mobile.Controls;
     using Lornebex.Mobile.Models;
     using Lornebex.Mobile.LornebexControls;
-    using Lornebex.Mobile.UserMessages;
     using Lornebex.Mobile.ViewModels;
     using Lornebex.Models;
     using Xamarin.Forms;
@@ -44,17 +43,17 @@ namespace Lornebex.Mobile.Pages
             // spare height to the row below it.
             this._mainLayout.RowDefinitions.Add(new RowDefinition
             {
-                Height = (controlModel.Type == ControlType.EditText
-                    || controlModel.Type == ControlType.MultipleSelect
-                    || controlModel.Type == ControlType.MultipleMultiSelect)
+                Height = (controlModel.Type == ControlType.MultilineEditbox
+                    || controlModel.Type == ControlType.RadioList
+                    || controlModel.Type == ControlType.CheckboxList)
                     ? GridLength.Star
                     : GridLength.Auto,
             });
             this._mainLayout.RowDefinitions.Add(new RowDefinition
             {
-                Height = (controlModel.Type == ControlType.EditText
-                    || controlModel.Type == ControlType.MultipleSelect
-                    || controlModel.Type == ControlType.MultipleMultiSelect)
+                Height = (controlModel.Type == ControlType.MultilineEditbox
+                    || controlModel.Type == ControlType.RadioList
+                    || controlModel.Type == ControlType.CheckboxList)
                     ? GridLength.Auto
                     : GridLength.Star,
             });
@@ -67,9 +66,9 @@ namespace Lornebex.Mobile.Pages
 
             this._mainLayout.Children.Add(new LabelHtml.Forms.Plugin.Abstractions.HtmlLabel { Text = controlModel.LabelText, HorizontalOptions = LayoutOptions.StartAndExpand, VerticalOptions = LayoutOptions.Start, FontSize = (OnIdiom<double>)Application.Current.Resources["XSmallSize"] }, 0, 0);
 
-            if (controlModel.Type == ControlType.SingleLine)
+            if (controlModel.Type == ControlType.Editbox)
             {
-                if (controlModel.Format == Format.Number)
+                if (controlModel.Format == Format.Numeric)
                 {
                     var numberCulture = new NumberFormatInfo { NumberDecimalSeparator = AppConfig.NumberDecimalSeparator };
                     var entry = new LornebexNumbersEntry
@@ -119,7 +118,7 @@ namespace Lornebex.Mobile.Pages
                     entry.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(entry, 0, 1);
                 }
-                else if (controlModel.Format == Format.DateLocale)
+                else if (controlModel.Format == Format.Date)
                 {
                     // A missing or malformed stored date leaves the picker empty. A null ValueText
                     // also throws inside ParseExact and lands in the same catch.
@@ -148,7 +147,7 @@ namespace Lornebex.Mobile.Pages
                     datePicker.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(datePicker, 0, 1);
                 }
-                else if (controlModel.Format == Format.TimeLocale)
+                else if (controlModel.Format == Format.Time)
                 {
                     TimeSpan? time = null;
                     try
@@ -199,7 +198,7 @@ namespace Lornebex.Mobile.Pages
                     this._mainLayout.Children.Add(entry, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.EditText)
+            else if (controlModel.Type == ControlType.MultilineEditbox)
             {
                 var editor = new LornebexEditor
                 {
@@ -216,7 +215,7 @@ namespace Lornebex.Mobile.Pages
                 editor.IsEnabled = controlModel.IsEnabled;
                 this._mainLayout.Children.Add(editor, 0, 1);
             }
-            else if (controlModel.Type == ControlType.SingleSelect)
+            else if (controlModel.Type == ControlType.DropDownList)
             {
                 // DisplayType 1 shows the options as radio buttons. Any other value falls through
                 // to a drop-down picker.
@@ -260,7 +259,7 @@ namespace Lornebex.Mobile.Pages
                     this._mainLayout.Children.Add(picker, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.MultipleSelect)
+            else if (controlModel.Type == ControlType.RadioList)
             {
                 var itemsSource = new ObservableCollection<SelectListItem>();
                 foreach (ListItem item in controlModel.ListItems)
@@ -301,7 +300,7 @@ namespace Lornebex.Mobile.Pages
                     this._mainLayout.Children.Add(lornebexRadio, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.Scale)
+            else if (controlModel.Type == ControlType.Slider)
             {
                 double? controlValue = null;
                 if (controlModel.ValueText != null)
@@ -411,7 +410,7 @@ namespace Lornebex.Mobile.Pages
                     this._mainLayout.Children.Add(slider, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.MultipleMultiSelect)
+            else if (controlModel.Type == ControlType.CheckboxList)
             {
                 var itemsSource = new ObservableCollection<SelectListItem>();
                 foreach (ListItem item in controlModel.ListItems)
@@ -434,7 +433,7 @@ namespace Lornebex.Mobile.Pages
                 checkboxList.ReadOnly = controlModel.IsEnabled;
                 this._mainLayout.Children.Add(checkboxList, 0, 1);
             }
-            else if (controlModel.Type == ControlType.StaticImage)
+            else if (controlModel.Type == ControlType.Text)
             {
                 // A static item is shown as plain text from ValueText; no image is loaded here.
                 var label = new Label { Text = controlModel.ValueText, FontSize = (OnIdiom<double>)Application.Current.Resources["XSmallSize"] };
@@ -460,7 +459,7 @@ namespace Lornebex.Mobile.Pages
 
             // Static items and scales never get the required label, even when the question is
             // marked required.
-            if (controlModel.Question?.f_required == true && controlModel.Type != ControlType.StaticImage && controlModel.Type != ControlType.Scale)
+            if (controlModel.Question?.f_required == true && controlModel.Type != ControlType.Text && controlModel.Type != ControlType.Slider)
             {
                 // Assumes the input control is the last child added. If that control does not
                 // implement IValid, the binding context is null and the label is never driven by

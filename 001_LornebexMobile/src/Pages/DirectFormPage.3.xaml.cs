@@ -3,7 +3,6 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Lornebex.Mobile.ViewModels;
-using Lornebex.Mobile.ControlViews;
 using Lornebex.Mobile.Models;
 using Lornebex.Models;
 using Lornebex.Mobile.Interfaces;
@@ -156,7 +155,7 @@ namespace Lornebex.Mobile.Pages
           ButtonPrevious.IsEnabled = true;
           ButtonNext.IsVisible = false;
 
-          if (ViewModel.CurrentDirectForm.Data?.f_status != FormDataStatus.Completed && ViewModel.CurrentDirectForm.Editable)
+          if (ViewModel.CurrentDirectForm.Data?.f_status != FormDataStatus.Filled && ViewModel.CurrentDirectForm.Editable)
           {
             ButtonSave.IsVisible = true;
             ButtonClose.IsVisible = false;
@@ -189,7 +188,7 @@ namespace Lornebex.Mobile.Pages
           ButtonPrevious.IsEnabled = true;
           ButtonNext.IsVisible = false;
 
-          if (ViewModel.CurrentDirectForm.Data?.f_status != FormDataStatus.Completed && ViewModel.CurrentDirectForm.Editable)
+          if (ViewModel.CurrentDirectForm.Data?.f_status != FormDataStatus.Filled && ViewModel.CurrentDirectForm.Editable)
           {
             ButtonSave.IsVisible = true;
             ButtonClose.IsVisible = false;

@@ -20,7 +20,7 @@ namespace Lornebex.Mobile.Pages
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand
             };
-            contentGrid.SetBinding(WidthRequestProperty, new Binding("LayoutWidthRequest", source: this));
+            contentGrid.SetBinding(WidthRequestProperty, new Binding("LayoutWidthRequest", source: CurrentPage));
             contentGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             contentGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             contentGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -67,7 +67,7 @@ namespace Lornebex.Mobile.Pages
             Grid.SetRow(buttonGrid, 2);
             Grid.SetColumn(buttonGrid, 0);
             Grid.SetColumnSpan(buttonGrid, 2);
-            buttonGrid.SetBinding(WidthRequestProperty, new Binding("LayoutWidthRequest", source: this));
+            buttonGrid.SetBinding(WidthRequestProperty, new Binding("LayoutWidthRequest", source: CurrentPage));
             buttonGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             buttonGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             buttonGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
@@ -193,8 +193,9 @@ namespace Lornebex.Mobile.Pages
 
         /// <summary>
         /// Looks in the page's own resources first, then falls back to the application resources; a
-        /// key missing from both throws from the application dictionary, and the casts at the call
-        /// sites throw if the stored type differs.
+        /// key missing from both throws from the application dictionary. Sizes are stored as
+        /// OnIdiom<double> and come back as the double for this device, so the (double) casts hold;
+        /// the casts at the call sites throw if the stored type differs.
         /// </summary>
         private object GetResource(string key)
         {
@@ -203,7 +204,8 @@ namespace Lornebex.Mobile.Pages
                 return value;
             }
 
-            return Application.Current.Resources[key];
+            var resource = Application.Current.Resources[key];
+            return resource is OnIdiom<double> size ? (double)size : resource;
         }
     }
 }

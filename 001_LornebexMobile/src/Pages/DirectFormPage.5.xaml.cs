@@ -2,18 +2,14 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Lornebex.Mobile.LornebexControls.Implementation;
 using Autofac;
 using Lornebex.Mobile.Interfaces;
 using Microsoft.AppCenter.Analytics;
 using Lornebex.Mobile.Models;
 using Lornebex.Mobile.LornebexControls;
-using Lornebex.Mobile.Extensions;
-using Lornebex.Mobile.LornebexControls.Controls;
 using Newtonsoft.Json;
 using Xamarin.Essentials;
 using Lornebex.Mobile.Converters;
-using Lornebex.WebClients.Services;
 using Microsoft.AppCenter.Crashes;
 using Lornebex.Mobile.ViewModels;
 using Lornebex.Mobile.Controls;
@@ -21,7 +17,6 @@ using Lornebex.Models;
 
 namespace Lornebex.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DirectFormPage : BasePage
     {
         /// <summary>

@@ -8,14 +8,18 @@ using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using Lornebex.Models;
 using LabelHtml.Forms.Plugin.Abstractions;
-using Lornebex.WebClients.Exceptions;
-using Lornebex.WebClients.Helpers;
 using Newtonsoft.Json;
 using Lornebex.WebClients;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Microsoft.AppCenter.Analytics;
 using Lornebex.Mobile.ViewModels;
+using System.Collections.ObjectModel;
+using System.Globalization;
+using Lornebex.Mobile.Controls;
+using Lornebex.Mobile.Interfaces;
+using Lornebex.Mobile.LornebexControls;
+using Lornebex.Mobile.Models;
 
 namespace Lornebex.Mobile.Pages
 {
@@ -29,6 +33,14 @@ namespace Lornebex.Mobile.Pages
         private int CurrentPosition { get; set; }
         public readonly int CurrentDirectFormPosition;
         private Grid _mainLayout;
+
+        // The elements a DirectFormPage.xaml would declare; InitializeComponent builds them in code.
+        private BasePage CurrentPage;
+        private DirectFormPageViewModel ViewModel;
+        private HtmlLabel HeaderLabel, FooterLabel;
+        private Frame ContentFrame;
+        private Label StatusLabel;
+        private Button ButtonPrevious, ButtonNext, ButtonSave, ButtonClose;
 
         /// <summary>
         /// Shows one form of the subject's direct-form list at a time. currentDirectFormPosition is
@@ -48,60 +60,484 @@ namespace Lornebex.Mobile.Pages
             ViewModel.ShowLoading(LanguageHelper.Resources["Loading"]);
         }
 
-        protected override async void OnAppearing()
+        /// <summary>
+        /// Reads the control on the current page back into ViewModel.Controls[CurrentPosition]. It
+        /// returns false, after painting the field with NotValidFieldColor, when a required value
+        /// is missing. With back set, the required check is skipped, so going to the previous
+        /// question never blocks. A completed or non-editable form is never written.
+        /// </summary>
+        private bool SaveControlValue(bool back = false)
         {
-            await Task.Delay(50);
-            try
+            if (ViewModel.CurrentDirectForm.Data?.f_status == FormDataStatus.Filled || !ViewModel.CurrentDirectForm.Editable)
             {
+                return true;
+            }
 
-                CurrentPosition = CurrentDirectFormPosition;
-                var result = await RequestHelper.TryCatchForGetDataRequest(async () => await ApiClient.DirectFormClient.GetDirectFormAsync(_directForms.ElementAt(CurrentPosition).Id, _subjectId, _centerId, _study.Id));
-                switch (result.StatusCode)
+            foreach (var mainLayoutChild in _mainLayout.Children)
+            {
+                if (mainLayoutChild.GetType() == typeof(LornebexEntry))
                 {
-                    case WebClients.Models.StatusCodeModel.StatusCode.Success:
-                        // Runs only after ElementAt has already fetched by this index, so an
-                        // out-of-range position has thrown before reaching here. It is then
-                        // swallowed by the empty catch, which leaves the loading message showing.
-                        CurrentPosition = CurrentPosition < _directForms.Count() ? CurrentPosition : 0;
-                        CurrentPage = result.ResultData as BasePage;
-                        break;
-                    case WebClients.Models.StatusCodeModel.StatusCode.AuthorizingRequired:
-                        // Returns before the buttons and status are set and before HideMessage, so
-                        // the loading message stays up.
-                        return;
-                    default:
-                        CurrentPage = new InformationPage(result.Message);
-                        break;
+                    if (string.IsNullOrEmpty(((LornebexEntry) mainLayoutChild).Text) && !back)
+                    {
+                        if (((LornebexEntry) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
+                        {
+                            ((LornebexEntry) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (!string.IsNullOrEmpty(((LornebexEntry) mainLayoutChild).Text))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEntry) mainLayoutChild).Text;
                 }
-                GC.Collect();
-                ContentFrame.Content = CurrentPage?.Content;
-                // The counter counts IsSign flags from the list passed in, not the loaded form.
-                // With 5 forms of which 2 are signed it shows "2/5".
-                var finished = _directForms.Where(d => d.IsSign).ToList();
-                StatusLabel.Text = $"{finished.Count}/{_directForms.Count()}";
-                ButtonPrevious.IsVisible = false;
-                ButtonNext.IsVisible = false;
+                else if (mainLayoutChild.GetType() == typeof(LornebexEditor))
+                {
+                    if (string.IsNullOrEmpty(((LornebexEditor) mainLayoutChild).Text) && !back)
+                    {
+                        if (((LornebexEditor) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
+                        {
+                            ((LornebexEditor) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (!string.IsNullOrEmpty(((LornebexEditor) mainLayoutChild).Text))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEditor) mainLayoutChild).Text;
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexPicker))
+                {
+                    var picker = (LornebexPicker) mainLayoutChild;
+                    if (picker.SelectedItem != null)
+                    {
+                        var items = picker.ControlModel.ListItems
+                            .Select(c =>
+                            {
+                                c.IsSelected = c.Label == picker.SelectedItem.ToString();
+                                return c;
+                            })
+                            .ToList();
+
+                        if (picker.SelectedItem != null)
+                        {
+                            ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                                Lornebex.Models.QuestionDataStatus.Filled;
+                        }
+
+                        ViewModel.Controls[CurrentPosition].ListItems = items;
+                        ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                            .Select(l => l.Key.ToString())
+                            .ToList();
+                        ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                            .Select(l => l.Key.ToString()).FirstOrDefault();
+                    }
+                    else if (!(((LornebexPicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false) ||
+                             back)
+                    {
+                        continue;
+                    }
+                    else
+                    {
+                        ((LornebexPicker) mainLayoutChild).BackgroundColor =
+                            (Color) AppConfig.NotValidFieldColor;
+
+                        return false;
+                    }
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexRadio))
+                {
+                    var items = ((ObservableCollection<SelectListItem>) ((LornebexRadio) mainLayoutChild).ItemsSource)
+                        .Select(c =>
+                        {
+                            return new ListItem()
+                            {
+                                Label = c.Value,
+                                Key = c.Index,
+                                IsSelected = c.IsSelected
+                            };
+                        })
+                        .ToList();
+
+                    if ((((LornebexRadio) mainLayoutChild).ControlModel?.Question?.f_required ?? false) && !back)
+                    {
+                        if (!items.Any(i => i.IsSelected))
+                        {
+                            ((LornebexRadio) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (items.Any(l => l.IsSelected))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ListItems = items;
+                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString())
+                        .ToList();
+                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString()).FirstOrDefault();
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexRadioButtons))
+                {
+                    var items = ((ObservableCollection<SelectListItem>) ((LornebexRadioButtons) mainLayoutChild)
+                            .ItemsSource)
+                        .Select(c =>
+                        {
+                            return new ListItem()
+                            {
+                                Label = c.Value,
+                                Key = c.Index,
+                                IsSelected = c.IsSelected
+                            };
+                        })
+                        .ToList();
+
+                    if ((((LornebexRadioButtons) mainLayoutChild).ControlModel?.Question?.f_required ?? false) && !back)
+                    {
+                        if (!items.Any(i => i.IsSelected))
+                        {
+                            ((LornebexRadioButtons) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (items.Any(l => l.IsSelected))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ListItems = items;
+                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString())
+                        .ToList();
+                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString()).FirstOrDefault();
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexCheckboxList))
+                {
+                    var picker = (LornebexCheckboxList) mainLayoutChild;
+                    var items = ((ObservableCollection<SelectListItem>) picker.ItemsSource)
+                        .Select(c =>
+                        {
+                            return new ListItem()
+                            {
+                                Label = c.Value,
+                                Key = c.Index,
+                                IsSelected = c.IsSelected
+                            };
+                        })
+                        .ToList();
+
+                    if ((picker.ControlModel?.Question?.f_required ?? false) && !back)
+                    {
+                        if (!items.Any(i => i.IsSelected))
+                        {
+                            picker.BackgroundColor = (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (items.Any(l => l.IsSelected))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ListItems = items;
+                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString())
+                        .ToList();
+                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                        .Select(l => l.Key.ToString()).FirstOrDefault();
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexDatePicker))
+                {
+                    if (!((LornebexDatePicker) mainLayoutChild).NullableDate.HasValue && !back)
+                    {
+                        if (((LornebexDatePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
+                        {
+                            ((LornebexDatePicker) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (((LornebexDatePicker) mainLayoutChild).NullableDate.HasValue)
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    ViewModel.Controls[CurrentPosition].ValueText =
+                        ((LornebexDatePicker) mainLayoutChild).NullableDate?.ToString(AppConfig.DateFormat,
+                            CultureInfo.InvariantCulture);
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexTimePicker))
+                {
+                    if (!((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue && !back)
+                    {
+                        if (((LornebexTimePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
+                        {
+                            ((LornebexTimePicker) mainLayoutChild).BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if (((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue)
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+
+                    DateTime? result =
+                        ((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue
+                            ? new DateTime() + ((LornebexTimePicker) mainLayoutChild).NullableTime.Value
+                            : (DateTime?) null;
+                    ViewModel.Controls[CurrentPosition].ValueText = result?.ToString(AppConfig.TimeFormat,
+                        CultureInfo.InvariantCulture);
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexNumbersEntry))
+                {
+                    var entry = (LornebexNumbersEntry) mainLayoutChild;
+
+                    if (string.IsNullOrEmpty(entry.Text) && !back)
+                    {
+                        if (entry.ControlModel?.Question?.f_required ?? false)
+                        {
+                            entry.BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    var nfi = new System.Globalization.NumberFormatInfo
+                    {
+                        NumberDecimalSeparator = AppConfig.NumberDecimalSeparator
+                    };
+
+                    if (!string.IsNullOrEmpty(entry.Text) &&
+                        int.TryParse(entry.ControlModel?.Question?.f_value_mask, out int numberOfDecimal))
+                    {
+                        ViewModel.Controls[CurrentPosition].ValueText = Math.Round(
+                                Convert.ToDouble(entry.Text.Replace(',', '.'), CultureInfo.InvariantCulture),
+                                numberOfDecimal)
+                            .ToString(nfi);
+                    }
+                    else
+                    {
+                        ViewModel.Controls[CurrentPosition].ValueText =
+                            entry.Text?.ToString(nfi);
+                    }
+
+                    if (!string.IsNullOrEmpty(((LornebexNumbersEntry) mainLayoutChild).Text))
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                    }
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexSlider))
+                {
+                    var slider = (LornebexSlider) mainLayoutChild;
+
+                    if (slider.Value == null && !back)
+                    {
+                        if (slider.ControlModel?.Question?.f_required ?? false)
+                        {
+                            slider.BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if ((slider).Value != null)
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                        ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
+                    }
+                }
+                else if (mainLayoutChild.GetType() == typeof(LornebexSliderVert))
+                {
+                    var slider = (LornebexSliderVert) mainLayoutChild;
+
+                    if (slider.Value == null && !back)
+                    {
+                        if (slider.ControlModel?.Question?.f_required ?? false)
+                        {
+                            slider.BackgroundColor =
+                                (Color) AppConfig.NotValidFieldColor;
+
+                            return false;
+                        }
+                    }
+
+                    if ((slider).Value != null)
+                    {
+                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            Lornebex.Models.QuestionDataStatus.Filled;
+                        ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
+                    }
+                }
+            }
+
+            return true;
+        }
+
+        private bool TypeIsHidden(ControlType type)
+        {
+            return type == ControlType.Hidden;
+        }
+
+        private void ButtonPrevious_OnClicked(object sender, EventArgs e)
+        {
+            Previous();
+        }
+
+        private void ButtonNext_OnClicked(object sender, EventArgs e)
+        {
+            Next();
+        }
+
+        /// <summary>
+        /// Going back saves the current value without the required check, then re-runs visibility
+        /// and validation before moving. If every earlier entry is hidden, it stays at oldPosition
+        /// and Previous is disabled.
+        /// </summary>
+        private void Previous()
+        {
+            SaveControlValue(true);
+
+            var oldPosition = CurrentPosition;
+
+            CheckStatement(oldPosition);
+
+            StatementValidation();
+
+            if (CurrentPosition > 0)
+            {
+                CurrentPosition--;
+
+                while (TypeIsHidden(ViewModel.Controls[CurrentPosition].Type))
+                {
+                    if (CurrentPosition == 0)
+                    {
+                        CurrentPosition = oldPosition;
+                        ButtonPrevious.IsEnabled = false;
+                        break;
+                    }
+
+                    CurrentPosition--;
+                }
+
+                var notHidden = CurrentPosition - 1;
+                if (notHidden >= 0)
+                {
+                    while (TypeIsHidden(ViewModel.Controls[notHidden].Type))
+                    {
+                        if (notHidden == 0 && TypeIsHidden(ViewModel.Controls[notHidden].Type))
+                        {
+                            ButtonPrevious.IsEnabled = false;
+                            break;
+                        }
+
+                        notHidden--;
+                    }
+                }
+
+                ContentFrame.Content = GetControlView(ViewModel.Controls[CurrentPosition]);
+                ContentFrame.IsVisible = true;
+
+                ButtonNext.IsVisible = true;
                 ButtonSave.IsVisible = false;
+                ButtonClose.IsVisible = false;
+            }
 
-                if (CurrentPosition > 0)
+            if (CurrentPosition == 0)
+            {
+                ButtonPrevious.IsEnabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Next does nothing on the last index. It stops on a failed required check, showing the
+        /// required label through the IValid control, which is assumed to be the last child. The
+        /// order matters: save, advance, re-run visibility with the old answer, then skip any
+        /// entries that have just become hidden.
+        /// </summary>
+        private void Next()
+        {
+            if (CurrentPosition >= ViewModel.Controls.Count - 1)
+            {
+                return;
+            }
+
+            if (!SaveControlValue())
+            {
+                if (_mainLayout.Children.Last() is IValid validator)
                 {
-                    ButtonPrevious.IsVisible = true;
+                    validator.IsValid = false;
+                    validator.ValidChanged();
                 }
-                // Save and Next appear only for a signed form. Next also needs a later form, so it
-                // is hidden on the last index, Count() - 1.
-                if (_directForms.ElementAt(CurrentPosition).IsSign)
+
+                return;
+            }
+
+            var oldPosition = CurrentPosition;
+            CurrentPosition++;
+
+            CheckStatement(oldPosition);
+
+            StatementValidation();
+
+            SkipHiddenItems(oldPosition);
+
+            ContentFrame.Content = GetControlView(ViewModel.Controls[CurrentPosition]);
+
+            ButtonPrevious.IsEnabled = true;
+
+            if (CurrentPosition >= ViewModel.Controls.Count - 1)
+            {
+                ButtonPrevious.IsEnabled = true;
+                ButtonNext.IsVisible = false;
+                if (ViewModel.CurrentDirectForm.Data?.f_status != FormDataStatus.Filled && ViewModel.CurrentDirectForm.Editable)
                 {
                     ButtonSave.IsVisible = true;
-                    if (CurrentPosition < _directForms.Count() - 1)
-                        ButtonNext.IsVisible = true;
+                    ButtonClose.IsVisible = false;
                 }
-
-                ViewModel.HideMessage();
+                else
+                {
+                    ButtonSave.IsVisible = false;
+                    ButtonClose.IsVisible = true;
+                }
             }
-            catch
-            {
 
-            }
+            CheckAreAllNextHidden();
         }
     }
 }

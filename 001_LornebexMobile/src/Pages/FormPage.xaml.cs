@@ -50,7 +50,7 @@ namespace Lornebex.Mobile.Pages
             {
                 ButtonPrevious.IsEnabled = false;
                 ButtonNext.IsVisible = false;
-                if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                 {
                     ButtonSave.IsVisible = true;
                     ButtonClose.IsVisible = false;
@@ -82,7 +82,7 @@ namespace Lornebex.Mobile.Pages
             else
             {
                 ButtonNext.IsVisible = false;
-                if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                 {
                     ButtonSave.IsVisible = true;
                     ButtonClose.IsVisible = false;
@@ -97,7 +97,7 @@ namespace Lornebex.Mobile.Pages
             if (CurrentPosition == ViewModel.Controls.Count - 1)
             {
                 ButtonNext.IsVisible = false;
-                if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                 {
                     ButtonSave.IsVisible = true;
                     ButtonClose.IsVisible = false;
@@ -132,17 +132,17 @@ namespace Lornebex.Mobile.Pages
             _mainLayout.RowDefinitions.Add(new RowDefinition {Height = GridLength.Auto});
             _mainLayout.RowDefinitions.Add(new RowDefinition
             {
-                Height = controlModel.Type == ControlType.Text ||
-                         controlModel.Type == ControlType.RadioButton ||
-                         controlModel.Type == ControlType.CheckBox
+                Height = controlModel.Type == ControlType.MultilineEditbox ||
+                         controlModel.Type == ControlType.RadioList ||
+                         controlModel.Type == ControlType.CheckboxList
                     ? GridLength.Star
                     : GridLength.Auto
             });
             _mainLayout.RowDefinitions.Add(new RowDefinition
             {
-                Height = controlModel.Type == ControlType.Text ||
-                         controlModel.Type == ControlType.RadioButton ||
-                         controlModel.Type == ControlType.CheckBox
+                Height = controlModel.Type == ControlType.MultilineEditbox ||
+                         controlModel.Type == ControlType.RadioList ||
+                         controlModel.Type == ControlType.CheckboxList
                     ? GridLength.Auto
                     : GridLength.Star
             });
@@ -160,9 +160,9 @@ namespace Lornebex.Mobile.Pages
                 FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
             }, 0, 0);
 
-            if (controlModel.Type == ControlType.Number)
+            if (controlModel.Type == ControlType.Editbox)
             {
-                if (controlModel.Format == Format.FloatNumber)
+                if (controlModel.Format == Format.Numeric)
                 {
                     var nfi = new System.Globalization.NumberFormatInfo
                     {
@@ -312,7 +312,7 @@ namespace Lornebex.Mobile.Pages
                     _mainLayout.Children.Add(entry, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.Text)
+            else if (controlModel.Type == ControlType.MultilineEditbox)
             {
                 var editor = new LornebexEditor
                 {
@@ -331,7 +331,7 @@ namespace Lornebex.Mobile.Pages
 
                 _mainLayout.Children.Add(editor, 0, 1);
             }
-            else if (controlModel.Type == ControlType.Dropdown)
+            else if (controlModel.Type == ControlType.DropDownList)
             {
                 // DisplayType 1 shows the dropdown as radio buttons; any other value uses a
                 // picker. FindIndex returns -1 when nothing is selected, which leaves the picker
@@ -384,7 +384,7 @@ namespace Lornebex.Mobile.Pages
                     _mainLayout.Children.Add(picker, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.RadioButton)
+            else if (controlModel.Type == ControlType.RadioList)
             {
                 var items = new ObservableCollection<SelectListItem>();
                 foreach (var item in controlModel.ListItems)
@@ -550,7 +550,7 @@ namespace Lornebex.Mobile.Pages
                     _mainLayout.Children.Add(slider, 0, 1);
                 }
             }
-            else if (controlModel.Type == ControlType.CheckBox)
+            else if (controlModel.Type == ControlType.CheckboxList)
             {
                 var items = new ObservableCollection<SelectListItem>();
                 foreach (var item in controlModel.ListItems)
@@ -632,7 +632,7 @@ namespace Lornebex.Mobile.Pages
         /// </summary>
         private bool SaveControlValue(bool back = false)
         {
-            if (_listItemData.FormStatus == FormDataStatus.Completed || !_listItemData.Editable)
+            if (_listItemData.FormStatus == FormDataStatus.Filled || !_listItemData.Editable)
             {
                 return true;
             }
@@ -657,11 +657,11 @@ namespace Lornebex.Mobile.Pages
                     if (!string.IsNullOrEmpty(((LornebexEntry) mainLayoutChild).Text))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     // ValueText is overwritten even when the text is empty. Status becomes
-                    // Completed only for a non-empty value and is never set back here.
+                    // Filled only for a non-empty value and is never set back here.
                     ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEntry) mainLayoutChild).Text;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexEditor))
@@ -680,7 +680,7 @@ namespace Lornebex.Mobile.Pages
                     if (!string.IsNullOrEmpty(((LornebexEditor) mainLayoutChild).Text))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEditor) mainLayoutChild).Text;
@@ -706,7 +706,7 @@ namespace Lornebex.Mobile.Pages
                         if (picker.SelectedItem != null)
                         {
                             ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                                Lornebex.Models.QuestionDataStatus.Completed;
+                                Lornebex.Models.QuestionDataStatus.Filled;
                         }
 
                         ViewModel.Controls[CurrentPosition].ListItems = items;
@@ -763,7 +763,7 @@ namespace Lornebex.Mobile.Pages
                     if (items.Any(l => l.IsSelected))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     ViewModel.Controls[CurrentPosition].ListItems = items;
@@ -804,7 +804,7 @@ namespace Lornebex.Mobile.Pages
                     if (items.Any(l => l.IsSelected))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     ViewModel.Controls[CurrentPosition].ListItems = items;
@@ -842,7 +842,7 @@ namespace Lornebex.Mobile.Pages
                     if (items.Any(l => l.IsSelected))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     ViewModel.Controls[CurrentPosition].ListItems = items;
@@ -868,7 +868,7 @@ namespace Lornebex.Mobile.Pages
                     if (((LornebexDatePicker) mainLayoutChild).NullableDate.HasValue)
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     ViewModel.Controls[CurrentPosition].ValueText =
@@ -891,7 +891,7 @@ namespace Lornebex.Mobile.Pages
                     if (((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue)
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     DateTime? result =
@@ -941,7 +941,7 @@ namespace Lornebex.Mobile.Pages
                     if (!string.IsNullOrEmpty(((LornebexNumbersEntry) mainLayoutChild).Text))
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                     }
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexSlider))
@@ -962,7 +962,7 @@ namespace Lornebex.Mobile.Pages
                     if ((slider).Value != null)
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                         // The slider value is cut to an int when stored. Example: 7.6 is stored as
                         // "7". An unset slider keeps its earlier ValueText.
                         ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
@@ -986,7 +986,7 @@ namespace Lornebex.Mobile.Pages
                     if ((slider).Value != null)
                     {
                         ViewModel.Controls[CurrentPosition].QuestionDataStatus =
-                            Lornebex.Models.QuestionDataStatus.Completed;
+                            Lornebex.Models.QuestionDataStatus.Filled;
                         ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
                     }
                 }
@@ -997,7 +997,7 @@ namespace Lornebex.Mobile.Pages
 
         private bool TypeIsHidden(ControlType type)
         {
-            return type == ControlType.Hidden || type == ControlType.Footer || type == ControlType.Header;
+            return type == ControlType.Hidden;
         }
 
         private void ButtonPrevious_OnClicked(object sender, EventArgs e)
@@ -1117,7 +1117,7 @@ namespace Lornebex.Mobile.Pages
             {
                 ButtonPrevious.IsEnabled = true;
                 ButtonNext.IsVisible = false;
-                if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                 {
                     ButtonSave.IsVisible = true;
                     ButtonClose.IsVisible = false;
@@ -1285,7 +1285,7 @@ namespace Lornebex.Mobile.Pages
         }
 
         /// <summary>
-        /// Moves CurrentPosition forward past hidden, header and footer entries. If it runs past
+        /// Moves CurrentPosition forward past hidden entries. If it runs past
         /// the end, it goes back to oldPosition and turns the page into its final state, showing
         /// Save when the form is editable and not completed, otherwise Close. CurrentPosition must
         /// be a valid index on entry.
@@ -1300,7 +1300,7 @@ namespace Lornebex.Mobile.Pages
                     CurrentPosition = oldPosition;
                     ButtonPrevious.IsEnabled = true;
                     ButtonNext.IsVisible = false;
-                    if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                    if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                     {
                         ButtonSave.IsVisible = true;
                         ButtonClose.IsVisible = false;
@@ -1335,7 +1335,7 @@ namespace Lornebex.Mobile.Pages
                 {
                     ButtonPrevious.IsEnabled = true;
                     ButtonNext.IsVisible = false;
-                    if (_listItemData.FormStatus != FormDataStatus.Completed && _listItemData.Editable)
+                    if (_listItemData.FormStatus != FormDataStatus.Filled && _listItemData.Editable)
                     {
                         ButtonSave.IsVisible = true;
                         ButtonClose.IsVisible = false;

@@ -6,9 +6,13 @@ using Xamarin.Forms.Xaml;
 
 namespace Lornebex.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubjectsPage : BasePage
     {
+        private SubjectsPageViewModel ViewModel;
+        private Label TitleLabel;
+        private Label SubjectLabel;
+        private ListView ListSubjects;
+
         /// <summary>
         /// Templates must be registered before the selectors read them back through FindResource,
         /// and the binding context is set before any bindings are added.
@@ -23,9 +27,9 @@ namespace Lornebex.Mobile.Pages
             Title = "Forms";
 
             Resources.Add("NormalTemplate", new DataTemplate(LoadNormalTemplate));
-            Resources.Add("FilledTemplate", new DataTemplate(LoadFilledTemplate));
-            Resources.Add("ChildNormalTemplate", new DataTemplate(LoadChildNormalTemplate));
-            Resources.Add("ChildFilledTemplate", new DataTemplate(LoadChildFilledTemplate));
+            Resources.Add("FilledTemplate", LoadFilledTemplate());
+            Resources.Add("ChildNormalTemplate", LoadChildNormalTemplate());
+            Resources.Add("ChildFilledTemplate", LoadChildFilledTemplate());
 
             var formTemplateSelector = new FormTemplateSelector();
             formTemplateSelector.FilledTemplate = (DataTemplate)FindResource("FilledTemplate");
@@ -135,8 +139,9 @@ namespace Lornebex.Mobile.Pages
             }
 
             // Falls back to application-wide resources; the indexer throws if the key is missing
-            // there too.
-            return Application.Current?.Resources[key];
+            // there too. Sizes are stored as OnIdiom<double>, which a plain (double) cast rejects.
+            var resource = Application.Current?.Resources[key];
+            return resource is OnIdiom<double> size ? (double)size : resource;
         }
     }
 }

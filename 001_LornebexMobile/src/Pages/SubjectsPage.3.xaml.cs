@@ -1,20 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using Lornebex.Mobile.Helpers;
-using Lornebex.Mobile.Service;
 using Lornebex.Mobile.ViewModels;
-using Lornebex.Models.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Lornebex.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubjectsPage : BasePage
     {
-        IList<Subject> subjects;
-
-        DataTemplate CreateSubjectTemplate()
+        DataTemplate LoadFilledTemplate()
         {
             return new DataTemplate(CreateSubjectCell);
         }
@@ -56,7 +51,7 @@ namespace Lornebex.Mobile.Pages
                 Margin = new Thickness(10, 0, 0, 0),
                 VerticalOptions = LayoutOptions.Center,
                 HorizontalOptions = LayoutOptions.Start,
-                Source = ImageSource.FromFile("UncheckedSign.png")
+                Source = ImageSource.FromFile("CheckedSign.png")
             };
             Grid.SetColumn(checkImage, 0);
             // DataTrigger compares the bound value to the string "True"; Xamarin.Forms converts
@@ -115,13 +110,14 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Page resources take precedence; otherwise Application.Current.Resources is indexed,
         /// which throws if the key is absent there too. The cast throws if the stored type differs
-        /// from T.
+        /// from T. Sizes are stored as OnIdiom<double> and are unwrapped first.
         /// </summary>
         T FindResource<T>(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return (T)value;
-            return (T)Application.Current.Resources[key];
+            var resource = Application.Current.Resources[key];
+            return (T)(resource is OnIdiom<double> size ? (double)size : resource);
         }
     }
 }

@@ -1,8 +1,5 @@
 using Newtonsoft.Json;
-using Lornebex.Core;
-using Lornebex.Core.Toolkit;
 using Lornebex.Models;
-using Lornebex.Mobile.Toolkit;
 using Lornebex.WebClients;
 using System.Runtime.CompilerServices;
 using Xamarin.Essentials;
@@ -11,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Lornebex.Mobile.Pages {
     [XamlFilePath("Pages/SubjectsPage.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubjectsPage : BasePage {
     }
 }

@@ -1,4 +1,3 @@
-using Lornebex.Mobile.ViewModels.Pages;
 using Xamarin.Forms;
 
 namespace Lornebex.Mobile.Pages
@@ -11,10 +10,10 @@ namespace Lornebex.Mobile.Pages
 		/// columns. Item-level bindings resolve against the row's own data, while commands are
 		/// bound to the page's view model.
 		/// </summary>
-		private object LoadDataTemplate() {
+		private object LoadNormalTemplate() {
 			// Commands live on the page's view model, not on the row item, so it is captured here
 			// and used as an explicit binding source.
-			var viewModel = this.FindByName<object>("ViewModel");
+			var viewModel = ViewModel;
 			var col0 = new ColumnDefinition();
 			col0.Width = GridLength.Auto;
 			var col1 = new ColumnDefinition();
@@ -119,12 +118,13 @@ namespace Lornebex.Mobile.Pages
 
 		/// <summary>
 		/// Looks up the page's resources first, then the application's. A missing key throws, and
-		/// so does a value of another type.
+		/// so does a value of another type. Sizes are stored as OnIdiom<double> and are unwrapped first.
 		/// </summary>
 		private T GetStaticResource<T>(string key) {
 			if (Resources.TryGetValue(key, out var value))
 				return (T)value;
-			return (T)Application.Current.Resources[key];
+			var resource = Application.Current.Resources[key];
+			return (T)(resource is OnIdiom<double> size ? (double)size : resource);
 		}
 		#endregion
     }

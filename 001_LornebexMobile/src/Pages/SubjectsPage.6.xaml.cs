@@ -1,19 +1,16 @@
-using Lornebex.Mobile.Extensions;
-using Lornebex.Mobile.Services;
 using Lornebex.Mobile.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Lornebex.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubjectsPage : BasePage
     {
         /// <summary>
         /// Each call to the template's factory builds a fresh cell, so no view is shared between
         /// rows.
         /// </summary>
-        private DataTemplate CreateSubjectTemplate()
+        private DataTemplate LoadChildNormalTemplate()
         {
             return new DataTemplate(() =>
             {
@@ -37,7 +34,7 @@ namespace Lornebex.Mobile.Pages
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     HeightRequest = 1,
                     Margin = new Thickness(0),
-                    Color = FindResource<Color>("LightGrayColor")
+                    Color = FindChildResource<Color>("LightGrayColor")
                 };
                 Grid.SetRow(divider, 0);
                 Grid.SetColumn(divider, 0);
@@ -63,18 +60,18 @@ namespace Lornebex.Mobile.Pages
 
                 var symbolLabel = new Label
                 {
-                    FontSize = FindResource<double>("MediumSize"),
+                    FontSize = FindChildResource<double>("MediumSize"),
                     VerticalOptions = LayoutOptions.Center,
                     VerticalTextAlignment = TextAlignment.Center,
                     HorizontalOptions = LayoutOptions.End,
-                    Style = FindResource<Style>("WebSymbolsLabel")
+                    Style = FindChildResource<Style>("WebSymbolsLabel")
                 };
                 content.Children.Add(symbolLabel);
 
                 var titleLabel = new Label
                 {
-                    TextColor = FindResource<Color>("BlueColor"),
-                    FontSize = FindResource<double>("MediumSize"),
+                    TextColor = FindChildResource<Color>("BlueColor"),
+                    FontSize = FindChildResource<double>("MediumSize"),
                     Margin = new Thickness(25, 10, 0, 12),
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     VerticalTextAlignment = TextAlignment.Center
@@ -104,15 +101,17 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Page resources are checked first, then application resources. A key present in neither
         /// throws on the application lookup, and a value of the wrong type throws on the cast.
+        /// Sizes are stored as OnIdiom<double> and are unwrapped first.
         /// </summary>
-        private T FindResource<T>(string key)
+        private T FindChildResource<T>(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
             {
                 return (T)value;
             }
 
-            return (T)Application.Current.Resources[key];
+            var resource = Application.Current.Resources[key];
+            return (T)(resource is OnIdiom<double> size ? (double)size : resource);
         }
     }
 }

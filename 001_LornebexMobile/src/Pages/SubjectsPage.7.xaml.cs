@@ -1,14 +1,12 @@
 using Lornebex.Mobile.ViewModels;
-using Lornebex.Mobile.ViewModels.CommonBehavior;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Lornebex.Mobile.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubjectsPage : BasePage
     {
-        private DataTemplate CreateSubjectTemplate()
+        private DataTemplate LoadChildFilledTemplate()
         {
             // This factory runs once for each cell the list creates, so every row gets its own
             // views and bindings.
@@ -34,7 +32,7 @@ namespace Lornebex.Mobile.Pages
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     HeightRequest = 1,
                     Margin = new Thickness(0),
-                    Color = (Color)FindResource("LightGrayColor")
+                    Color = (Color)FindChildResource("LightGrayColor")
                 };
                 // The separator spans all three columns and is added before the content, so it is
                 // drawn underneath. End alignment pins it to the bottom of the row.
@@ -55,8 +53,8 @@ namespace Lornebex.Mobile.Pages
 
                 var title = new Label
                 {
-                    TextColor = (Color)FindResource("BlueColor"),
-                    FontSize = (double)FindResource("MediumSize"),
+                    TextColor = (Color)FindChildResource("BlueColor"),
+                    FontSize = (double)FindChildResource("MediumSize"),
                     Margin = new Thickness(25, 10, 0, 12),
                     VerticalOptions = LayoutOptions.CenterAndExpand,
                     VerticalTextAlignment = TextAlignment.Center
@@ -65,9 +63,9 @@ namespace Lornebex.Mobile.Pages
 
                 // Only the title responds to taps. The check mark does not.
                 var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-                // Each row's BindingContext is its subject, so the command is taken from the page
-                // element named "ViewModel". The "." parameter passes the tapped subject itself.
-                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("OpenFormCommand", source: FindByName("ViewModel")));
+                // Each row's BindingContext is its subject, so the command is taken from the page's
+                // ViewModel. The "." parameter passes the tapped subject itself.
+                tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("OpenFormCommand", source: ViewModel));
                 tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                 title.GestureRecognizers.Add(tap);
 
@@ -79,13 +77,15 @@ namespace Lornebex.Mobile.Pages
         }
 
         /// <summary>
-        /// Page resources override application ones. A key missing from both throws.
+        /// Page resources override application ones. A key missing from both throws. Sizes are
+        /// stored as OnIdiom<double> and are unwrapped first.
         /// </summary>
-        private object FindResource(string key)
+        private object FindChildResource(string key)
         {
             if (Resources != null && Resources.TryGetValue(key, out var value))
                 return value;
-            return Application.Current.Resources[key];
+            var resource = Application.Current.Resources[key];
+            return resource is OnIdiom<double> size ? (double)size : resource;
         }
     }
 }

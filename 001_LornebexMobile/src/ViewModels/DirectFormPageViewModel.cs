@@ -78,16 +78,16 @@ namespace Lornebex.Mobile.ViewModels
             // Otherwise the existing instance is loaded by its own Id. ANodeId is sent in both
             // cases.
             var currentDirectForm =
-                formData.Id != Guid.Empty
+                formData.f_uid != Guid.Empty
                     ? await _lornebexClient.GetAsync<FormExtendedModel>(
-                        $"https://api.forms-portal.example/api/v1.0/directFormInstances?id={formData.Id}&instanceId={formData.ANodeId}")
+                        $"api/v1.0/directFormInstances?id={formData.f_uid}&instanceId={formData.f_a_node_uid}")
                     : await _lornebexClient.GetAsync<FormExtendedModel>(
-                        $"https://api.forms-portal.example/api/v1.0/directFormInstances?formId={formData.FormId}&instanceId={formData.ANodeId}");
+                        $"api/v1.0/directFormInstances?formId={formData.f_form_uid}&instanceId={formData.f_a_node_uid}");
 
             CurrentDirectForm = currentDirectForm;
             CurrentFormData = formData;
 
-            FormId = formData.FormId;
+            FormId = formData.f_form_uid;
 
             RaisePropertyChanged("SubjectName");
 
@@ -113,24 +113,24 @@ namespace Lornebex.Mobile.ViewModels
         private async Task GenerateControlsList()
         {
             // Label controls are left out, so every control built below has a question.
-            var ctrl = CurrentDirectForm.Controls.Where(item => item.QuestionId != null && item.Type != Lornebex.Models.ControlType.Label);
+            var ctrl = CurrentDirectForm.Controls.Where(item => item.f_question_uid != null && item.f_type != Lornebex.Models.ControlType.Label);
 
-            if (CurrentDirectForm.HeaderVisibilityState == VisibilityState.Repeat || CurrentDirectForm.HeaderVisibilityState == VisibilityState.Always)
+            if (CurrentDirectForm.f_header_visibility_state == VisibilityState.Mobile || CurrentDirectForm.f_header_visibility_state == VisibilityState.Both)
             {
                 IsVisibleHeader = true;
                 // This removes <br>, <br/> and <br /> in any letter case. For example,
                 // "Visit<BR/>1" becomes "Visit1". A null text becomes an empty string.
-                Header = Regex.Replace(CurrentDirectForm.HeaderText ?? "", "<br\\s?/?>", string.Empty,
+                Header = Regex.Replace(CurrentDirectForm.f_header_text ?? "", "<br\\s?/?>", string.Empty,
                     RegexOptions.IgnoreCase);
 
                 RaisePropertyChanged("Header");
                 RaisePropertyChanged("IsVisibleHeader");
             }
 
-            if (CurrentDirectForm.FooterVisibilityState == VisibilityState.Repeat || CurrentDirectForm.FooterVisibilityState == VisibilityState.Always)
+            if (CurrentDirectForm.f_footer_visibility_state == VisibilityState.Mobile || CurrentDirectForm.f_footer_visibility_state == VisibilityState.Both)
             {
                 IsVisibleFooter = true;
-                Footer = Regex.Replace(CurrentDirectForm.FooterText ?? "", "<br\\s?/?>", string.Empty,
+                Footer = Regex.Replace(CurrentDirectForm.f_footer_text ?? "", "<br\\s?/?>", string.Empty,
                     RegexOptions.IgnoreCase);
 
                 RaisePropertyChanged("Footer");
@@ -139,17 +139,17 @@ namespace Lornebex.Mobile.ViewModels
 
             // Visit and its Subject.Center are dereferenced without a check, so the loaded form
             // must include them.
-            VisitId = CurrentDirectForm.Visit.Id;
-            FormOccurrence = CurrentDirectForm.FormOccurrance;
-            VisitOccurrence = CurrentDirectForm.VisitOccurrance;
+            VisitId = CurrentDirectForm.Visit.f_uid;
+            FormOccurrence = CurrentDirectForm.f_form_occurrance;
+            VisitOccurrence = CurrentDirectForm.f_visit_occurrance;
 
             // These three calls are awaited one after another, and all must complete before the
             // processor and the controls can be built.
             var allQuestion = await _lornebexClient.GetAsync<IEnumerable<QuestionExtendedModel>>(
-                $"api/v1.0/questions/{CurrentDirectForm.StudyId}");
+                $"api/v1.0/questions/{CurrentDirectForm.f_study_uid}");
 
             var allListItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>(
-                $"api/v1.0/listItems/{CurrentDirectForm.StudyId}");
+                $"api/v1.0/listItems/{CurrentDirectForm.f_study_uid}");
 
             var questionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
                     $"api/v1.0/questionData/{_subjectId}");
@@ -170,51 +170,46 @@ namespace Lornebex.Mobile.ViewModels
             {
                 var controlModel = new ControlBuilderModel();
                 var items = new List<ListItem>();
-                if (control.QuestionId != null)
+                if (control.f_question_uid != null)
                 {
-                    controlModel.QuestionDataID = control.Question?.Data?.Id;
-                    controlModel.QuestionID = control.QuestionId;
-                    controlModel.SectionID = control.SectionId;
+                    controlModel.QuestionDataID = control.Question?.Data?.f_uid;
+                    controlModel.QuestionID = control.f_question_uid;
+                    controlModel.SectionID = control.f_section_uid;
                     controlModel.ReasonChange = "";
-                    controlModel.QuestionDataStatus = control.Question?.Data?.Status;
+                    controlModel.QuestionDataStatus = control.Question?.Data?.f_status;
                     controlModel.Question = control.Question;
-                    controlModel.Layout = control.Layout;
-                    controlModel.Aligment = control.Align;
-                    controlModel.DisplayType = control.DisplayType;
+                    controlModel.Layout = control.f_layout;
+                    controlModel.Aligment = control.f_align;
+                    controlModel.DisplayType = control.f_display_type;
                     // When the form has no Data, the status is not New, so the control stays
                     // editable.
-                    controlModel.IsEnabled = CurrentDirectForm.Data?.Status != FormDataStatus.New;
+                    controlModel.IsEnabled = CurrentDirectForm.Data?.f_status != FormDataStatus.New;
                 }
 
                 // A Rowspan of 0 or less keeps the model's default RowSpan.
-                if (control.Rowspan > 0)
+                if (control.f_rowspan > 0)
                 {
-                    controlModel.RowSpan = control.Rowspan;
+                    controlModel.RowSpan = control.f_rowspan;
                 }
 
-                controlModel.Type = control.Type;
+                controlModel.Type = control.f_type;
 
-                var labelControl = ctrl.FirstOrDefault(item => item.QuestionId == control.Question.Id &&
-                                                               item.SectionId == control.SectionId &&
-                                                               item.Type == Lornebex.Models.ControlType.Label);
+                var labelControl = ctrl.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid &&
+                                                               item.f_section_uid == control.f_section_uid &&
+                                                               item.f_type == Lornebex.Models.ControlType.Label);
 
-                controlModel.LabelText = control.Question.Html;
+                controlModel.LabelText = control.Question.f_html;
 
-                switch (control.Type)
+                switch (control.f_type)
                 {
-                    case Lornebex.Models.ControlType.ComboBox:
+                    case Lornebex.Models.ControlType.Editbox:
                     {
-                        controlModel.ValueText = control.Value;
-                        controlModel.Format = control.Question?.Format;
+                        controlModel.ValueText = control.f_value;
+                        controlModel.Format = control.Question?.f_format;
 
                         break;
                     }
-                    case Lornebex.Models.ControlType.Input:
-                    {
-                        controlModel.ValueText = control.Value;
-                        break;
-                    }
-                    case Lornebex.Models.ControlType.RadioButtons:
+                    case Lornebex.Models.ControlType.RadioList:
                     {
                         // A choice is selected when its Id, as a string, appears in the control's
                         // Values. When Values is null, nothing is selected. When the question has
@@ -225,20 +220,20 @@ namespace Lornebex.Mobile.ViewModels
                             {
                                 items.Add(new ListItem
                                 {
-                                    IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
-                                    Label = item.Sdes,
-                                    Key = item.Id
+                                    IsSelected = control.Values?.Any(cvi => cvi == item.f_item_id.ToString()) ?? false,
+                                    Label = item.f_sdes,
+                                    Key = item.f_item_id
                                 });
                             }
                         }
 
                         controlModel.ListItems = items;
-                        controlModel.ValueText = control.Value;
+                        controlModel.ValueText = control.f_value;
 
                         break;
                     }
 
-                    case Lornebex.Models.ControlType.CheckBox:
+                    case Lornebex.Models.ControlType.CheckboxList:
                         {
                             foreach (var list in control.Question?.Lists ?? new List<ListExtendedModel>())
                             {
@@ -246,20 +241,20 @@ namespace Lornebex.Mobile.ViewModels
                                 {
                                     items.Add(new ListItem
                                     {
-                                        IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
-                                        Label = item.Sdes,
-                                        Key = item.Id
+                                        IsSelected = control.Values?.Any(cvi => cvi == item.f_item_id.ToString()) ?? false,
+                                        Label = item.f_sdes,
+                                        Key = item.f_item_id
                                     });
                                 }
                             }
 
                             controlModel.ListItems = items;
-                            controlModel.ValueText = control.Value;
+                            controlModel.ValueText = control.f_value;
 
                             break;
                         }
 
-                    case Lornebex.Models.ControlType.Dropdown:
+                    case Lornebex.Models.ControlType.DropDownList:
                     {
                         foreach (var list in control.Question?.Lists ?? new List<ListExtendedModel>())
                         {
@@ -267,33 +262,33 @@ namespace Lornebex.Mobile.ViewModels
                             {
                                 items.Add(new ListItem
                                 {
-                                    IsSelected = control.Values?.Any(cvi => cvi == item.Id.ToString()) ?? false,
-                                    Label = item.Sdes,
-                                    Key = item.Id
+                                    IsSelected = control.Values?.Any(cvi => cvi == item.f_item_id.ToString()) ?? false,
+                                    Label = item.f_sdes,
+                                    Key = item.f_item_id
                                 });
                             }
                         }
 
                         controlModel.ListItems = items;
-                        controlModel.ValueText = control.Value;
+                        controlModel.ValueText = control.f_value;
 
                         break;
                     }
 
-                    case Lornebex.Models.ControlType.TextArea:
+                    case Lornebex.Models.ControlType.MultilineEditbox:
                     {
-                        controlModel.ValueText = control.Value;
+                        controlModel.ValueText = control.f_value;
                         break;
                     }
                     // These types get no value or items. They still produce a control, which Save
                     // sends with a null Value and Values.
                     case Lornebex.Models.ControlType.Text:
                         break;
-                    case Lornebex.Models.ControlType.WebControl:
+                    case Lornebex.Models.ControlType.View:
                         break;
-                    case Lornebex.Models.ControlType.ImageControl:
+                    case Lornebex.Models.ControlType.Image:
                         break;
-                    case Lornebex.Models.ControlType.FileControl:
+                    case Lornebex.Models.ControlType.Uploader:
                         break;
                 }
 
@@ -313,7 +308,7 @@ namespace Lornebex.Mobile.ViewModels
             // This matches IsEnabled in GenerateControlsList. A form whose data status is New has
             // every control disabled and is never sent. A form that is not Editable is not sent
             // either.
-            if (CurrentDirectForm.Data?.Status == FormDataStatus.New || !CurrentDirectForm.Editable) return;
+            if (CurrentDirectForm.Data?.f_status == FormDataStatus.New || !CurrentDirectForm.Editable) return;
 
             if (Connectivity.NetworkAccess != NetworkAccess.Internet)
             {
@@ -328,16 +323,16 @@ namespace Lornebex.Mobile.ViewModels
             var questionDatas = new List<QuestionDataExtendedModel>();
             foreach (var control in Controls)
             {
-                // A disabled Calculated control sends null Value and Values instead of what the
-                // client holds.
+                // A disabled control of a calculated question sends null Value and Values instead of
+                // what the client holds.
                 QuestionDataExtendedModel quest = new QuestionDataExtendedModel()
                 {
-                    Values = control.Type == Lornebex.Models.ControlType.Calculated && !control.IsEnabled ? null : control.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
-                    Value = control.Type == Lornebex.Models.ControlType.Calculated && !control.IsEnabled ? null : control.ValueText,
-                    QuestionId = control.QuestionID ?? Guid.Empty,
-                    SectionId = control.SectionID ?? Guid.Empty,
-                    Id = control.QuestionDataID ?? Guid.Empty,
-                    Status = control.QuestionDataStatus
+                    Values = control.Question?.CalculationStatement != null && !control.IsEnabled ? null : control.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
+                    f_value = control.Question?.CalculationStatement != null && !control.IsEnabled ? null : control.ValueText,
+                    f_question_uid = control.QuestionID ?? Guid.Empty,
+                    f_section_uid = control.SectionID ?? Guid.Empty,
+                    f_uid = control.QuestionDataID ?? Guid.Empty,
+                    f_status = control.QuestionDataStatus
                 };
                 questionDatas.Add(quest);
             }
@@ -350,9 +345,9 @@ namespace Lornebex.Mobile.ViewModels
                     "application/json");
                 // This uses the same Id-or-FormId choice as Init, so the PUT addresses the same
                 // instance that was loaded.
-                request.RequestUri = CurrentFormData.Id != Guid.Empty 
-                    ? new Uri($"https://api.forms-portal.example/{$"api/v1.0/directFormInstances?id={CurrentFormData.Id}&instanceId={CurrentFormData.ANodeId}"}") 
-                    : new Uri($"https://api.forms-portal.example/{$"api/v1.0/directFormInstances?formId={CurrentFormData.FormId}&instanceId={CurrentFormData.ANodeId}"}");
+                request.RequestUri = CurrentFormData.f_uid != Guid.Empty 
+                    ? new Uri($"api/v1.0/directFormInstances?id={CurrentFormData.f_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative) 
+                    : new Uri($"api/v1.0/directFormInstances?formId={CurrentFormData.f_form_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative);
                 request.Method = HttpMethod.Put;
 
                 await _lornebexClient.SendAsync<FormExtendedModel>(request);

@@ -91,9 +91,9 @@ namespace Lornebex.Mobile.ViewModels
         if (form != null)
         {
           controls = form.Controls;
-          // Header text is shown only for the RO and EE visibility states; any other state leaves
-          // IsVisibleHeader as it was.
-          if (form.f_header_visibility_state == VisibilityState.RO || form.f_header_visibility_state == VisibilityState.EE)
+          // Header text is shown only for the Mobile and Both visibility states; any other state
+          // leaves IsVisibleHeader as it was.
+          if (form.f_header_visibility_state == VisibilityState.Mobile || form.f_header_visibility_state == VisibilityState.Both)
           {
             IsVisibleHeader = true;
             // Removes <br>, <br/>, <br /> and <BR> tags in any letter case; for example "A<br/>B"
@@ -102,7 +102,7 @@ namespace Lornebex.Mobile.ViewModels
             RaisePropertyChanged(nameof(Header));
             RaisePropertyChanged(nameof(IsVisibleHeader));
           }
-          if (form.f_footer_visibility_state == VisibilityState.RO || form.f_footer_visibility_state == VisibilityState.EE)
+          if (form.f_footer_visibility_state == VisibilityState.Mobile || form.f_footer_visibility_state == VisibilityState.Both)
           {
             IsVisibleFooter = true;
             Footer = System.Text.RegularExpressions.Regex.Replace(form.f_footer_text ?? "", @"<br\s?/?>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -131,14 +131,14 @@ namespace Lornebex.Mobile.ViewModels
         if (form != null)
         {
           controls = form.Controls;
-          if (form.f_header_visibility_state == VisibilityState.RO || form.f_header_visibility_state == VisibilityState.EE)
+          if (form.f_header_visibility_state == VisibilityState.Mobile || form.f_header_visibility_state == VisibilityState.Both)
           {
             IsVisibleHeader = true;
             Header = System.Text.RegularExpressions.Regex.Replace(form.f_header_text ?? "", @"<br\s?/?>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             RaisePropertyChanged(nameof(Header));
             RaisePropertyChanged(nameof(IsVisibleHeader));
           }
-          if (form.f_footer_visibility_state == VisibilityState.RO || form.f_footer_visibility_state == VisibilityState.EE)
+          if (form.f_footer_visibility_state == VisibilityState.Mobile || form.f_footer_visibility_state == VisibilityState.Both)
           {
             IsVisibleFooter = true;
             Footer = System.Text.RegularExpressions.Regex.Replace(form.f_footer_text ?? "", @"<br\s?/?>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -164,14 +164,14 @@ namespace Lornebex.Mobile.ViewModels
         if (form != null)
         {
           controls = form.Controls;
-          if (form.f_header_visibility_state == VisibilityState.RO || form.f_header_visibility_state == VisibilityState.EE)
+          if (form.f_header_visibility_state == VisibilityState.Mobile || form.f_header_visibility_state == VisibilityState.Both)
           {
             IsVisibleHeader = true;
             Header = System.Text.RegularExpressions.Regex.Replace(form.f_header_text ?? "", @"<br\s?/?>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             RaisePropertyChanged(nameof(Header));
             RaisePropertyChanged(nameof(IsVisibleHeader));
           }
-          if (form.f_footer_visibility_state == VisibilityState.RO || form.f_footer_visibility_state == VisibilityState.EE)
+          if (form.f_footer_visibility_state == VisibilityState.Mobile || form.f_footer_visibility_state == VisibilityState.Both)
           {
             IsVisibleFooter = true;
             Footer = System.Text.RegularExpressions.Regex.Replace(form.f_footer_text ?? "", @"<br\s?/?>", string.Empty, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -202,7 +202,7 @@ namespace Lornebex.Mobile.ViewModels
 
       // Only controls bound to a question take input; caption controls are skipped here and read
       // separately as labels.
-      foreach (var control in controls.Where(item => item.f_question_uid.HasValue && item.f_type != ControlType.Caption))
+      foreach (var control in controls.Where(item => item.f_question_uid.HasValue && item.f_type != ControlType.Label))
       {
         var controlModel = new ControlBuilderModel();
         var items = new List<ListItem>();
@@ -220,7 +220,7 @@ namespace Lornebex.Mobile.ViewModels
         if (control.f_question_uid != null)
         {
           // Controls of a form that has not been started are shown disabled.
-          controlModel.IsEnabled = _listItemData.FormStatus != FormDataStatus.NotStarted;
+          controlModel.IsEnabled = _listItemData.FormStatus != FormDataStatus.New;
         }
 
         // A row span of zero or less leaves the model's default.
@@ -232,21 +232,18 @@ namespace Lornebex.Mobile.ViewModels
         controlModel.Type = control.f_type;
 
         // Looks up the caption control for the same question and section.
-        var captionControl = controls.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid && item.f_section_uid == control.f_section_uid && item.f_type == ControlType.Caption);
+        var captionControl = controls.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid && item.f_section_uid == control.f_section_uid && item.f_type == ControlType.Label);
         // Assumes control.Question is set whenever f_question_uid has a value; a null Question
         // throws here.
         controlModel.LabelText = control.Question.f_html;
 
         switch (control.f_type)
         {
-          case ControlType.DateTime:
+          case ControlType.Editbox:
             controlModel.ValueText = control.f_value;
             controlModel.Format = control.Question?.f_format;
             break;
-          case ControlType.Numeric:
-            controlModel.ValueText = control.f_value;
-            break;
-          case ControlType.Radiobutton:
+          case ControlType.RadioList:
             // Items of all the question's lists are flattened into one list. An item is
             // preselected when its f_item_id, in string form, appears in control.Values.
             foreach (var item in (control.Question?.Lists ?? new List<ListExtendedModel>()))
@@ -264,7 +261,7 @@ namespace Lornebex.Mobile.ViewModels
             controlModel.ListItems = items;
             controlModel.ValueText = control.f_value;
             break;
-          case ControlType.Dropdown:
+          case ControlType.DropDownList:
             foreach (var item in (control.Question?.Lists ?? new List<ListExtendedModel>()))
             {
               foreach (var li in item.Items)
@@ -280,7 +277,7 @@ namespace Lornebex.Mobile.ViewModels
             controlModel.ListItems = items;
             controlModel.ValueText = control.f_value;
             break;
-          case ControlType.Multiselect:
+          case ControlType.CheckboxList:
             foreach (var item in (control.Question?.Lists ?? new List<ListExtendedModel>()))
             {
               foreach (var li in item.Items)
@@ -296,24 +293,16 @@ namespace Lornebex.Mobile.ViewModels
             controlModel.ListItems = items;
             controlModel.ValueText = control.f_value;
             break;
-          case ControlType.Memo:
+          case ControlType.MultilineEditbox:
             controlModel.ValueText = control.f_value;
             break;
           // These types get no value or list items here; they are still added with the shared
           // fields only.
-          case ControlType.File:
+          case ControlType.Uploader:
             break;
           case ControlType.Image:
             break;
-          case ControlType.Time:
-            break;
-          case ControlType.Caption:
-            break;
-          case ControlType.QType:
-            break;
-          case ControlType.YesNo:
-            break;
-          case ControlType.YesNoNA:
+          case ControlType.Label:
             break;
         }
 
@@ -329,7 +318,7 @@ namespace Lornebex.Mobile.ViewModels
       if (InProgress) return;
 
       // Forms that are not started or not editable are never sent.
-      if (_listItemData.FormStatus == FormDataStatus.NotStarted || !_listItemData.Editable) return;
+      if (_listItemData.FormStatus == FormDataStatus.New || !_listItemData.Editable) return;
 
       if (Connectivity.NetworkAccess != NetworkAccess.Internet)
       {
@@ -346,8 +335,8 @@ namespace Lornebex.Mobile.ViewModels
       {
         var questionData = new QuestionDataExtendedModel()
         {
-          Values = item.Type == ControlType.YesNoNA && !item.IsEnabled ? null : item.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
-          f_value = item.Type == ControlType.YesNoNA && !item.IsEnabled ? null : item.ValueText,
+          Values = item.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
+          f_value = item.ValueText,
           f_question_uid = item.QuestionID != null ? (Guid)item.QuestionID : Guid.Empty,
           f_section_uid = item.SectionID != null ? (Guid)item.SectionID : Guid.Empty,
           f_uid = item.QuestionDataID != null ? (Guid)item.QuestionDataID : Guid.Empty,
@@ -364,19 +353,19 @@ namespace Lornebex.Mobile.ViewModels
         // instance.
         if (_listItemData.FormDataID != null && _listItemData.FormDataID != Guid.Empty)
         {
-          request.RequestUri = new Uri($"https://api.formservice.example/api/v1.0/formInstances/{_listItemData.FormDataID}");
+          request.RequestUri = new Uri($"api/v1.0/formInstances/{_listItemData.FormDataID}", UriKind.Relative);
           request.Method = HttpMethod.Put;
           await _lornebexClient.SendAsync<FormExtendedModel>(request);
         }
         else if (_listItemData.VisitDataID == null || _listItemData.VisitDataID == Guid.Empty)
         {
-          request.RequestUri = new Uri($"https://api.formservice.example/api/v1.0/subjects/{_listItemData.SubjectID}/visit/{_listItemData.VisitID}/forms/{_listItemData.FormID}/formInstances");
+          request.RequestUri = new Uri($"api/v1.0/subjects/{_listItemData.SubjectID}/visit/{_listItemData.VisitID}/forms/{_listItemData.FormID}/formInstances", UriKind.Relative);
           request.Method = HttpMethod.Post;
           await _lornebexClient.SendAsync<FormExtendedModel>(request);
         }
         else
         {
-          request.RequestUri = new Uri($"https://api.formservice.example/api/v1.0/subjects/{_listItemData.SubjectID}/visitInstances/{_listItemData.VisitDataID}/forms/{_listItemData.FormID}/formInstances");
+          request.RequestUri = new Uri($"api/v1.0/subjects/{_listItemData.SubjectID}/visitInstances/{_listItemData.VisitDataID}/forms/{_listItemData.FormID}/formInstances", UriKind.Relative);
           request.Method = HttpMethod.Post;
           await _lornebexClient.SendAsync<FormExtendedModel>(request);
         }

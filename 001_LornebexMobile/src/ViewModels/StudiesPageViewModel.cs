@@ -70,7 +70,7 @@ namespace Lornebex.Mobile.ViewModels
                 
                 var upc = await _lornebexClient.GetAsync<UserProfileCenterModel>("api/v1.0/upc");
                 // The center comes from the user profile center fetched with the new token.
-                var directForms = await _lornebexClient.GetAsync<IEnumerable<FormDataExtendedModel>>("https://api.trials.example/api/v1.0/study/" + model.f_uid + "/center/" + upc.f_center_uid + "/directForms/incomplete");                
+                var directForms = await _lornebexClient.GetAsync<IEnumerable<FormDataExtendedModel>>("api/v1.0/study/" + model.f_uid + "/center/" + upc.f_center_uid + "/directForms/incomplete");                
                 // Pending forms open first, starting at index 0; otherwise the subjects page
                 // opens.
                 if (directForms.Any())
@@ -133,7 +133,7 @@ namespace Lornebex.Mobile.ViewModels
 
         private async Task GetStudies()
         {
-            var studies = await _lornebexClient.GetAsync<IEnumerable<StudyExtendedModel>>("https://api.trials.example/api/v1.0/studies");            
+            var studies = await _lornebexClient.GetAsync<IEnumerable<StudyExtendedModel>>("api/v1.0/studies");            
             // A new collection replaces the old one, so the change is signalled on the property
             // rather than through the collection.
             Studies = new ObservableCollection<StudyExtendedModel>(studies);

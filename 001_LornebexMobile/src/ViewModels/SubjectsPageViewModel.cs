@@ -288,7 +288,7 @@ namespace Lornebex.Mobile.ViewModels
 			if (study.f_uid != Guid.Empty && centerId != null) {
 
 				// direct forms
-				var directForms = await _lornebexClient.GetAsync<IEnumerable<FormDataExtendedModel>>("https://api.studyhost.example/api/v1.0/study/" + study.f_uid.ToString() + "/center/" + centerId.ToString() + "/directForms");
+				var directForms = await _lornebexClient.GetAsync<IEnumerable<FormDataExtendedModel>>("api/v1.0/study/" + study.f_uid.ToString() + "/center/" + centerId.ToString() + "/directForms");
 
 				// menu
 				var listView = (Application.Current.MainPage as MainPage).masterPage.menuItemsListView;

@@ -1,0 +1,31 @@
+// Stands in for Xamarin.Essentials' Connectivity (the device's network state): the phone stand-in
+// sets the state with SetNetworkAccess, and the app reads it and hears of changes as on a device.
+using System;
+
+namespace Xamarin.Essentials
+{
+    public enum NetworkAccess { Unknown = 0, None = 1, Local = 2, ConstrainedInternet = 3, Internet = 4 }
+
+    public class ConnectivityChangedEventArgs : EventArgs
+    {
+        public ConnectivityChangedEventArgs(NetworkAccess access) => NetworkAccess = access;
+
+        public NetworkAccess NetworkAccess { get; }
+    }
+
+    public static class Connectivity
+    {
+        public static NetworkAccess NetworkAccess { get; private set; } = NetworkAccess.Internet;
+
+        public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
+
+        /// <summary>Stand-in only: the network comes or goes; listeners hear of a change.</summary>
+        public static void SetNetworkAccess(NetworkAccess access)
+        {
+            if (access == NetworkAccess)
+                return;
+            NetworkAccess = access;
+            ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(access));
+        }
+    }
+}

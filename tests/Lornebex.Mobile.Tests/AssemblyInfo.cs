@@ -1,0 +1,4 @@
+using Xunit;
+
+// Xamarin.Forms keeps global state (Device, DependencyService, MessagingCenter, Application.Current).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
