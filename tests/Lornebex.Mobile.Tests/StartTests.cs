@@ -1,6 +1,9 @@
+using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Lornebex.Mobile.Pages;
 using Lornebex.Platform;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xunit;
 
@@ -9,7 +12,7 @@ namespace Lornebex.Mobile.Tests
     public class StartTests
     {
         [Fact]
-        public async Task StartShowsLoginThenUpdatePageWhenNoBackendAnswers()
+        public async Task StartShowsLoginThenUpdatePageWhenNoBackendAnswersAndItsButtonOpensTheStore()
         {
             AppConfig.ApiUrl = "http://127.0.0.1:9/";
             Page first = null;
@@ -21,7 +24,10 @@ namespace Lornebex.Mobile.Tests
             Assert.Equal("DORDENEX 1.0.0", await AppDriver.OnUi(() => version.Text));
             // OnStart finds no version reply, so the update page replaces the sign-in.
             await AppDriver.WaitForPageAsync<UpdateAppPage>();
-            Assert.IsType<UpdateAppPage>(await AppDriver.OnUi(() => Application.Current.MainPage));
+            var update = Assert.IsType<UpdateAppPage>(await AppDriver.OnUi(() => Application.Current.MainPage));
+            await AppDriver.OnUi(() => ((IButtonController)AppDriver.All<Button>(update).Single()).SendClicked());
+            await AppDriver.SettleAsync();
+            Assert.Equal((new Uri(AppConfig.AndroidAppUpdateLink), BrowserLaunchMode.External), Browser.Opened.Last());
             Assert.Empty(Phone.Ui.UnhandledExceptions);
         }
     }

@@ -62,19 +62,20 @@ namespace Lornebex.Mobile.ViewModels
                 return;
             }
             var response = await _lornebexClient.SerializeAndPostAsync(token, "api/v1.0/token/azureCheckByToken");
+            HideLoading();
             // Conflict, Forbidden and Unauthorized each show their own message; any other non-OK
             // status returns without one.
             if (response.StatusCode == HttpStatusCode.Conflict)
             {
-                ShowInfo("UpdatePassword", true);
+                ShowInfo(LanguageHelper.Resources["UpdatePassword"], true);
             }
             if (response.StatusCode == HttpStatusCode.Forbidden)
             {
-                ShowInfo("AccountBlocked", true);
+                ShowInfo(LanguageHelper.Resources["AccountBlocked"], true);
             }
             if (response.StatusCode == HttpStatusCode.Unauthorized)
             {
-                ShowInfo("WrongCredentials", true);
+                ShowInfo(LanguageHelper.Resources["WrongCredentials"], true);
             }
 
             if (response.StatusCode != HttpStatusCode.OK)
