@@ -17,6 +17,7 @@ namespace Lornebex.Mobile.Helpers
         public const string EmailEmpty = "Please enter your e-mail address.";
         public const string EmailNotValid = "The e-mail address is not valid.";
         public const string InternetConnectionMissing = "No internet connection. Please check your connection and try again.";
+        public const string Intro = "About this app";
         public const string Loading = "Loading...";
         public const string Login = "Sign in";
         public const string LoginText = "Sign in with your organisation account to see your studies.";

@@ -64,5 +64,10 @@ namespace Lornebex.Mobile.Pages
 
             await viewModel.AadAuthenticate();
         }
+
+        private async void IntroButton_OnClicked(object sender, System.EventArgs e)
+        {
+            await Navigation.PushAsync(new IntroPage());
+        }
     }
 }

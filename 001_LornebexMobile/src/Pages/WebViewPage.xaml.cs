@@ -23,7 +23,7 @@ namespace Lornebex.Mobile.Pages
             
             Connectivity.ConnectivityChanged += Connectivity_ConnectivityChanged;
             
-            ViewModel.WebViewUrl = "https://portal.example/";
+            ViewModel.WebViewUrl = AppConfig.WebViewUrl;
         }
         
         private void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
