@@ -65,9 +65,9 @@ public class Store
     public FormExtendedModel Form(Guid uid) => Forms.FirstOrDefault(f => f.f_uid == uid);
     public SubjectExtendedModel Subject(Guid? uid) => Subjects.FirstOrDefault(s => s.f_uid == uid);
 
-    /// <summary>A subject user sees their own subject; a user without a subject sees the subjects of their center.</summary>
+    /// <summary>In the center of their profile, a subject user sees their own subject; a user without a subject sees the subjects of the center.</summary>
     public bool MaySee(Session s, SubjectExtendedModel subject) =>
-        subject != null && s.Upc != null && (s.Upc.f_subject_uid == subject.f_uid || s.Upc.f_subject_uid == null && s.Upc.f_center_uid == subject.f_center_uid);
+        subject != null && s.Upc != null && s.Upc.f_center_uid == subject.f_center_uid && (s.Upc.f_subject_uid == null || s.Upc.f_subject_uid == subject.f_uid);
 
     public void Complete(FormDataExtendedModel fd)
     {

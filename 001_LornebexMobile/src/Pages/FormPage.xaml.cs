@@ -849,8 +849,8 @@ namespace Lornebex.Mobile.Pages
                     ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
-                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
-                        .Select(l => l.Key.ToString()).FirstOrDefault();
+                    // Every selected key, comma separated, as the statement processors read a multiselect.
+                    ViewModel.Controls[CurrentPosition].ValueText = items.Any(l => l.IsSelected) ? string.Join(",", ViewModel.Controls[CurrentPosition].Values) : null;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexDatePicker))
                 {
@@ -1076,9 +1076,9 @@ namespace Lornebex.Mobile.Pages
 
         /// <summary>
         /// Next does nothing on the last index. It stops on a failed required check, showing the
-        /// required label through the IValid control, which is assumed to be the last child. The
-        /// order matters: save, advance, re-run visibility with the old answer, then skip any
-        /// entries that have just become hidden.
+        /// required label through the IValid control (the input, not the label after it). The
+        /// order matters: save, re-run visibility and validate the answer just given, advance,
+        /// then skip any entries that have just become hidden.
         /// </summary>
         private void Next()
         {
@@ -1089,7 +1089,7 @@ namespace Lornebex.Mobile.Pages
 
             if (!SaveControlValue())
             {
-                if (_mainLayout.Children.Last() is IValid validator)
+                if (_mainLayout.Children.OfType<IValid>().LastOrDefault() is IValid validator)
                 {
                     validator.IsValid = false;
                     validator.ValidChanged();
@@ -1099,11 +1099,12 @@ namespace Lornebex.Mobile.Pages
             }
 
             var oldPosition = CurrentPosition;
-            CurrentPosition++;
 
             CheckStatement(oldPosition);
 
             StatementValidation();
+
+            CurrentPosition++;
 
             SkipHiddenItems(oldPosition);
 
@@ -1258,7 +1259,7 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Runs every validation statement of the current question. Only the last statement's
         /// outcome is kept in ViewModel.ValidationText: a later passing statement sets it back to
-        /// null even if an earlier one failed.
+        /// null even if an earlier one failed. A failed outcome's message shows in the info overlay.
         /// </summary>
         private void StatementValidation()
         {
@@ -1280,6 +1281,11 @@ namespace Lornebex.Mobile.Pages
                     {
                         ViewModel.ValidationText = statementExtendedModel.f_validation_message;
                     }
+                }
+
+                if (ViewModel.ValidationText != null)
+                {
+                    ViewModel.ShowInfo(ViewModel.ValidationText, true);
                 }
             }
         }
@@ -1364,11 +1370,11 @@ namespace Lornebex.Mobile.Pages
                 return;
             }
 
-            // Save validates the current question first. A failed required check marks the last
-            // control in the layout as invalid, which shows the required-value label bound to it.
+            // Save validates the current question first. A failed required check marks the input
+            // as invalid, which shows the required-value label bound to it.
             if (!SaveControlValue())
             {
-                if (_mainLayout.Children.Last() is IValid validator)
+                if (_mainLayout.Children.OfType<IValid>().LastOrDefault() is IValid validator)
                 {
                     validator.IsValid = false;
                     validator.ValidChanged();

@@ -39,7 +39,7 @@ namespace Lornebex.Mobile.Pages
                 // Clearing the token before replacing the root page means the login screen starts
                 // with no session from the previous user.
                 AppConfig.Token = null;
-                Application.Current.MainPage = new LoginPage();
+                Application.Current.MainPage = new NavigationPage(new LoginPage());
                 return;
             }
             else if (item.TargetType == typeof(DirectFormPage))

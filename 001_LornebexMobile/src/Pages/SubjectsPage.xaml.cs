@@ -23,6 +23,7 @@ namespace Lornebex.Mobile.Pages
             _centerId = centerId;
             InitializeComponent();
             TitleLabel.Text = study.f_des;
+            ViewModel.RefreshingFinished += HideRefreshing;
         }
 
         protected async override void OnAppearing()
@@ -32,9 +33,6 @@ namespace Lornebex.Mobile.Pages
             // indicator is cleared only after it completes.
             await ViewModel.Init(_study, _subjectId, _centerId);
             ListSubjects.IsRefreshing = false;
-            // This subscribes on every appearance and is never removed, so a page shown again
-            // calls HideRefreshing once per earlier appearance.
-            ViewModel.RefreshingFinished += HideRefreshing;
         }
 
         private void HideRefreshing(object sender, System.EventArgs e)

@@ -294,6 +294,7 @@ namespace Lornebex.Mobile.ViewModels
             controlModel.ValueText = control.f_value;
             break;
           case ControlType.MultilineEditbox:
+          case ControlType.Slider:
             controlModel.ValueText = control.f_value;
             break;
           // These types get no value or list items here; they are still added with the shared

@@ -297,6 +297,7 @@ namespace Lornebex.Mobile.ViewModels
 				{
 					new MainPageMenuItem {Id = 0, Title = LanguageHelper.Resources["Studies"], TargetType = typeof(StudiesPage)},
 					new MainPageMenuItem {Id = 1, Title = LanguageHelper.Resources["Settings"], TargetType = typeof(SettingsPage)},
+					new MainPageMenuItem {Id = 2, Title = LanguageHelper.Resources["Contact"], TargetType = typeof(ContactPage)},
 				};
 
 				// Direct forms replace the web links; links are only fetched when there are no
