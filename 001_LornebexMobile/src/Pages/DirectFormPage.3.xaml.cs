@@ -53,9 +53,8 @@ namespace Lornebex.Mobile.Pages
             f_form_occurrence = ViewModel.FormOccurrence,
             f_visit_occurrence = ViewModel.VisitOccurrence
           };
-          // This replaces QuestionDatas with a one-item list, so any records held there before are
-          // dropped.
-          ViewModel.QuestionDatas = new List<QuestionDataExtendedModel>() { oldQuestionData };
+          // Added to the list the statement processor reads, so the rules see the new answer.
+          (ViewModel.QuestionDatas ??= new List<QuestionDataExtendedModel>()).Add(oldQuestionData);
         }
       }
 
@@ -135,6 +134,11 @@ namespace Lornebex.Mobile.Pages
           // shown.
           ViewModel.ValidationText = expression.Result ? null : validationStatement.f_validation_message;
         }
+
+        if (ViewModel.ValidationText != null)
+        {
+          ViewModel.ShowInfo(ViewModel.ValidationText, true);
+        }
       }
     }
 
@@ -212,11 +216,11 @@ namespace Lornebex.Mobile.Pages
 
       if (!SaveControlValue(false))
       {
-        // Children[2] is taken to be the question's input view; it is flagged invalid so it can
-        // show its error state.
-        if (_mainLayout.Children.Count > 2)
+        // Children[1] is the question's input view; it is flagged invalid so it can show its
+        // error state.
+        if (_mainLayout.Children.Count > 1)
         {
-          if (_mainLayout.Children[2] is IValid valid)
+          if (_mainLayout.Children[1] is IValid valid)
           {
             valid.IsValid = false;
             valid.ValidChanged();

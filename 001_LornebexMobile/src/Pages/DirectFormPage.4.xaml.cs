@@ -167,12 +167,17 @@ namespace Lornebex.Mobile.Pages
             AbsoluteLayout.SetLayoutFlags(loadingOverlay, AbsoluteLayoutFlags.All);
             AbsoluteLayout.SetLayoutBounds(loadingOverlay, new Rectangle(1, 1, 1, 1));
 
+            var infoOverlay = new InfoOverlayView();
+            AbsoluteLayout.SetLayoutFlags(infoOverlay, AbsoluteLayoutFlags.All);
+            AbsoluteLayout.SetLayoutBounds(infoOverlay, new Rectangle(0.5, 0.5, 0.8, 1));
+
             var rootLayout = new AbsoluteLayout
             {
                 BackgroundColor = Color.White
             };
             rootLayout.Children.Add(contentView);
             rootLayout.Children.Add(loadingOverlay);
+            rootLayout.Children.Add(infoOverlay);
 
             Content = rootLayout;
         }

@@ -268,8 +268,7 @@ namespace Lornebex.Mobile.Pages
                     ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
-                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
-                        .Select(l => l.Key.ToString()).FirstOrDefault();
+                    ViewModel.Controls[CurrentPosition].ValueText = items.Any(l => l.IsSelected) ? string.Join(",", ViewModel.Controls[CurrentPosition].Values) : null;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexDatePicker))
                 {
@@ -486,9 +485,9 @@ namespace Lornebex.Mobile.Pages
 
         /// <summary>
         /// Next does nothing on the last index. It stops on a failed required check, showing the
-        /// required label through the IValid control, which is assumed to be the last child. The
-        /// order matters: save, advance, re-run visibility with the old answer, then skip any
-        /// entries that have just become hidden.
+        /// required label through the IValid control, the input at Children[1]. The
+        /// order matters: save, re-run visibility and validate the answer just given, advance, then
+        /// skip any entries that have just become hidden.
         /// </summary>
         private void Next()
         {
@@ -499,7 +498,7 @@ namespace Lornebex.Mobile.Pages
 
             if (!SaveControlValue())
             {
-                if (_mainLayout.Children.Last() is IValid validator)
+                if (_mainLayout.Children[1] is IValid validator)
                 {
                     validator.IsValid = false;
                     validator.ValidChanged();
@@ -509,11 +508,12 @@ namespace Lornebex.Mobile.Pages
             }
 
             var oldPosition = CurrentPosition;
-            CurrentPosition++;
 
             CheckStatement(oldPosition);
 
             StatementValidation();
+
+            CurrentPosition++;
 
             SkipHiddenItems(oldPosition);
 

@@ -276,6 +276,7 @@ namespace Lornebex.Mobile.ViewModels
                     }
 
                     case Lornebex.Models.ControlType.MultilineEditbox:
+                    case Lornebex.Models.ControlType.Slider:
                     {
                         controlModel.ValueText = control.f_value;
                         break;
