@@ -38,7 +38,6 @@ namespace Lornebex.Mobile.Droid
 
             DependencyService.Register<IAuthAzureAd, AuthAzureAd>();
             DependencyService.Register<IPushNotifications, PushNotifications>();
-            DependencyService.Register<IDeviceOrientation, DeviceOrientation>();
             DependencyService.Register<IAppVersionAndBuild, AppVersionAndBuild>();
             DependencyService.Register<IShare, Share>();
 

@@ -29,7 +29,7 @@ namespace Lornebex.Mobile.Droid.Renderers
             {
                 // Vertical centring keeps single-line text in the middle of the bordered box.
                 Control.Gravity = GravityFlags.CenterVertical;
-                Control.TextAlignment = TextAlignment.Center;
+                Control.TextAlignment = Android.Views.TextAlignment.Center;
                 Control.VerticalScrollBarEnabled = true;
                 Control.SetBackgroundResource(Resource.Drawable.componentStatelistBackground);
 
