@@ -116,7 +116,7 @@ namespace Lornebex.Mobile.Tests
             var stored = LornebexApi.Backend.StoreOf(backend).QuestionData.Where(a => a.f_form_uid == Guid.Parse("70000000-0000-0000-0000-000000000001"))
                 .ToDictionary(a => a.f_question_uid, a => a.f_value);
             var expected = new Dictionary<int, string> { [1] = "42.4", [11] = "SJ", [2] = "2026-03-05", [12] = "13:30:00", [3] = "2", [13] = "1",
-                [4] = "2", [5] = "Quit in 2010", [6] = "1,3", [7] = "7", [14] = "60" };
+                [4] = "2", [5] = "Quit in 2010", [6] = "1,3", [7] = "7", [14] = "65" };
             Assert.Equal(string.Join(";", expected.OrderBy(e => e.Key).Select(e => $"{e.Key}={e.Value}")), string.Join(";", stored.OrderBy(e => e.Key).Select(e => $"{int.Parse(e.Key.ToString()[^12..])}={e.Value}")));
 
             page = await OpenBaselineAsync(signIn: false);
@@ -127,7 +127,7 @@ namespace Lornebex.Mobile.Tests
                 if (i < answers.Count - 1)
                     await AppDriver.ClickAsync(page, "ButtonNext");
             }
-            Assert.Equal(new[] { "42.4", "SJ", "2026-03-05", "13:30:00", "Female", "Yes", "No", "Quit in 2010", "Headache,Fatigue", "7", "60" }, shown);
+            Assert.Equal(new[] { "42.4", "SJ", "2026-03-05", "13:30:00", "Female", "Yes", "No", "Quit in 2010", "Headache,Fatigue", "7", "65" }, shown);
             Assert.True(await AppDriver.OnUi(() => page.FindByName<Button>("ButtonClose").IsVisible));
             await AppDriver.ClickAsync(page, "ButtonClose");
             await AppDriver.WaitForPageAsync<SubjectsPage>();

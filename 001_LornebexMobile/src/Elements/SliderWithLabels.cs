@@ -104,8 +104,7 @@ namespace Lornebex.Mobile.Elements
 
         private void SetFromSlider(double position)
         {
-            var step = SliderStepSize > 0 ? SliderStepSize : 1;
-            Value = Math.Round(position / step) * step;
+            Value = position;
         }
 
         /// <summary>

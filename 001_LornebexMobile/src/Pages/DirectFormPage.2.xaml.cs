@@ -346,11 +346,11 @@ namespace Lornebex.Mobile.Pages
                     slider.Value = controlValue;
                     slider.ValueChanged += (sender, e) =>
                     {
-                        // Snaps to the nearest multiple of step, for example step 5 turns 12 into
-                        // 10 and 13 into 15. Math.Round rounds halves to even, so with step 5 a
-                        // value of 12.5 gives 10.
-                        double rounded = Math.Round(e.NewValue / step);
-                        slider.Value = (double?)(rounded * step);
+                        // Snaps to the nearest step counted from the minimum, for example with
+                        // minimum 0 step 5 turns 12 into 10 and 13 into 15. Math.Round rounds
+                        // halves to even, so with minimum 0 and step 5 a value of 12.5 gives 10.
+                        double rounded = Math.Round((e.NewValue - slider.Minimum) / step);
+                        slider.Value = (double?)(slider.Minimum + rounded * step);
                     };
                     slider.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(slider, 0, 1);
@@ -403,8 +403,8 @@ namespace Lornebex.Mobile.Pages
                     slider.Value = controlValue;
                     slider.ValueChanged += (sender, e) =>
                     {
-                        double rounded = Math.Round(e.NewValue / step);
-                        slider.Value = (double?)(rounded * step);
+                        double rounded = Math.Round((e.NewValue - slider.Minimum) / step);
+                        slider.Value = (double?)(slider.Minimum + rounded * step);
                     };
                     slider.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(slider, 0, 1);

@@ -483,11 +483,11 @@ namespace Lornebex.Mobile.Pages
                     slider.Value = value;
                     slider.ValueChanged += (sender, e) =>
                     {
-                        // Snaps to the step. Example: step 5, value 12 becomes round(2.4) times 5,
-                        // which is 10. Setting Value raises ValueChanged again with an already
-                        // snapped value.
-                        double newStep = Math.Round(e.NewValue / step);
-                        slider.Value = newStep * step;
+                        // Snaps to the step counted from the minimum. Example: minimum 0, step 5,
+                        // value 12 becomes round(2.4) times 5, which is 10. Setting Value raises
+                        // ValueChanged again with an already snapped value.
+                        double newStep = Math.Round((e.NewValue - slider.Minimum) / step);
+                        slider.Value = slider.Minimum + newStep * step;
                     };
 
                     slider.IsEnabled = controlModel.IsEnabled;
@@ -541,8 +541,8 @@ namespace Lornebex.Mobile.Pages
                     slider.Value = value;
                     slider.ValueChanged += (sender, e) =>
                     {
-                        var newStep = Math.Round(e.NewValue / step);
-                        slider.Value = newStep * step;
+                        var newStep = Math.Round((e.NewValue - slider.Minimum) / step);
+                        slider.Value = slider.Minimum + newStep * step;
                     };
 
                     slider.IsEnabled = controlModel.IsEnabled;
