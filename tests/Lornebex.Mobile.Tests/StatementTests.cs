@@ -12,11 +12,12 @@ namespace Lornebex.Mobile.Tests
     // Execute when Parse found no error, on a processor built the way FormPageViewModel builds it.
     public class StatementTests
     {
-        static readonly string[] Names = { "V", "F", "S", "AGE", "SEX", "SYM", "DOB", "VD", "NAME", "EMPTY", "SYM2", "L1", "L2", "MALE", "FEMALE", "ITEM3", "NOPE" };
+        static readonly string[] Names = { "V", "F", "S", "AGE", "SEX", "SYM", "DOB", "VD", "NAME", "EMPTY", "SYM2", "L1", "L2", "MALE", "FEMALE", "ITEM3", "NOPE", "WT" };
 
         static Guid Id(string name) => new Guid(Array.IndexOf(Names, name) + 1, 0, 0, new byte[8]);
 
         // "$Q" is the scope of question Q on the current visit, form and section; "@X" is X's uid.
+        // Dates and numbers are answered as the pages write them, in AppConfig's formats.
         static StatementContainerModel<bool> Run(string rule)
         {
             rule = Regex.Replace(rule, @"([$@])(\w+)", m => m.Groups[1].Value == "@" ? Id(m.Groups[2].Value).ToString()
@@ -31,13 +32,15 @@ namespace Lornebex.Mobile.Tests
             var questions = new[] { Q("AGE", ControlType.Editbox, Format.Numeric), Q("SEX", ControlType.RadioList, Format.String, "L1"),
                 Q("SYM", ControlType.CheckboxList, Format.String, "L2"), Q("SYM2", ControlType.CheckboxList, Format.String, "L2"),
                 Q("DOB", ControlType.Editbox, Format.Date), Q("VD", ControlType.Editbox, Format.Date),
-                Q("NAME", ControlType.Editbox, Format.String), Q("EMPTY", ControlType.Editbox, Format.Numeric) };
+                Q("NAME", ControlType.Editbox, Format.String), Q("EMPTY", ControlType.Editbox, Format.Numeric), Q("WT", ControlType.Editbox, Format.Numeric) };
             var listItems = new[] { new ListItemModel { f_uid = Id("MALE"), f_list_uid = Id("L1"), f_item_id = 1 },
                 new ListItemModel { f_uid = Id("FEMALE"), f_list_uid = Id("L1"), f_item_id = 2 },
                 new ListItemModel { f_list_uid = Id("L2"), f_item_id = 1, f_score = 2.5 },
                 new ListItemModel { f_uid = Id("ITEM3"), f_list_uid = Id("L2"), f_item_id = 3, f_score = 5 } };
+            string Date(int year, int month, int day) => new DateTime(year, month, day).ToString(AppConfig.DateFormat, CultureInfo.InvariantCulture);
             var questionDatas = new List<QuestionDataExtendedModel> { A("AGE", "42"), A("SEX", "2"), A("SYM", "1,3"),
-                A("DOB", "1990-05-20"), A("VD", "2024-01-15"), A("NAME", "O'Brien") };
+                A("DOB", Date(1990, 5, 20)), A("VD", Date(2024, 1, 15)), A("NAME", "O'Brien"),
+                A("WT", 72.46.ToString(new NumberFormatInfo { NumberDecimalSeparator = AppConfig.NumberDecimalSeparator })) };
             var form = new FormExtendedModel
             {
                 f_uid = Id("F"), Data = new FormDataExtendedModel { f_form_uid = Id("F"), f_occurrence = 1 },
@@ -81,6 +84,25 @@ namespace Lornebex.Mobile.Tests
             CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             try { Assert.True(Run("CS:$SYM▪OP>▪VA7").Result); }
             finally { CultureInfo.CurrentCulture = culture; }
+        }
+
+        // A user with "," and "dd-MM-yyyy" / "h:mm:ss tt" gets what one with "." and "yyyy-MM-dd"
+        // gets: a numeric validation, a date comparison with today and a date difference hold.
+        [Fact]
+        public void Answers_in_the_users_own_formats_give_the_same_results()
+        {
+            var formats = (AppConfig.NumberDecimalSeparator, AppConfig.DateFormat, AppConfig.TimeFormat);
+            (AppConfig.NumberDecimalSeparator, AppConfig.DateFormat, AppConfig.TimeFormat) = (",", "dd-MM-yyyy", "h:mm:ss tt");
+            try
+            {
+                foreach (var rule in new[] { "QA:$WT▪OP>=▪VA30▪OP&&▪QA:$WT▪OP<=▪VA250", "QA:$VD▪OP<=▪MIT", "DD:$DOB:$VD▪OP==▪VA12293" })
+                {
+                    var statement = Run(rule);
+                    Assert.Null(statement.ErrorDescrption);
+                    Assert.True(statement.Result, rule);
+                }
+            }
+            finally { (AppConfig.NumberDecimalSeparator, AppConfig.DateFormat, AppConfig.TimeFormat) = formats; }
         }
 
         [Theory]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Lornebex.Mobile;
 using Lornebex.Models;
 using System.Globalization;
 
@@ -1017,13 +1018,13 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 try
                 {
-                    // DATE answers must be exactly yyyy-MM-dd, and TIME answers exactly HH:mm:ss
-                    // with a 24-hour clock. Other formats, empty answers and parse failures give a
-                    // null result and return 0.
+                    // DATE and TIME answers must be exactly in AppConfig.DateFormat and
+                    // AppConfig.TimeFormat, as the pages write them. Other formats, empty answers
+                    // and parse failures give a null result and return 0.
                     if (parameter.Question.f_format == Format.Date)
-                        dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                        dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, AppConfig.DateFormat, CultureInfo.InvariantCulture);
                     else if (parameter.Question.f_format == Format.Time)
-                        dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
+                        dateTime = DateTime.ParseExact(parameter.Question.Data.f_value, AppConfig.TimeFormat, CultureInfo.InvariantCulture);
                     else
                     {
                         statement.NullResult = true;
@@ -1166,9 +1167,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
 
                             if (question.f_format == Format.Date)
-                                value1 = DateTime.ParseExact(question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                                value1 = DateTime.ParseExact(question.Data.f_value, AppConfig.DateFormat, CultureInfo.InvariantCulture);
                             else if (question.f_format == Format.Time)
-                                value1 = DateTime.ParseExact(question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
+                                value1 = DateTime.ParseExact(question.Data.f_value, AppConfig.TimeFormat, CultureInfo.InvariantCulture);
                             else
                             {
                                 statement.NullResult = true;
@@ -1188,9 +1189,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
 
                             if (question.f_format == Format.Date)
-                                value2 = DateTime.ParseExact(question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                                value2 = DateTime.ParseExact(question.Data.f_value, AppConfig.DateFormat, CultureInfo.InvariantCulture);
                             else if (question.f_format == Format.Time)
-                                value2 = DateTime.ParseExact(question.Data.f_value, "HH:mm:ss", CultureInfo.InvariantCulture);
+                                value2 = DateTime.ParseExact(question.Data.f_value, AppConfig.TimeFormat, CultureInfo.InvariantCulture);
                             else
                             {
                                 statement.NullResult = true;

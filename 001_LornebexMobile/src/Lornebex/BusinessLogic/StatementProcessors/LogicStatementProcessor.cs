@@ -1,4 +1,5 @@
 using Expressive;
+using Lornebex.Mobile;
 using Lornebex.Models;
 using System;
 using System.Collections.Generic;
@@ -104,19 +105,19 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             {
                                 case Format.Date:
                                     // date is escaped by # character, eventually returns null when data is not parsable date
-                                    if (!DateTime.TryParseExact(item.Question.Data.f_value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
+                                    if (!DateTime.TryParseExact(item.Question.Data.f_value, AppConfig.DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var result))
                                     {
                                         // falback when format is incorrect, eventually return null
                                         bSQL.Append(" null");
                                         break;
                                     }
-                                    bSQL.Append(" #" + item.Question.Data.f_value + "#");
+                                    bSQL.Append(" #" + result.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "#");
                                     break;
                                 case Format.Time:
-                                    // time is escaped by # character, eventually returns null when data is empty
-                                    if (!String.IsNullOrEmpty(item.Question.Data.f_value))
+                                    // time is escaped by # character, eventually returns null when data is not parsable time
+                                    if (DateTime.TryParseExact(item.Question.Data.f_value, AppConfig.TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var time))
                                     {
-                                        bSQL.Append(" #" + item.Question.Data.f_value + "#");
+                                        bSQL.Append(" #" + time.ToString("HH:mm:ss", CultureInfo.InvariantCulture) + "#");
                                     }
                                     else
                                     {
@@ -125,12 +126,11 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                     }
                                     break;
                                 case Format.Numeric:
-                                    // The check uses the current culture, but the original text is
-                                    // what gets appended. A value such as "1,5" can pass the check
-                                    // and then be read differently by Expressive.
-                                    if (float.TryParse(item.Question.Data.f_value, out var numValue))
+                                    // Read with the app's decimal separator, as the pages write
+                                    // it, and written into the expression with a decimal point.
+                                    if (float.TryParse(item.Question.Data.f_value, NumberStyles.Float, new NumberFormatInfo { NumberDecimalSeparator = AppConfig.NumberDecimalSeparator }, out var numValue))
                                     {
-                                        bSQL.Append(" " + item.Question.Data.f_value);
+                                        bSQL.Append(" " + item.Question.Data.f_value.Replace(AppConfig.NumberDecimalSeparator, "."));
                                     }
                                     else
                                     {
