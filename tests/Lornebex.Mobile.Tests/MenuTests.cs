@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Lornebex.Mobile.Elements;
 using Lornebex.Mobile.Helpers;
 using Lornebex.Mobile.Pages;
+using Lornebex.Mobile.ViewModels;
 using Lornebex.Models;
 using Lornebex.Platform;
 using Xamarin.Essentials;
@@ -77,6 +79,42 @@ namespace Lornebex.Mobile.Tests
             await SelectAsync("Sleep check");
             var direct = await AppDriver.WaitForPageAsync<DirectFormPage>();
             Assert.Equal(new Page[] { subjects, direct }, await AppDriver.OnUi(() => subjects.Navigation.NavigationStack.Skip(1).ToArray()));
+            Assert.Empty(Phone.Ui.UnhandledExceptions);
+        }
+
+        /// <summary>The message the page's info overlay shows, or null when it is hidden.</summary>
+        static Task<string> InfoShownAsync(Page page) => AppDriver.OnUi(() =>
+            AppDriver.All<InfoOverlayView>(page).Where(o => o.IsVisible).Select(o => AppDriver.All<Label>(o).First().Text).SingleOrDefault());
+
+        [Fact]
+        public async Task OfflineTheFormPagesAndStudiesShowTheirMessage()
+        {
+            await using var backend = await AppDriver.StartBackendAsync();
+            var store = LornebexApi.Backend.StoreOf(backend);
+            lock (store)
+                store.FormData.Where(d => d.f_subject_uid == Guid.Parse("50000000-0000-0000-0000-000000000002")).ToList().ForEach(d => d.f_status = FormDataStatus.Filled);
+            var subjects = await SubjectsTests.OpenStudyAsync("subject@lornebex.example", "Heart Study");
+            var vm = (SubjectsPageViewModel)subjects.BindingContext;
+            await AppDriver.WaitUntilAsync(() => vm.Forms.Any());
+            try
+            {
+                await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.None));
+                await AppDriver.OnUi(() => vm.OpenMainFormCommand.Execute(vm.Forms.First().ListItemData));
+                Assert.Equal(T("InternetConnectionMissing"), await InfoShownAsync(await AppDriver.WaitForPageAsync<FormPage>()));
+
+                await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.Internet));
+                await SelectAsync(T("Studies"));
+                await SubjectsTests.TapStudyAsync("Sleep Study");
+                await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.None));
+                await SelectAsync("Sleep check");
+                Assert.Equal(T("InternetConnectionMissing"), await InfoShownAsync(await AppDriver.WaitForPageAsync<DirectFormPage>()));
+                await SelectAsync(T("Studies"));
+                Assert.Equal(T("InternetConnectionMissing"), await InfoShownAsync(await AppDriver.WaitForPageAsync<StudiesPage>()));
+            }
+            finally
+            {
+                await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.Internet));
+            }
             Assert.Empty(Phone.Ui.UnhandledExceptions);
         }
     }

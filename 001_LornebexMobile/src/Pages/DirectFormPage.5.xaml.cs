@@ -29,7 +29,7 @@ namespace Lornebex.Mobile.Pages
 
             await ViewModel.Init(_study, _subjectId, _centerId, _directForms, this.CurrentDirectFormPosition);
 
-            Title = ViewModel.CurrentDirectForm.f_des;
+            Title = ViewModel.CurrentDirectForm?.f_des;
             // With no controls there is nothing to step through, so Previous is disabled, Next is
             // hidden and the page goes straight to Save or Close.
             if (!ViewModel.Controls.Any())
@@ -37,8 +37,9 @@ namespace Lornebex.Mobile.Pages
                 ButtonPrevious.IsEnabled = false;
                 ButtonNext.IsVisible = false;
                 // Save is offered only when the form is editable and either has no data yet or its
-                // status differs from the enum's default value; otherwise only Close is shown.
-                if ((ViewModel.CurrentDirectForm.Data == null || ViewModel.CurrentDirectForm.Data.f_status != default(FormDataStatus)) && ViewModel.CurrentDirectForm.Editable)
+                // status differs from the enum's default value; otherwise, or when the form did not
+                // load, only Close is shown.
+                if ((ViewModel.CurrentDirectForm?.Data == null || ViewModel.CurrentDirectForm.Data.f_status != default(FormDataStatus)) && ViewModel.CurrentDirectForm?.Editable == true)
                 {
                     ButtonSave.IsVisible = true;
                     ButtonClose.IsVisible = false;

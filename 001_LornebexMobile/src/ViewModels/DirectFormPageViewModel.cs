@@ -45,7 +45,7 @@ namespace Lornebex.Mobile.ViewModels
         public bool IsVisibleFooter { get; set; }
         public string ValidationText { get; set; }
 
-        public List<IControlBuilderModel> Controls { get; set; }
+        public List<IControlBuilderModel> Controls { get; set; } = new List<IControlBuilderModel>();
         public List<QuestionDataExtendedModel> QuestionDatas { get; set; }
 
         public List<Lornebex.Models.ControlType> OriginControlTypes { get; private set; }
@@ -92,10 +92,10 @@ namespace Lornebex.Mobile.ViewModels
             RaisePropertyChanged("SubjectName");
 
 
-            // The form has already been fetched by this point. When offline the method returns
-            // before the controls are built and leaves InProgress unchanged, so Save stays
-            // blocked.
-            if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+            // The form has already been fetched by this point. When offline, or when the form did
+            // not load, the method shows the message and returns before the controls are built,
+            // so Controls stays empty and the page offers Save or Close only.
+            if (Connectivity.NetworkAccess != NetworkAccess.Internet || CurrentDirectForm == null)
             {
                 ShowInfo(LanguageHelper.Resources["InternetConnectionMissing"], true);
                 return;

@@ -37,7 +37,7 @@ namespace Lornebex.Mobile.ViewModels
     /// items and the subject's question data; stays null when no form is loaded.
     /// </summary>
     public LogicStatementProcessor Processor;
-    public List<IControlBuilderModel> Controls { get; set; }
+    public List<IControlBuilderModel> Controls { get; set; } = new List<IControlBuilderModel>();
     public List<QuestionDataExtendedModel> QuestionDatas { get; private set; }
     /// <summary>
     /// Kept index-aligned with Controls: one entry is added per control in the same loop, so the
