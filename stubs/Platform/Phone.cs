@@ -1,6 +1,6 @@
 // Stands in for the Android platform of Xamarin.Forms (Forms.Init, FormsAppCompatActivity and the
 // renderers' part): initialises Xamarin.Forms, starts an Application, makes shown elements
-// platform-enabled, sends pages Appearing/Disappearing as the shown pages change, and answers alerts.
+// platform-enabled and sends pages Appearing/Disappearing as the shown pages change.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,23 +14,10 @@ namespace Lornebex.Platform
 {
     public static class Phone
     {
-        static readonly object Subscriber = new();
         static List<Page> _shown = new();
 
         /// <summary>The main thread; touch Xamarin.Forms objects only through Ui.InvokeAsync.</summary>
         public static UiLoop Ui { get; private set; }
-
-        /// <summary>Decides the button an alert is answered with (true: accept); accepts by default.</summary>
-        public static Func<AlertArguments, bool> AlertAnswer { get; set; } = _ => true;
-
-        /// <summary>Alerts shown, in order.</summary>
-        public static List<AlertArguments> Alerts { get; } = new();
-
-        /// <summary>Decides the button an action sheet is answered with; cancels by default.</summary>
-        public static Func<ActionSheetArguments, string> ActionSheetAnswer { get; set; } = a => a.Cancel;
-
-        /// <summary>Addresses opened with Device.OpenUri.</summary>
-        public static List<Uri> OpenedUris => ((PlatformServices)Device.PlatformServices).OpenedUris;
 
         /// <summary>Brings Xamarin.Forms up on the stand-in; once a process, later calls do nothing.</summary>
         public static void Init()
@@ -48,13 +35,6 @@ namespace Lornebex.Platform
                 DependencyService.Register<IAuthAzureAd, AuthAzureAd>();
                 DependencyService.Register<IPushNotifications, PushNotifications>();
                 DependencyService.Register<IShare, Share>();
-                MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (_, a) =>
-                {
-                    Alerts.Add(a);
-                    a.SetResult(AlertAnswer(a));
-                });
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(Subscriber, Page.ActionSheetSignalName, (_, a) => a.SetResult(ActionSheetAnswer(a)));
-                MessagingCenter.Subscribe<Page, PromptArguments>(Subscriber, Page.PromptSignalName, (_, a) => a.SetResult(null));
             }).GetAwaiter().GetResult();
             ui.AfterWork = ShowPages;
             Ui = ui;

@@ -21,9 +21,6 @@ namespace Lornebex.Platform
 
         public PlatformServices(UiLoop ui) => _ui = ui;
 
-        /// <summary>Addresses the app asked the device to open (Device.OpenUri).</summary>
-        public List<Uri> OpenedUris { get; } = new();
-
         public bool IsInvokeRequired => Thread.CurrentThread != _ui.Thread;
         public string RuntimePlatform => Device.Android;
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
@@ -34,7 +31,7 @@ namespace Lornebex.Platform
         public string GetHash(string input) => GetMD5Hash(input);
         public string GetMD5Hash(string input) => string.Concat(MD5.HashData(Encoding.UTF8.GetBytes(input)).Select(b => b.ToString("x2")));
         public Color GetNamedColor(string name) => Color.Default;
-        public void OpenUriAction(Uri uri) => OpenedUris.Add(uri);
+        public void OpenUriAction(Uri uri) { }
         public void QuitApplication() => Environment.Exit(0);
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => new HttpClient().GetStreamAsync(uri, cancellationToken);
         public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException("No isolated storage on the phone stand-in");

@@ -8,11 +8,10 @@ using VersionAndBuildNumber.DependencyServices;
 
 namespace Lornebex.Platform
 {
-    /// <summary>The installed app's version: the app assembly's version (major.minor.build), its revision the build number.</summary>
+    /// <summary>The installed app's version: the app assembly's major.minor.build.</summary>
     public sealed class AppVersionAndBuild : IAppVersionAndBuild
     {
         public static string Version { get; set; } = typeof(AppConfig).Assembly.GetName().Version.ToString(3);
-        public static int BuildNumber { get; set; } = typeof(AppConfig).Assembly.GetName().Version.Revision;
 
         public string GetVersionNumber() => Version;
     }
@@ -21,12 +20,10 @@ namespace Lornebex.Platform
     /// (the backend stand-in reads the token as the login); an empty login signs nobody in (null).</summary>
     public sealed class AuthAzureAd : IAuthAzureAd
     {
-        public static List<string> LoggedOut { get; } = new();
-
         public Task<string> Auth(string returnUri, string clientId, string authUriAd, string login) =>
             Task.FromResult(string.IsNullOrWhiteSpace(login) ? null : login.Trim());
 
-        public void LogOut(string authUriAd) => LoggedOut.Add(authUriAd);
+        public void LogOut(string authUriAd) { }
     }
 
     /// <summary>Push registration: every call is recorded in Calls, in order.</summary>

@@ -14,11 +14,10 @@ namespace Lornebex.Mobile.Tests
     {
         public static TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(15);
 
-        /// <summary>Starts a new app (forgetting the last one's alerts and unhandled exceptions) and waits for its start to settle.</summary>
+        /// <summary>Starts a new app (forgetting the last one's unhandled exceptions) and waits for its start to settle.</summary>
         public static async Task<T> StartAsync<T>(Func<T> create) where T : Application
         {
             Phone.Init();
-            Phone.Alerts.Clear();
             lock (Phone.Ui.UnhandledExceptions)
                 Phone.Ui.UnhandledExceptions.Clear();
             var app = await Phone.StartAsync(create);

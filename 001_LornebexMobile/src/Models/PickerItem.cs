@@ -7,7 +7,5 @@ namespace Lornebex.Mobile.Models
     {
         public string Title { get; set; }
         public string Value { get; set; }
-
-        public override string ToString() => Title;
     }
 }

@@ -4,7 +4,7 @@ namespace Lornebex.Mobile.Pages
 {
     /// <summary>
     /// Base of the app's pages. LayoutWidthRequest is the width the pages bind their content to:
-    /// unset (-1, fill the page) on a phone, half the page on a tablet.
+    /// unset (-1) by default, so the content fills the page.
     /// </summary>
     public class BasePage : ContentPage
     {
@@ -15,13 +15,6 @@ namespace Lornebex.Mobile.Pages
         {
             get => (double)GetValue(LayoutWidthRequestProperty);
             set => SetValue(LayoutWidthRequestProperty, value);
-        }
-
-        protected override void OnSizeAllocated(double width, double height)
-        {
-            base.OnSizeAllocated(width, height);
-            if (Device.Idiom == TargetIdiom.Tablet && width > 0)
-                LayoutWidthRequest = width / 2;
         }
     }
 }

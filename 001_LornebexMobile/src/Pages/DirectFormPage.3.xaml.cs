@@ -54,7 +54,9 @@ namespace Lornebex.Mobile.Pages
             f_visit_occurrence = ViewModel.VisitOccurrence
           };
           // Added to the list the statement processor reads, so the rules see the new answer.
-          (ViewModel.QuestionDatas ??= new List<QuestionDataExtendedModel>()).Add(oldQuestionData);
+          if (ViewModel.QuestionDatas == null)
+            ViewModel.QuestionDatas = new List<QuestionDataExtendedModel>();
+          ViewModel.QuestionDatas.Add(oldQuestionData);
         }
       }
 

@@ -199,8 +199,8 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Looks in the page's own resources first, then falls back to the application resources; a
         /// key missing from both throws from the application dictionary. Sizes are stored as
-        /// OnIdiom<double> and come back as the double for this device, so the (double) casts hold;
-        /// the casts at the call sites throw if the stored type differs.
+        /// OnIdiom&lt;double&gt; and come back as the double for this device, so the (double)
+        /// casts hold; the casts at the call sites throw if the stored type differs.
         /// </summary>
         private object GetResource(string key)
         {

@@ -34,13 +34,18 @@ namespace Lornebex.Mobile.Pages
         public readonly int CurrentDirectFormPosition;
         private Grid _mainLayout;
 
-        // The elements a DirectFormPage.xaml would declare; InitializeComponent builds them in code.
+        // The elements a DirectFormPage.xaml would declare; InitializeComponent builds them in
+        // code.
         private BasePage CurrentPage;
         private DirectFormPageViewModel ViewModel;
-        private HtmlLabel HeaderLabel, FooterLabel;
+        private HtmlLabel HeaderLabel;
+        private HtmlLabel FooterLabel;
         private Frame ContentFrame;
         private Label StatusLabel;
-        private Button ButtonPrevious, ButtonNext, ButtonSave, ButtonClose;
+        private Button ButtonPrevious;
+        private Button ButtonNext;
+        private Button ButtonSave;
+        private Button ButtonClose;
 
         /// <summary>
         /// Shows one form of the subject's direct-form list at a time. currentDirectFormPosition is

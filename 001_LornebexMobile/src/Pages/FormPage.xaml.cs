@@ -849,7 +849,8 @@ namespace Lornebex.Mobile.Pages
                     ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
-                    // Every selected key, comma separated, as the statement processors read a multiselect.
+                    // Every selected key, comma separated, as the statement processors read a
+                    // multiselect.
                     ViewModel.Controls[CurrentPosition].ValueText = items.Any(l => l.IsSelected) ? string.Join(",", ViewModel.Controls[CurrentPosition].Values) : null;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexDatePicker))
@@ -1259,7 +1260,8 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Runs every validation statement of the current question. Only the last statement's
         /// outcome is kept in ViewModel.ValidationText: a later passing statement sets it back to
-        /// null even if an earlier one failed. A failed outcome's message shows in the info overlay.
+        /// null even if an earlier one failed. A failed outcome's message shows in the info
+        /// overlay.
         /// </summary>
         private void StatementValidation()
         {

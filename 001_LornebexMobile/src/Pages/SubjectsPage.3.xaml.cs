@@ -110,7 +110,7 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Page resources take precedence; otherwise Application.Current.Resources is indexed,
         /// which throws if the key is absent there too. The cast throws if the stored type differs
-        /// from T. Sizes are stored as OnIdiom<double> and are unwrapped first.
+        /// from T. Sizes are stored as OnIdiom&lt;double&gt; and are unwrapped first.
         /// </summary>
         T FindResource<T>(string key)
         {

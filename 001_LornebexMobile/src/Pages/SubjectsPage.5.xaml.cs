@@ -118,7 +118,8 @@ namespace Lornebex.Mobile.Pages
 
 		/// <summary>
 		/// Looks up the page's resources first, then the application's. A missing key throws, and
-		/// so does a value of another type. Sizes are stored as OnIdiom<double> and are unwrapped first.
+		/// so does a value of another type. Sizes are stored as OnIdiom&lt;double&gt; and are
+		/// unwrapped first.
 		/// </summary>
 		private T GetStaticResource<T>(string key) {
 			if (Resources.TryGetValue(key, out var value))

@@ -101,7 +101,7 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Page resources are checked first, then application resources. A key present in neither
         /// throws on the application lookup, and a value of the wrong type throws on the cast.
-        /// Sizes are stored as OnIdiom<double> and are unwrapped first.
+        /// Sizes are stored as OnIdiom&lt;double&gt; and are unwrapped first.
         /// </summary>
         private T FindChildResource<T>(string key)
         {

@@ -78,7 +78,7 @@ namespace Lornebex.Mobile.Pages
 
         /// <summary>
         /// Page resources override application ones. A key missing from both throws. Sizes are
-        /// stored as OnIdiom<double> and are unwrapped first.
+        /// stored as OnIdiom&lt;double&gt; and are unwrapped first.
         /// </summary>
         private object FindChildResource(string key)
         {

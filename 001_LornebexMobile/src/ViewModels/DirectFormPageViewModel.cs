@@ -324,8 +324,8 @@ namespace Lornebex.Mobile.ViewModels
             var questionDatas = new List<QuestionDataExtendedModel>();
             foreach (var control in Controls)
             {
-                // A disabled control of a calculated question sends null Value and Values instead of
-                // what the client holds.
+                // A disabled control of a calculated question sends null Value and Values
+                // instead of what the client holds.
                 QuestionDataExtendedModel quest = new QuestionDataExtendedModel()
                 {
                     Values = control.Question?.CalculationStatement != null && !control.IsEnabled ? null : control.ListItems?.Where(l => l.IsSelected).Select(l => l.Key.ToString()).ToList(),
