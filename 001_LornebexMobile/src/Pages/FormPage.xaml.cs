@@ -637,7 +637,16 @@ namespace Lornebex.Mobile.Pages
                 return true;
             }
 
-            foreach (var mainLayoutChild in _mainLayout.Children)
+            return SaveControlValue(_mainLayout, ViewModel.Controls[CurrentPosition], back);
+        }
+
+        /// <summary>
+        /// The reading part of SaveControlValue, shared with DirectFormPage: reads the input in
+        /// mainLayout into control, with the same required checks.
+        /// </summary>
+        internal static bool SaveControlValue(Grid mainLayout, IControlBuilderModel control, bool back)
+        {
+            foreach (var mainLayoutChild in mainLayout.Children)
             {
                 // Exact type comparison rather than "is": each derived control type must have its
                 // own branch, or it is skipped without being saved.
@@ -656,13 +665,13 @@ namespace Lornebex.Mobile.Pages
 
                     if (!string.IsNullOrEmpty(((LornebexEntry) mainLayoutChild).Text))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
                     // ValueText is overwritten even when the text is empty. Status becomes
                     // Filled only for a non-empty value and is never set back here.
-                    ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEntry) mainLayoutChild).Text;
+                    control.ValueText = ((LornebexEntry) mainLayoutChild).Text;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexEditor))
                 {
@@ -679,11 +688,11 @@ namespace Lornebex.Mobile.Pages
 
                     if (!string.IsNullOrEmpty(((LornebexEditor) mainLayoutChild).Text))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
-                    ViewModel.Controls[CurrentPosition].ValueText = ((LornebexEditor) mainLayoutChild).Text;
+                    control.ValueText = ((LornebexEditor) mainLayoutChild).Text;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexPicker))
                 {
@@ -705,15 +714,15 @@ namespace Lornebex.Mobile.Pages
 
                         if (picker.SelectedItem != null)
                         {
-                            ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                            control.QuestionDataStatus =
                                 Lornebex.Models.QuestionDataStatus.Filled;
                         }
 
-                        ViewModel.Controls[CurrentPosition].ListItems = items;
-                        ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                        control.ListItems = items;
+                        control.Values = items.Where(l => l.IsSelected)
                             .Select(l => l.Key.ToString())
                             .ToList();
-                        ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                        control.ValueText = items.Where(l => l.IsSelected)
                             .Select(l => l.Key.ToString()).FirstOrDefault();
                     }
                     else if (!(((LornebexPicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false) ||
@@ -762,17 +771,17 @@ namespace Lornebex.Mobile.Pages
 
                     if (items.Any(l => l.IsSelected))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
-                    ViewModel.Controls[CurrentPosition].ListItems = items;
-                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                    control.ListItems = items;
+                    control.Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
                     // ValueText keeps only the first selected key. All selected keys are in
                     // Values.
-                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                    control.ValueText = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString()).FirstOrDefault();
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexRadioButtons))
@@ -803,15 +812,15 @@ namespace Lornebex.Mobile.Pages
 
                     if (items.Any(l => l.IsSelected))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
-                    ViewModel.Controls[CurrentPosition].ListItems = items;
-                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                    control.ListItems = items;
+                    control.Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
-                    ViewModel.Controls[CurrentPosition].ValueText = items.Where(l => l.IsSelected)
+                    control.ValueText = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString()).FirstOrDefault();
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexCheckboxList))
@@ -841,17 +850,17 @@ namespace Lornebex.Mobile.Pages
 
                     if (items.Any(l => l.IsSelected))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
-                    ViewModel.Controls[CurrentPosition].ListItems = items;
-                    ViewModel.Controls[CurrentPosition].Values = items.Where(l => l.IsSelected)
+                    control.ListItems = items;
+                    control.Values = items.Where(l => l.IsSelected)
                         .Select(l => l.Key.ToString())
                         .ToList();
                     // Every selected key, comma separated, as the statement processors read a
                     // multiselect.
-                    ViewModel.Controls[CurrentPosition].ValueText = items.Any(l => l.IsSelected) ? string.Join(",", ViewModel.Controls[CurrentPosition].Values) : null;
+                    control.ValueText = items.Any(l => l.IsSelected) ? string.Join(",", control.Values) : null;
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexDatePicker))
                 {
@@ -868,11 +877,11 @@ namespace Lornebex.Mobile.Pages
 
                     if (((LornebexDatePicker) mainLayoutChild).NullableDate.HasValue)
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
-                    ViewModel.Controls[CurrentPosition].ValueText =
+                    control.ValueText =
                         ((LornebexDatePicker) mainLayoutChild).NullableDate?.ToString(AppConfig.DateFormat,
                             CultureInfo.InvariantCulture);
                 }
@@ -891,7 +900,7 @@ namespace Lornebex.Mobile.Pages
 
                     if (((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue)
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
 
@@ -899,7 +908,7 @@ namespace Lornebex.Mobile.Pages
                         ((LornebexTimePicker) mainLayoutChild).NullableTime.HasValue
                             ? new DateTime() + ((LornebexTimePicker) mainLayoutChild).NullableTime.Value
                             : (DateTime?) null;
-                    ViewModel.Controls[CurrentPosition].ValueText = result?.ToString(AppConfig.TimeFormat,
+                    control.ValueText = result?.ToString(AppConfig.TimeFormat,
                         CultureInfo.InvariantCulture);
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexNumbersEntry))
@@ -928,20 +937,20 @@ namespace Lornebex.Mobile.Pages
                     if (!string.IsNullOrEmpty(entry.Text) &&
                         int.TryParse(entry.ControlModel?.Question?.f_value_mask, out int numberOfDecimal))
                     {
-                        ViewModel.Controls[CurrentPosition].ValueText = Math.Round(
+                        control.ValueText = Math.Round(
                                 Convert.ToDouble(entry.Text.Replace(',', '.'), CultureInfo.InvariantCulture),
                                 numberOfDecimal)
                             .ToString(nfi);
                     }
                     else
                     {
-                        ViewModel.Controls[CurrentPosition].ValueText =
+                        control.ValueText =
                             entry.Text?.ToString(nfi);
                     }
 
                     if (!string.IsNullOrEmpty(((LornebexNumbersEntry) mainLayoutChild).Text))
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                     }
                 }
@@ -962,11 +971,11 @@ namespace Lornebex.Mobile.Pages
 
                     if ((slider).Value != null)
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
                         // The slider value is cut to an int when stored. Example: 7.6 is stored as
                         // "7". An unset slider keeps its earlier ValueText.
-                        ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
+                        control.ValueText = ((int) slider.Value.Value).ToString();
                     }
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexSliderVert))
@@ -986,9 +995,9 @@ namespace Lornebex.Mobile.Pages
 
                     if ((slider).Value != null)
                     {
-                        ViewModel.Controls[CurrentPosition].QuestionDataStatus =
+                        control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
-                        ViewModel.Controls[CurrentPosition].ValueText = ((int) slider.Value.Value).ToString();
+                        control.ValueText = ((int) slider.Value.Value).ToString();
                     }
                 }
             }
