@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lornebex.Mobile.Converters;
 using Xamarin.Forms;
 
 namespace Lornebex.Mobile.Controls
@@ -29,43 +28,7 @@ namespace Lornebex.Mobile.Controls
             BackgroundColor = Color.Transparent;
             SeparatorVisibility = SeparatorVisibility.None;
             HasUnevenRows = true;
-            ItemTemplate = new DataTemplate(() =>
-            {
-                var valueLabel = new Label
-                {
-                    TextColor = Color.Black,
-                    VerticalTextAlignment = TextAlignment.Center,
-                    VerticalOptions = LayoutOptions.FillAndExpand,
-                    FontSize = (OnIdiom<double>)Application.Current.Resources["MediumSize"]
-                };
-                valueLabel.SetBinding(Label.TextProperty, nameof(SelectListItem.Value));
-
-                var markLabel = new Label
-                {
-                    HorizontalTextAlignment = TextAlignment.Center,
-                    VerticalTextAlignment = TextAlignment.Center,
-                    VerticalOptions = LayoutOptions.FillAndExpand,
-                    FontSize = (OnIdiom<double>)Application.Current.Resources["MediumSize"],
-                    Style = (Style)Application.Current.Resources["WebSymbolsLabel"]
-                };
-                markLabel.SetBinding(Label.TextProperty, new Binding(nameof(SelectListItem.IsSelected), BindingMode.Default,
-                    new BoolToMarkConverter(), "multi"));
-
-                var grid = new Grid
-                {
-                    HorizontalOptions = LayoutOptions.FillAndExpand,
-                    Padding = new Thickness(0, 5),
-                    ColumnDefinitions =
-                    {
-                        new ColumnDefinition { Width = new GridLength(40, GridUnitType.Absolute) },
-                        new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }
-                    }
-                };
-                grid.Children.Add(markLabel, 0, 0);
-                grid.Children.Add(valueLabel, 1, 0);
-
-                return new ViewCell { View = grid, IsEnabled = ReadOnly };
-            });
+            ItemTemplate = SingleselectListView.MarkedRowTemplate("multi", () => ReadOnly);
 
             // Subscribed here, before any behaviour, so Values is current when their handlers run.
             ItemSelected += (sender, e) =>

@@ -1,3 +1,4 @@
+using System;
 using Lornebex.Mobile.Converters;
 using Xamarin.Forms;
 
@@ -34,7 +35,33 @@ namespace Lornebex.Mobile.Controls
             HasUnevenRows = true;
             // Each row is a fixed 40-unit mark column followed by the item's text filling the
             // rest.
-            ItemTemplate = new DataTemplate(() =>
+            ItemTemplate = MarkedRowTemplate("single", () => ReadOnly);
+
+            ItemSelected += (sender, e) =>
+            {
+                // SelectedItem can be null when the selection is cleared, and also when the item
+                // isn't a SelectListItem; both cases leave the items untouched.
+                var selected = (sender as ListView).SelectedItem as SelectListItem;
+                if (selected == null) return;
+
+                // Clearing every item first keeps at most one IsSelected true; every entry in
+                // ItemsSource is cast to SelectListItem, so any other type throws here.
+                foreach (SelectListItem item in ((ListView)sender).ItemsSource)
+                    item.IsSelected = false;
+
+                selected.IsSelected = true;
+                Value = selected.Value;
+                this.OnPropertyChanged(nameof(Value));
+            };
+        }
+
+        /// <summary>
+        /// The row template, shared with MultiselectListView; readOnly is read as each row is
+        /// made.
+        /// </summary>
+        internal static DataTemplate MarkedRowTemplate(string mark, Func<bool> readOnly)
+        {
+            return new DataTemplate(() =>
             {
                 var valueLabel = new Label
                 {
@@ -53,10 +80,10 @@ namespace Lornebex.Mobile.Controls
                     FontSize = (OnIdiom<double>)Application.Current.Resources["MediumSize"],
                     Style = (Style)Application.Current.Resources["WebSymbolsLabel"]
                  };
-                // The converter parameter "single" is passed to BoolToMarkConverter along with
-                // IsSelected to choose the mark drawn for this row.
+                // The converter parameter mark ("single" here, "multi" in MultiselectListView) is
+                // passed to BoolToMarkConverter along with IsSelected to choose the row's mark.
                 markLabel.SetBinding(Label.TextProperty, new Binding(nameof(SelectListItem.IsSelected), BindingMode.Default,
-                    new BoolToMarkConverter(), "single"));
+                    new BoolToMarkConverter(), mark));
 
                 var grid = new Grid
                 {
@@ -81,26 +108,9 @@ namespace Lornebex.Mobile.Controls
                 return new ViewCell
                 {
                     View = grid,
-                    IsEnabled = ReadOnly
+                    IsEnabled = readOnly()
                 };
             });
-
-            ItemSelected += (sender, e) =>
-            {
-                // SelectedItem can be null when the selection is cleared, and also when the item
-                // isn't a SelectListItem; both cases leave the items untouched.
-                var selected = (sender as ListView).SelectedItem as SelectListItem;
-                if (selected == null) return;
-
-                // Clearing every item first keeps at most one IsSelected true; every entry in
-                // ItemsSource is cast to SelectListItem, so any other type throws here.
-                foreach (SelectListItem item in ((ListView)sender).ItemsSource)
-                    item.IsSelected = false;
-
-                selected.IsSelected = true;
-                Value = selected.Value;
-                this.OnPropertyChanged(nameof(Value));
-            };
         }
     }
 }

@@ -31,9 +31,9 @@ namespace Lornebex.Mobile.Elements
         {
             ValueFrame.Content = ValueLabel;
             ValueFrame.HorizontalOptions = LayoutOptions.Center;
-            Slider.ValueChanged += (s, e) => { if (!_syncing) SetFromSlider(e.NewValue); };
+            Slider.ValueChanged += (s, e) => { if (!_syncing) Value = e.NewValue; };
             // Releasing the thumb where it already stands still answers an empty slider.
-            Slider.DragCompleted += (s, e) => { if (_value == null) SetFromSlider(Slider.Value); };
+            Slider.DragCompleted += (s, e) => { if (_value == null) Value = Slider.Value; };
             if (vertical) return;
 
             var anchors = new Grid { ColumnDefinitions = { new ColumnDefinition(), new ColumnDefinition() } };
@@ -101,11 +101,6 @@ namespace Lornebex.Mobile.Elements
         }
 
         public bool IsNotBoxedDescription { get; set; }
-
-        private void SetFromSlider(double position)
-        {
-            Value = position;
-        }
 
         /// <summary>
         /// Puts the range and value on the inner slider, which rejects a minimum not below its
