@@ -44,18 +44,30 @@ namespace Lornebex.Mobile.Tests
             await AppDriver.OnUi(() => vm.ItemTappedCommand.Execute(vm.Studies.Single(s => s.f_des == "Sleep Study")));
             await AppDriver.SettleAsync();
 
-            // Form 1: one required question; Save without a value shows the required text and stays.
+            // Form 1: a required number, then a checkbox list; Next without a value shows the required text and stays.
             var page = await AppDriver.WaitForPageAsync<DirectFormPage>();
             Assert.Equal("Sleep check", await AppDriver.OnUi(() => page.Title));
             Assert.Equal("Hours slept last night", await Text(page, "Hours"));
-            Assert.Equal("1 of 1", await Text(page, "1 of"));
-            await Click(page, "Save");
+            Assert.Equal("1 of 2", await Text(page, "1 of"));
+            await Click(page, "Next");
             Assert.NotNull(await Text(page, "A value is required"));
             Assert.Same(page, await AppDriver.OnUi(() => Phone.CurrentPage));
-            await Type(page, "7.5");
+            // A comma typed where the separator is "." is taken as the decimal point.
+            await Type(page, "7,5");
+            Assert.Equal("7.5", await AppDriver.OnUi(() => AppDriver.All<Entry>(page).Single().Text));
+            await Click(page, "Next");
+            // "No sleep" hides the hours; swiping back then finds no earlier question and the last one keeps its Save.
+            var night = await AppDriver.OnUi(() => AppDriver.All<LornebexCheckboxList>(page).Single());
+            await AppDriver.OnUi(() => FormTests.Tap(night, "No sleep"));
+            await Swipe(page, SwipeDirection.Right);
+            await AppDriver.OnUi(() => { FormTests.Tap(night, "No sleep"); FormTests.Tap(night, "Woke up"); });
             await Click(page, "Save");
             lock (store)
-                Assert.Equal("7.5", store.QuestionData.Single(a => a.f_a_form_uid == Guid.Parse("b0000000-0000-0000-0000-000000000002")).f_value);
+            {
+                var answers = store.QuestionData.Where(a => a.f_a_form_uid == Guid.Parse("b0000000-0000-0000-0000-000000000002")).ToList();
+                Assert.Equal("7.5", answers.Single(a => a.f_question_uid == Guid.Parse("80000000-0000-0000-0000-000000000010")).f_value);
+                Assert.Equal("2", answers.Single(a => a.f_question_uid == Guid.Parse("80000000-0000-0000-0000-000000000024")).f_value);
+            }
 
             // Form 2: header and footer; swipes page through; an answer over 20 fails validation with its
             // message; an answer below 3 hides the second question.

@@ -49,7 +49,13 @@ namespace Lornebex.Mobile.Tests
             await AppDriver.OnUi(() => answer(input));
         }
 
-        static void Tap(ListView list, string value) => list.SelectedItem = list.ItemsSource.Cast<SelectListItem>().First(i => i.Value == value);
+        // Taps the row as the renderer does: a disabled row takes no tap.
+        internal static void Tap(ListView list, string value)
+        {
+            var index = list.ItemsSource.Cast<SelectListItem>().ToList().FindIndex(i => i.Value == value);
+            if (list.TemplatedItems[index].IsEnabled)
+                list.NotifyRowTapped(index, list.TemplatedItems[index]);
+        }
         static void Slide(View slider, double to) => AppDriver.All<Slider>(slider).Single().Value = to;
 
         // What a control shows, as text.
@@ -78,13 +84,15 @@ namespace Lornebex.Mobile.Tests
 
             var answers = new List<Func<Task>>
             {
-                () => AnswerAsync<LornebexNumbersEntry>(page, e => e.Text = "42.37"),
+                // A comma typed where the separator is "." is taken as the decimal point.
+                () => AnswerAsync<LornebexNumbersEntry>(page, e => { e.Text = "4,2"; Assert.Equal("4.2", e.Text); e.Text = "42.37"; }),
                 () => AnswerAsync<LornebexEntry>(page, e => e.Text = "SJ"),
                 () => AnswerAsync<LornebexDatePicker>(page, d => d.Date = new DateTime(2026, 3, 5)),
                 () => AnswerAsync<LornebexTimePicker>(page, t => t.Time = new TimeSpan(13, 30, 0)),
                 () => AnswerAsync<LornebexRadio>(page, r => Tap(r, "Female")),
                 () => AnswerAsync<LornebexRadioButtons>(page, r => Tap(r, "Yes")),
                 () => AnswerAsync<LornebexPicker>(page, p => p.SelectedIndex = 1),
+                () => AnswerAsync<LornebexRadioButtons>(page, r => Tap(r, "No")),
                 () => AnswerAsync<LornebexEditor>(page, e => e.Text = "Quit in 2010"),
                 () => AnswerAsync<LornebexCheckboxList>(page, c => { Tap(c, "Headache"); Tap(c, "Fatigue"); }),
                 () => AnswerAsync<LornebexSlider>(page, s => Slide(s, 7)),
@@ -92,7 +100,7 @@ namespace Lornebex.Mobile.Tests
             };
             for (var i = 0; i < answers.Count; i++)
             {
-                Assert.Equal($"{i + 1} of 11", await StatusAsync(page));
+                Assert.Equal($"{i + 1} of {answers.Count}", await StatusAsync(page));
                 await answers[i]();
                 if (i == 1)
                 {
@@ -116,7 +124,7 @@ namespace Lornebex.Mobile.Tests
             var stored = LornebexApi.Backend.StoreOf(backend).QuestionData.Where(a => a.f_form_uid == Guid.Parse("70000000-0000-0000-0000-000000000001"))
                 .ToDictionary(a => a.f_question_uid, a => a.f_value);
             var expected = new Dictionary<int, string> { [1] = "42.4", [11] = "SJ", [2] = "2026-03-05", [12] = "13:30:00", [3] = "2", [13] = "1",
-                [4] = "2", [5] = "Quit in 2010", [6] = "1,3", [7] = "7", [14] = "65" };
+                [4] = "2", [15] = "2", [5] = "Quit in 2010", [6] = "1,3", [7] = "7", [14] = "65" };
             Assert.Equal(string.Join(";", expected.OrderBy(e => e.Key).Select(e => $"{e.Key}={e.Value}")), string.Join(";", stored.OrderBy(e => e.Key).Select(e => $"{int.Parse(e.Key.ToString()[^12..])}={e.Value}")));
 
             page = await OpenBaselineAsync(signIn: false);
@@ -127,7 +135,7 @@ namespace Lornebex.Mobile.Tests
                 if (i < answers.Count - 1)
                     await AppDriver.ClickAsync(page, "ButtonNext");
             }
-            Assert.Equal(new[] { "42.4", "SJ", "2026-03-05", "13:30:00", "Female", "Yes", "No", "Quit in 2010", "Headache,Fatigue", "7", "65" }, shown);
+            Assert.Equal(new[] { "42.4", "SJ", "2026-03-05", "13:30:00", "Female", "Yes", "No", "No", "Quit in 2010", "Headache,Fatigue", "7", "65" }, shown);
             Assert.True(await AppDriver.OnUi(() => page.FindByName<Button>("ButtonClose").IsVisible));
             await AppDriver.ClickAsync(page, "ButtonClose");
             await AppDriver.WaitForPageAsync<SubjectsPage>();
@@ -141,7 +149,7 @@ namespace Lornebex.Mobile.Tests
             var page = await OpenBaselineAsync();
             await AppDriver.ClickAsync(page, "ButtonNext");
 
-            Assert.Equal("1 of 11", await StatusAsync(page));
+            Assert.Equal("1 of 12", await StatusAsync(page));
             var input = await InputAsync(page);
             Assert.Equal((Color)AppConfig.NotValidFieldColor, await AppDriver.OnUi(() => input.BackgroundColor));
             Assert.True(await AppDriver.OnUi(() => AppDriver.All<Label>(page.FindByName<Frame>("ContentFrame")).Single(l => l.Text == "A value is required.").IsVisible));
@@ -162,7 +170,7 @@ namespace Lornebex.Mobile.Tests
             }
             // Smoking history (the editor) is passed over and not counted.
             Assert.DoesNotContain(shown, v => v is LornebexEditor);
-            Assert.Equal("10 of 10", await StatusAsync(page));
+            Assert.Equal("11 of 11", await StatusAsync(page));
             Assert.Empty(Phone.Ui.UnhandledExceptions);
         }
 

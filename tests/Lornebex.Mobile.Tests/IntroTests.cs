@@ -52,6 +52,11 @@ namespace Lornebex.Mobile.Tests
                 Assert.Equal(AppConfig.WebViewUrl, await AppDriver.OnUi(() => ((UrlWebViewSource)web.FindByName<WebView>("MainWebView").Source).Url));
                 await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.Internet));
                 Assert.False(model.InfoVisible);
+                // Closed, the page no longer hears of network changes.
+                await AppDriver.OnUi(() => web.Navigation.PopAsync());
+                await AppDriver.SettleAsync();
+                await AppDriver.OnUi(() => Connectivity.SetNetworkAccess(NetworkAccess.None));
+                Assert.False(model.InfoVisible);
             }
             finally
             {

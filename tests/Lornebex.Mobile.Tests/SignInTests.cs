@@ -93,6 +93,7 @@ namespace Lornebex.Mobile.Tests
         [InlineData("subject@lornebex.example", "Heart Study", typeof(SubjectsPage))]
         [InlineData("subject@lornebex.example", "Sleep Study", typeof(DirectFormPage))]
         [InlineData("staff@lornebex.example", "Heart Study", typeof(SubjectsPage))]
+        [InlineData("nurse@lornebex.example", "Heart Study", typeof(SubjectsPage))]   // a profile without a subject
         public async Task TappingAStudyOpensItsDirectFormsOrSubjects(string user, string study, System.Type opened)
         {
             await using var backend = await AppDriver.StartBackendAsync();
@@ -113,7 +114,7 @@ namespace Lornebex.Mobile.Tests
             var shown = await AppDriver.OnUi(() => Phone.CurrentPage);
             Assert.IsType(opened, shown);
             var upc = LornebexApi.Backend.StoreOf(backend).SessionOf("Bearer " + AppConfig.Token).Upc;
-            if (user.StartsWith("staff"))
+            if (!user.StartsWith("subject"))
                 Assert.Equal(LanguageHelper.Resources["SubjectNotInStudy"], await AppDriver.OnUi(() => ((BaseViewModel)shown.BindingContext).InfoMessage));
             else
                 Assert.Equal(study == "Heart Study" ? "HS-001" : "Sleep check", await AppDriver.OnUi(() =>

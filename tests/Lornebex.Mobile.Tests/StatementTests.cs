@@ -12,7 +12,7 @@ namespace Lornebex.Mobile.Tests
     // Execute when Parse found no error, on a processor built the way FormPageViewModel builds it.
     public class StatementTests
     {
-        static readonly string[] Names = { "V", "F", "S", "AGE", "SEX", "SYM", "DOB", "VD", "NAME", "EMPTY", "SYM2", "L1", "L2", "MALE", "FEMALE", "ITEM3", "NOPE", "WT" };
+        static readonly string[] Names = { "V", "F", "S", "AGE", "SEX", "SYM", "DOB", "VD", "NAME", "EMPTY", "SYM2", "L1", "L2", "MALE", "FEMALE", "ITEM3", "NOPE", "WT", "TODAY" };
 
         static Guid Id(string name) => new Guid(Array.IndexOf(Names, name) + 1, 0, 0, new byte[8]);
 
@@ -32,7 +32,8 @@ namespace Lornebex.Mobile.Tests
             var questions = new[] { Q("AGE", ControlType.Editbox, Format.Numeric), Q("SEX", ControlType.RadioList, Format.String, "L1"),
                 Q("SYM", ControlType.CheckboxList, Format.String, "L2"), Q("SYM2", ControlType.CheckboxList, Format.String, "L2"),
                 Q("DOB", ControlType.Editbox, Format.Date), Q("VD", ControlType.Editbox, Format.Date),
-                Q("NAME", ControlType.Editbox, Format.String), Q("EMPTY", ControlType.Editbox, Format.Numeric), Q("WT", ControlType.Editbox, Format.Numeric) };
+                Q("NAME", ControlType.Editbox, Format.String), Q("EMPTY", ControlType.Editbox, Format.Numeric), Q("WT", ControlType.Editbox, Format.Numeric),
+                Q("TODAY", ControlType.Editbox, Format.Date) };
             var listItems = new[] { new ListItemModel { f_uid = Id("MALE"), f_list_uid = Id("L1"), f_item_id = 1 },
                 new ListItemModel { f_uid = Id("FEMALE"), f_list_uid = Id("L1"), f_item_id = 2 },
                 new ListItemModel { f_list_uid = Id("L2"), f_item_id = 1, f_score = 2.5 },
@@ -40,7 +41,8 @@ namespace Lornebex.Mobile.Tests
             string Date(int year, int month, int day) => new DateTime(year, month, day).ToString(AppConfig.DateFormat, CultureInfo.InvariantCulture);
             var questionDatas = new List<QuestionDataExtendedModel> { A("AGE", "42"), A("SEX", "2"), A("SYM", "1,3"),
                 A("DOB", Date(1990, 5, 20)), A("VD", Date(2024, 1, 15)), A("NAME", "O'Brien"),
-                A("WT", 72.46.ToString(new NumberFormatInfo { NumberDecimalSeparator = AppConfig.NumberDecimalSeparator })) };
+                A("WT", 72.46.ToString(new NumberFormatInfo { NumberDecimalSeparator = AppConfig.NumberDecimalSeparator })),
+                A("TODAY", DateTime.UtcNow.ToString(AppConfig.DateFormat, CultureInfo.InvariantCulture)) };
             var form = new FormExtendedModel
             {
                 f_uid = Id("F"), Data = new FormDataExtendedModel { f_form_uid = Id("F"), f_occurrence = 1 },
@@ -65,6 +67,7 @@ namespace Lornebex.Mobile.Tests
         [InlineData("CS:$SYM▪OP>▪VA8", false)]
         [InlineData("DD:$DOB:$VD▪OP==▪VA12293", true)]               // days between the dates
         [InlineData("YD:$DOB:$VD▪OP>=▪VA40", false)]                 // 34 years
+        [InlineData("DD:$TODAY:7▪OP==▪VA0", true)]                   // today's date to now, at any hour
         [InlineData("BR(▪QA:$AGE▪OP>▪VA65▪OP||▪QA:$SEX▪OP==▪LI:9@L1:9@FEMALE▪BR)▪OP&&▪QA:$NAME▪OP==▪VAO'Brien", true)]
         [InlineData("QA:$EMPTY▪OP==▪MIE", true)]
         [InlineData("", true)]                                       // no condition

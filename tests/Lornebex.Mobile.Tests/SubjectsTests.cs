@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Lornebex.Mobile.Elements;
 using Lornebex.Mobile.Helpers;
+using Lornebex.Mobile.LornebexControls;
 using Lornebex.Mobile.Pages;
 using Lornebex.Mobile.ViewModels;
 using Lornebex.Models;
@@ -135,7 +136,18 @@ namespace Lornebex.Mobile.Tests
             lock (store)
                 added = store.FormData.Single(d => d.f_form_uid == Diary && d.f_occurrence == 2);
             Assert.Equal("Diary entry", await AppDriver.OnUi(() => form.Title));
-            await BackAsync(form);
+            // A rest day hides the steps; swiping back then finds no earlier question and the last one keeps its Save.
+            await AppDriver.OnUi(() => AppDriver.All<Entry>(form).Single().Text = "8000");
+            await AppDriver.ClickAsync(form, "ButtonNext");
+            await AppDriver.OnUi(() => FormTests.Tap(AppDriver.All<LornebexRadio>(form).Single(), "Yes"));
+            await AppDriver.OnUi(() =>
+            {
+                var grid = (View)form.FindByName<Frame>("ContentFrame").Parent;
+                grid.GestureRecognizers.OfType<SwipeGestureRecognizer>().First(g => g.Direction == SwipeDirection.Right).SendSwiped(grid, SwipeDirection.Right);
+            });
+            await AppDriver.SettleAsync();
+            Assert.True(await AppDriver.OnUi(() => form.FindByName<Button>("ButtonSave").IsVisible));
+            await AppDriver.ClickAsync(form, "ButtonSave");
             await AppDriver.WaitForPageAsync<SubjectsPage>();
             await AppDriver.SettleAsync();
             var rows = (await GroupsAsync(page))[1].Rows;

@@ -143,7 +143,7 @@ namespace Lornebex.Mobile.Controls
             var cell = new ViewCell
             {
                 View = radioStack,
-                IsEnabled = ReadOnly
+                IsEnabled = !ReadOnly
             };
 
             return cell;

@@ -108,7 +108,7 @@ namespace Lornebex.Mobile.Controls
                 return new ViewCell
                 {
                     View = grid,
-                    IsEnabled = readOnly()
+                    IsEnabled = !readOnly()
                 };
             });
         }

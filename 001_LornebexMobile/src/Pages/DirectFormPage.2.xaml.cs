@@ -95,12 +95,11 @@ namespace Lornebex.Mobile.Pages
                         }
 
                         string textNumDec = e.NewTextValue;
-                        // Runs when the typed separator differs from the configured one. It only
-                        // swaps "." for ","; with the separator set to "." and a "," typed, the
-                        // text stays unchanged and then relies on the parse below.
+                        // Runs when the typed separator differs from the configured one, and
+                        // swaps it for the configured one.
                         if ((AppConfig.NumberDecimalSeparator == "," && e.NewTextValue.Contains(".")) || (AppConfig.NumberDecimalSeparator == "." && e.NewTextValue.Contains(",")))
                         {
-                            textNumDec = e.NewTextValue.Replace(".", ",");
+                            textNumDec = e.NewTextValue.Replace(AppConfig.NumberDecimalSeparator == "," ? "." : ",", AppConfig.NumberDecimalSeparator);
                         }
 
                         // Input that does not parse is undone by putting back the previous text.
@@ -280,9 +279,7 @@ namespace Lornebex.Mobile.Pages
                         radioButtons.Behaviors.Add(new LornebexRadioButtonsRequiredBehavior());
                     }
 
-                    // ReadOnly gets IsEnabled directly, not its inverse, and the same holds for
-                    // the other list controls below.
-                    radioButtons.ReadOnly = controlModel.IsEnabled;
+                    radioButtons.ReadOnly = !controlModel.IsEnabled;
                     this._mainLayout.Children.Add(radioButtons, 0, 1);
                 }
                 else
@@ -296,7 +293,7 @@ namespace Lornebex.Mobile.Pages
                         lornebexRadio.Behaviors.Add(new LornebexRadioRequiredBehavior());
                     }
 
-                    lornebexRadio.ReadOnly = controlModel.IsEnabled;
+                    lornebexRadio.ReadOnly = !controlModel.IsEnabled;
                     this._mainLayout.Children.Add(lornebexRadio, 0, 1);
                 }
             }
@@ -430,7 +427,7 @@ namespace Lornebex.Mobile.Pages
                     checkboxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
                 }
 
-                checkboxList.ReadOnly = controlModel.IsEnabled;
+                checkboxList.ReadOnly = !controlModel.IsEnabled;
                 this._mainLayout.Children.Add(checkboxList, 0, 1);
             }
             else if (controlModel.Type == ControlType.Text)

@@ -69,9 +69,9 @@ namespace Lornebex.Mobile.Pages
 
           if (!expression.ErrorType.HasValue)
           {
-            // QuestionDatas may still be null here on a form that is not editable, and
-            // FirstOrDefault would then throw.
-            QuestionDataExtendedModel questionData = ViewModel.QuestionDatas.FirstOrDefault(item => item.f_uid == ViewModel.Controls[i].Question.Data?.f_uid);
+            // QuestionDatas may still be null here on a form that is not editable; there is then
+            // no stored answer to find.
+            QuestionDataExtendedModel questionData = ViewModel.QuestionDatas?.FirstOrDefault(item => item.f_uid == ViewModel.Controls[i].Question.Data?.f_uid);
             ViewModel.Processor.Execute(ref expression);
 
             if (expression.Result)
@@ -132,9 +132,10 @@ namespace Lornebex.Mobile.Pages
 
           ViewModel.Processor.Execute(ref expression);
           validationStatement.Expression = expression;
-          // Each statement overwrites ValidationText, so only the result of the last statement is
-          // shown.
+          // The first statement that fails keeps its message, and the rest are not run.
           ViewModel.ValidationText = expression.Result ? null : validationStatement.f_validation_message;
+          if (!expression.Result)
+            break;
         }
 
         if (ViewModel.ValidationText != null)

@@ -94,7 +94,7 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Going back saves the current value without the required check, then re-runs visibility
         /// and validation before moving. If every earlier entry is hidden, it stays at oldPosition
-        /// and Previous is disabled.
+        /// with its buttons as they were, and Previous is disabled.
         /// </summary>
         private void Previous()
         {
@@ -116,7 +116,7 @@ namespace Lornebex.Mobile.Pages
                     {
                         CurrentPosition = oldPosition;
                         ButtonPrevious.IsEnabled = false;
-                        break;
+                        return;
                     }
 
                     CurrentPosition--;

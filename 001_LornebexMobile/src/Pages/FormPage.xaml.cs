@@ -200,12 +200,11 @@ namespace Lornebex.Mobile.Pages
 
                         var text = e.NewTextValue;
 
-                        // Any "." is replaced by ",", whichever of the two separators is
-                        // configured.
+                        // The other of the two separators is replaced by the configured one.
                         if (AppConfig.NumberDecimalSeparator == "," && e.NewTextValue.Contains(".") ||
                             AppConfig.NumberDecimalSeparator == "." && e.NewTextValue.Contains(","))
                         {
-                            text = e.NewTextValue.Replace(".", ",");
+                            text = e.NewTextValue.Replace(AppConfig.NumberDecimalSeparator == "," ? "." : ",", AppConfig.NumberDecimalSeparator);
                         }
 
                         if (double.TryParse(text, System.Globalization.NumberStyles.Any,
@@ -406,7 +405,7 @@ namespace Lornebex.Mobile.Pages
                         radioButtons.Behaviors.Add(new LornebexRadioButtonsRequiredBehavior());
                     }
 
-                    radioButtons.ReadOnly = controlModel.IsEnabled;
+                    radioButtons.ReadOnly = !controlModel.IsEnabled;
 
                     _mainLayout.Children.Add(radioButtons, 0, 1);
                 }
@@ -424,7 +423,7 @@ namespace Lornebex.Mobile.Pages
                         radio.Behaviors.Add(new LornebexRadioRequiredBehavior());
                     }
 
-                    radio.ReadOnly = controlModel.IsEnabled;
+                    radio.ReadOnly = !controlModel.IsEnabled;
 
                     _mainLayout.Children.Add(radio, 0, 1);
                 }
@@ -571,7 +570,7 @@ namespace Lornebex.Mobile.Pages
                     chechBoxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
                 }
 
-                chechBoxList.ReadOnly = controlModel.IsEnabled;
+                chechBoxList.ReadOnly = !controlModel.IsEnabled;
 
                 _mainLayout.Children.Add(chechBoxList, 0, 1);
             }
@@ -1023,7 +1022,7 @@ namespace Lornebex.Mobile.Pages
         /// <summary>
         /// Going back saves the current value without the required check, then re-runs visibility
         /// and validation before moving. If every earlier entry is hidden, it stays at oldPosition
-        /// and Previous is disabled.
+        /// with its buttons as they were, and Previous is disabled.
         /// </summary>
         private void Previous()
         {
@@ -1045,7 +1044,7 @@ namespace Lornebex.Mobile.Pages
                     {
                         CurrentPosition = oldPosition;
                         ButtonPrevious.IsEnabled = false;
-                        break;
+                        return;
                     }
 
                     CurrentPosition--;
@@ -1267,10 +1266,8 @@ namespace Lornebex.Mobile.Pages
         }
 
         /// <summary>
-        /// Runs every validation statement of the current question. Only the last statement's
-        /// outcome is kept in ViewModel.ValidationText: a later passing statement sets it back to
-        /// null even if an earlier one failed. A failed outcome's message shows in the info
-        /// overlay.
+        /// Runs the validation statements of the current question until one fails, whose message
+        /// is kept in ViewModel.ValidationText and shows in the info overlay.
         /// </summary>
         private void StatementValidation()
         {
@@ -1291,6 +1288,7 @@ namespace Lornebex.Mobile.Pages
                     else
                     {
                         ViewModel.ValidationText = statementExtendedModel.f_validation_message;
+                        break;
                     }
                 }
 

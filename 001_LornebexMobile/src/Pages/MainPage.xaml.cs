@@ -24,7 +24,8 @@ namespace Lornebex.Mobile.Pages
             if (item == null)
                 return;
             // A null TargetType marks a link entry: it opens in the external browser and the
-            // detail page and menu selection stay as they are.
+            // detail page stays as it is. The selection is cleared so the entry can be tapped
+            // again.
             if (item.TargetType == null)
             {
                 var linkItem = e.SelectedItem as MainPageUrlMenuItem;
@@ -32,6 +33,7 @@ namespace Lornebex.Mobile.Pages
                 {
                     await Browser.OpenAsync(linkItem.Url, BrowserLaunchMode.External);
                 }
+                masterPage.menuItemsListView.SelectedItem = null;
                 return;
             }
             else if (item.TargetType == typeof(LoginPage))

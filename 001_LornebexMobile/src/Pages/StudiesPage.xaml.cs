@@ -20,6 +20,7 @@ namespace Lornebex.Mobile.Pages
             // The handler below is attached only after Init, so this line must clear the spinner
             // after the first load.
             ListStudies.IsRefreshing = false;
+            ViewModel.RefreshingFinished -= HideRefreshing;
             ViewModel.RefreshingFinished += HideRefreshing;
         }
 

@@ -25,6 +25,13 @@ namespace Lornebex.Mobile.Pages
             
             ViewModel.WebViewUrl = AppConfig.WebViewUrl;
         }
+
+        // The page hears of network changes only while it is shown.
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Connectivity.ConnectivityChanged -= Connectivity_ConnectivityChanged;
+        }
         
         private void Connectivity_ConnectivityChanged(object sender, ConnectivityChangedEventArgs e)
         {

@@ -71,18 +71,19 @@ namespace Lornebex.Mobile.ViewModels
                 var upc = await _lornebexClient.GetAsync<UserProfileCenterModel>("api/v1.0/upc");
                 // The center comes from the user profile center fetched with the new token.
                 var directForms = await _lornebexClient.GetAsync<IEnumerable<FormDataExtendedModel>>("api/v1.0/study/" + model.f_uid + "/center/" + upc.f_center_uid + "/directForms/incomplete");                
-                // Pending forms open first, starting at index 0; otherwise the subjects page
-                // opens.
-                if (directForms.Any())
+                // Pending forms open first, starting at index 0; otherwise, or when they could
+                // not be loaded, the subjects page opens. A profile without a subject opens them
+                // with no subject.
+                if (directForms?.Any() == true)
                 {
                     // The main page must be a MasterDetailPage whose Detail is a NavigationPage,
                     // or the casts throw.
                     await ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail)
-                        .PushAsync(new DirectFormPage(model, upc.f_subject_uid.Value, upc.f_center_uid, directForms, 0)); 
+                        .PushAsync(new DirectFormPage(model, upc.f_subject_uid ?? Guid.Empty, upc.f_center_uid, directForms, 0)); 
                 }
                 else{
                     await ((NavigationPage)((MasterDetailPage)Application.Current.MainPage).Detail)
-                        .PushAsync(new SubjectsPage(model, upc.f_subject_uid.Value, upc.f_center_uid));
+                        .PushAsync(new SubjectsPage(model, upc.f_subject_uid, upc.f_center_uid));
                 }
             }
             else
@@ -135,8 +136,8 @@ namespace Lornebex.Mobile.ViewModels
         {
             var studies = await _lornebexClient.GetAsync<IEnumerable<StudyExtendedModel>>("api/v1.0/studies");            
             // A new collection replaces the old one, so the change is signalled on the property
-            // rather than through the collection.
-            Studies = new ObservableCollection<StudyExtendedModel>(studies);
+            // rather than through the collection. Studies that could not be loaded show as none.
+            Studies = new ObservableCollection<StudyExtendedModel>(studies ?? Enumerable.Empty<StudyExtendedModel>());
             RaisePropertyChanged(nameof(Studies));
         }
     }

@@ -301,8 +301,8 @@ namespace Lornebex.Mobile.ViewModels
 				};
 
 				// Direct forms replace the web links; links are only fetched when there are no
-				// direct forms.
-				if (directForms.Any()) {
+				// direct forms, or they could not be loaded.
+				if (directForms?.Any() == true) {
 					var menuPageItems = directForms.Select(item => new MainPageDirectFormMenuItem
 					{
 						Id = menuItems.Count,

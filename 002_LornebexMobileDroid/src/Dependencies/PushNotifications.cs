@@ -43,7 +43,9 @@ namespace Lornebex.Mobile.Droid.Dependencies
             try
             {
                 var hub = new WindowsAzure.Messaging.NotificationHub(NotificationHubName, ListenConnString, Android.App.Application.Context);
-                Task.Run(() => { hub.UnregisterAll(token); });
+                // The hub client removes no single tags: Unregister drops the native registration
+                // that Register made with its tags, and leaves the device's other registrations.
+                Task.Run(() => { hub.Unregister(); });
                 return true;
             }
             catch

@@ -59,10 +59,12 @@ namespace Lornebex.Mobile.Droid.Renderers
             {
                 if (Element is NullableDatePicker pickerDataCall)
                 {
-                    // Only a non-null date changes the colour here; setting the date back to null
-                    // keeps the current colour.
+                    // A date shows in the strong colour; a date set back to null shows the
+                    // placeholder colour again.
                     if(pickerDataCall.NullableDate != null)
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xblack_strong));
+                    else
+                        Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));
                 }
             }
         }

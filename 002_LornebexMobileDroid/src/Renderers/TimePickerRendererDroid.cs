@@ -60,10 +60,12 @@ namespace Lornebex.Mobile.Droid.Renderers
             {
                 if (Element is NullableTimePicker pickerDataCall)
                 {
-                    // Only a non-null time changes the colour here; setting the time back to null
-                    // keeps the current colour.
+                    // A time shows in the strong colour; a time set back to null shows the
+                    // placeholder colour again.
                     if (pickerDataCall.NullableTime != null)
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xblack_strong));
+                    else
+                        Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));
                 }
             }
         }

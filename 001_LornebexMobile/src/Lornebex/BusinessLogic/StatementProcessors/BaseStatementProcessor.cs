@@ -10,11 +10,12 @@ namespace Lornebex.BusinessLogic.StatementProcessors
     protected const char Delimiter = '▪';
     protected const char ScopeDelimiter = ':';
     protected readonly int length = Lornebex.Models.StatementContainerModel<int>.TypeLength;
+    private static readonly Random Rand = new Random();
 
     protected static int GetRandInt()
     {
       // Next's upper bound is exclusive, so the result is a digit from 0 to 9.
-      return new Random().Next(0, 10);
+      return Rand.Next(0, 10);
     }
   }
 }

@@ -491,11 +491,10 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         for (int i = questionTimeComplexElements.Length - 1; i > 0; i--)
                         {
                             var item = questionTimeComplexElements[i];
-                            // int.Parse of a non-digit leading character throws here. This loop
-                            // sits outside any try block in Parse, so such input leaves the method
-                            // by exception instead of setting a validation error.
-                            if (int.Parse(item[0].ToString()) == 7 ||
-                                int.Parse(item[0].ToString()) == 0)
+                            // An empty element or one with another leading character is not a
+                            // split point.
+                            if (item.StartsWith("7") ||
+                                item.StartsWith("0"))
                             {
                                 startIndex = i;
                                 break;
@@ -533,7 +532,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // date instead of a question. Its Value holds the culture-formatted time
                         // at parse time, but ProcessComplexDateTime reads the clock again and does
                         // not use it.
-                        if (firstDateTimeStatementElements.Length == 1 && int.Parse(firstDateTimeStatementElements[0].Substring(0, 1)) == 7)
+                        if (firstDateTimeStatementElements.Length == 1 && firstDateTimeStatementElements[0].StartsWith("7"))
                             questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.Date, Value = DateTime.UtcNow.ToString() });
                         else
                         {
@@ -547,7 +546,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         }
 
                         var secondDateTimeStatementElements = secondDateTimeElements.ToArray();
-                        if (secondDateTimeStatementElements.Length == 1 && int.Parse(secondDateTimeStatementElements[0].Substring(0, 1)) == 7)
+                        if (secondDateTimeStatementElements.Length == 1 && secondDateTimeStatementElements[0].StartsWith("7"))
                             questionTimeComplexItemResultItem.FunctionParameters.Add(new ExpressionModel { Type = StatementItemType.Date, Value = DateTime.UtcNow.ToString() });
                         else
                         {
@@ -1230,10 +1229,10 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     // 1st.
                     return (value2.Year - value1.Year) * 12 + value2.Month - value1.Month;
                 case "DD":
-                    // Convert.ToInt32 on a double rounds to the nearest integer, with halves going
-                    // to the even neighbour. A span of 2.5 days gives 2 and 3.5 days gives 4. A
-                    // negative result means the second parameter lies before the first.
-                    return Convert.ToInt32((value2 - value1).TotalDays);
+                    // Day difference counts calendar days, so the time of day of a today operand
+                    // does not add a day. A negative result means the second parameter lies before
+                    // the first.
+                    return Convert.ToInt32((value2.Date - value1.Date).TotalDays);
                 case "HD":
                     return Convert.ToInt32((value2 - value1).TotalHours);
                 case "MF":

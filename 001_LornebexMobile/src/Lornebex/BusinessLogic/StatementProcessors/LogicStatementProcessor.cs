@@ -241,7 +241,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (item.FunctionParameters.Count() > 0)
                         {
                             // Only the first function parameter is used. The helper may set
-                            // NullResult, and then the value becomes null in the expression.
+                            // NullResult, and then this value becomes null in the expression; an
+                            // earlier function's null does not carry over to it.
+                            statement.NullResult = false;
                             int res = ProcessBaseDateTime(item.Value, item.FunctionParameters[0], ref statement);
                             if (statement.NullResult)
                                 bSQL.Append(" null");
@@ -257,8 +259,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         break;
                     case StatementItemType.FunctionWithParameters:
                         {
-                            // NullResult is set on the whole statement, so once any function sets
-                            // it, later functions also append null.
+                            // NullResult is cleared first, so only this function's own missing
+                            // value appends null.
+                            statement.NullResult = false;
                             int res = ProcessComplexDateTime(item, ref statement);
                             if (statement.NullResult)
                                 bSQL.Append(" null");
