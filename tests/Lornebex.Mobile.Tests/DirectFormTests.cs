@@ -25,7 +25,8 @@ namespace Lornebex.Mobile.Tests
             await AppDriver.SettleAsync();
         }
 
-        static async Task Swipe(Page page, SwipeDirection direction)
+        // Swipes the page's question area, as FormPage and DirectFormPage both take swipes.
+        internal static async Task Swipe(Page page, SwipeDirection direction)
         {
             var grid = await AppDriver.OnUi(() => AppDriver.All<Grid>(page).First(g => g.GestureRecognizers.Any()));
             await AppDriver.OnUi(() => grid.GestureRecognizers.OfType<SwipeGestureRecognizer>().Single(s => s.Direction == direction).SendSwiped(grid, direction));

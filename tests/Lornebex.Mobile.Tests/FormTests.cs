@@ -107,12 +107,7 @@ namespace Lornebex.Mobile.Tests
                     // Previous and a swipe forward again keep the answers given.
                     await AppDriver.ClickAsync(page, "ButtonPrevious");
                     Assert.Equal("42.4", await ShownAsync(page));
-                    await AppDriver.OnUi(() =>
-                    {
-                        var grid = (View)page.FindByName<Frame>("ContentFrame").Parent;
-                        grid.GestureRecognizers.OfType<SwipeGestureRecognizer>().First(g => g.Direction == SwipeDirection.Left).SendSwiped(grid, SwipeDirection.Left);
-                    });
-                    await AppDriver.SettleAsync();
+                    await DirectFormTests.Swipe(page, SwipeDirection.Left);
                     Assert.Equal("SJ", await ShownAsync(page));
                 }
                 if (i < answers.Count - 1)

@@ -140,12 +140,7 @@ namespace Lornebex.Mobile.Tests
             await AppDriver.OnUi(() => AppDriver.All<Entry>(form).Single().Text = "8000");
             await AppDriver.ClickAsync(form, "ButtonNext");
             await AppDriver.OnUi(() => FormTests.Tap(AppDriver.All<LornebexRadio>(form).Single(), "Yes"));
-            await AppDriver.OnUi(() =>
-            {
-                var grid = (View)form.FindByName<Frame>("ContentFrame").Parent;
-                grid.GestureRecognizers.OfType<SwipeGestureRecognizer>().First(g => g.Direction == SwipeDirection.Right).SendSwiped(grid, SwipeDirection.Right);
-            });
-            await AppDriver.SettleAsync();
+            await DirectFormTests.Swipe(form, SwipeDirection.Right);
             Assert.True(await AppDriver.OnUi(() => form.FindByName<Button>("ButtonSave").IsVisible));
             await AppDriver.ClickAsync(form, "ButtonSave");
             await AppDriver.WaitForPageAsync<SubjectsPage>();
