@@ -53,7 +53,7 @@ namespace Lornebex.Models
             foreach (var item in rows)
             {
                 // Compares references, so the row is never counted as a duplicate of itself.
-                if ((Object)item == (Object)row)
+                if (item == row)
                     continue;
                 bool dup = true;
                 foreach (string prop in properties)
