@@ -30,7 +30,7 @@ namespace Lornebex.Models
             // element throws.
             this.TypedParameters = parameters == null
             ? new List<ApiDynamicParameters>()
-            : parameters?.Select(item => new ApiDynamicParameters(item)).ToList();
+            : parameters.Select(item => new ApiDynamicParameters(item)).ToList();
         }
         public ApiDynamicRequest(Guid datacenterUid, string className, string method, params object[] parameters) : this(className, method, parameters)
         {
