@@ -11,8 +11,8 @@ namespace Lornebex.Models
         public static List<KeyValuePair<string, string>> TypeList => new List<KeyValuePair<string, string>>
         {
             new KeyValuePair<string, string>("", "<Please select>"),
-            new KeyValuePair<string, string>("0", "Table Data Warehouse"),
-            new KeyValuePair<string, string>("1", "Pivot Data Warehouse")
+            new KeyValuePair<string, string>(ReportType.TableDataWarehouse.ToString("D"), "Table Data Warehouse"),
+            new KeyValuePair<string, string>(ReportType.PivotDataWarehouse.ToString("D"), "Pivot Data Warehouse")
         };
 
         /// <summary>
@@ -22,8 +22,8 @@ namespace Lornebex.Models
         public static List<KeyValuePair<string, string>> VisibilityList => new List<KeyValuePair<string, string>>
         {
             new KeyValuePair<string, string>("", "<Please select>"),
-            new KeyValuePair<string, string>("0", "User"),
-            new KeyValuePair<string, string>("1", "Study")
+            new KeyValuePair<string, string>(ReportVisibility.User.ToString("D"), "User"),
+            new KeyValuePair<string, string>(ReportVisibility.Study.ToString("D"), "Study")
         };
     }
 }

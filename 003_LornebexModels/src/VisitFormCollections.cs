@@ -14,8 +14,8 @@ namespace Lornebex.Models
 				return new List<KeyValuePair<string, string>>()
 				{
 					new KeyValuePair<string, string>("", "<Please select>"),
-					new KeyValuePair<string, string>("0", "Normal"),
-					new KeyValuePair<string, string>("1", "Repetitive")
+					new KeyValuePair<string, string>(FormRepetitive.Normal.ToString("D"), "Normal"),
+					new KeyValuePair<string, string>(FormRepetitive.Repetitive.ToString("D"), "Repetitive")
 				};
 			}
 		}
