@@ -14,7 +14,7 @@ namespace Lornebex.Mobile.Droid
     {
         public override void OnNewToken(string token)
         {
-            FirebaseRegistrationService.SendRegistrationToServer(token);
+            FirebaseRegistrationService.StoreToken(token);
         }
 
         public override void OnMessageReceived(RemoteMessage message)

@@ -7,7 +7,7 @@ namespace Lornebex.Mobile.Droid
     /// </summary>
     public static class FirebaseRegistrationService
     {
-        public static void SendRegistrationToServer(string token)
+        public static void StoreToken(string token)
         {
             // The token is only stored here for the later hub registration, not sent. A token that
             // comes while no app runs is fetched again at the next start.

@@ -55,7 +55,7 @@ namespace Lornebex.Mobile.Droid
 
         public void OnSuccess(Java.Lang.Object result)
         {
-            FirebaseRegistrationService.SendRegistrationToServer(result?.ToString());
+            FirebaseRegistrationService.StoreToken(result?.ToString());
         }
 
         protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
