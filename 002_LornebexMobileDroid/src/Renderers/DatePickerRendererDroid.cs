@@ -41,9 +41,9 @@ namespace Lornebex.Mobile.Droid.Renderers
 
             // Checked on every element change, not only on first attach, so an element without a
             // date starts in the placeholder colour.
-            if (Element is NullableDatePicker pickerDataCall)
+            if (Element is NullableDatePicker picker)
             {
-                if (pickerDataCall.NullableDate == null)
+                if (picker.NullableDate == null)
                     Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));
             }
 
@@ -57,11 +57,11 @@ namespace Lornebex.Mobile.Droid.Renderers
             // unchanged.
             if(e.PropertyName == NullableDatePicker.NullableDateProperty.PropertyName)
             {
-                if (Element is NullableDatePicker pickerDataCall)
+                if (Element is NullableDatePicker picker)
                 {
                     // A date shows in the strong colour; a date set back to null shows the
                     // placeholder colour again.
-                    if(pickerDataCall.NullableDate != null)
+                    if(picker.NullableDate != null)
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xblack_strong));
                     else
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));

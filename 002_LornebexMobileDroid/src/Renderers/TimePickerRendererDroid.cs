@@ -42,9 +42,9 @@ namespace Lornebex.Mobile.Droid.Renderers
            
             // Checked on every element change, not only on first attach, so an element without a
             // time starts in the placeholder colour.
-            if(Element is NullableTimePicker pickerDataCall)
+            if(Element is NullableTimePicker picker)
             {
-                if(pickerDataCall.NullableTime == null)
+                if(picker.NullableTime == null)
                     Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));
             }
             
@@ -58,11 +58,11 @@ namespace Lornebex.Mobile.Droid.Renderers
             // unchanged.
             if(e.PropertyName == NullableTimePicker.NullableTimeProperty.PropertyName)
             {
-                if (Element is NullableTimePicker pickerDataCall)
+                if (Element is NullableTimePicker picker)
                 {
                     // A time shows in the strong colour; a time set back to null shows the
                     // placeholder colour again.
-                    if (pickerDataCall.NullableTime != null)
+                    if (picker.NullableTime != null)
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xblack_strong));
                     else
                         Control.SetTextColor(ContextCompat.GetColorStateList(Context, Resource.Color.xmark_placeholder));
