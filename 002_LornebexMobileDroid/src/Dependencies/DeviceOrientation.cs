@@ -10,12 +10,12 @@ namespace Lornebex.Mobile.Droid.Dependencies
     {
         public DeviceOrientations GetOrientation()
         {
-            var androidOrientation = Android.App.Application.Context.GetSystemService("window").JavaCast<IWindowManager>();
-            var orient = androidOrientation.DefaultDisplay.Rotation;
+            var windowManager = Android.App.Application.Context.GetSystemService("window").JavaCast<IWindowManager>();
+            var rotation = windowManager.DefaultDisplay.Rotation;
 
             // Rotation is measured from the display's natural orientation: 90 or 270 degrees count
             // as landscape, 0 or 180 as portrait.
-            var isLandscape = orient == SurfaceOrientation.Rotation90 || orient == SurfaceOrientation.Rotation270;
+            var isLandscape = rotation == SurfaceOrientation.Rotation90 || rotation == SurfaceOrientation.Rotation270;
 
             if (!isLandscape)
                 return DeviceOrientations.Portrait;
