@@ -10,7 +10,7 @@ namespace Lornebex.Mobile.Droid.Dependencies
     {
         public DeviceOrientations GetOrientation()
         {
-            var windowManager = Android.App.Application.Context.GetSystemService("window").JavaCast<IWindowManager>();
+            var windowManager = Android.App.Application.Context.GetSystemService(Android.Content.Context.WindowService).JavaCast<IWindowManager>();
             var rotation = windowManager.DefaultDisplay.Rotation;
 
             // Rotation is measured from the display's natural orientation: 90 or 270 degrees count
