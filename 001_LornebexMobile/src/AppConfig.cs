@@ -16,7 +16,7 @@ namespace Lornebex.Mobile
         /// Default relative path for every client call that omits one; combined with ApiUrl, which
         /// ends in a slash so the path is appended rather than replacing a segment.
         /// </summary>
-        public const string ApiHost = "api/v1.0/dynamic";
+        public const string DefaultApiPath = "api/v1.0/dynamic";
         public const string HubSas = "Endpoint=sb://<hub-namespace>.servicebus.windows.net/;SharedAccessKeyName=DefaultFullSharedAccessSignature;SharedAccessKey=<shared-access-key>";
         public const string HubName = "<hub-name>";
         public const string ReturnUri = "https://login.microsoftonline.com/common/oauth2/nativeclient";

@@ -36,7 +36,7 @@ namespace Lornebex.Mobile
         /// Any failure, including network errors and malformed JSON, returns default(T), so callers
         /// cannot tell a failure from a genuine null, zero or false result.
         /// </summary>
-        public async Task<T> GetAsync<T>(string path = AppConfig.ApiHost)
+        public async Task<T> GetAsync<T>(string path = AppConfig.DefaultApiPath)
         {
             try
             {
@@ -57,7 +57,7 @@ namespace Lornebex.Mobile
         /// Exceptions become a synthetic 400 response, so a transport failure looks like a server
         /// rejection.
         /// </summary>
-        public async Task<HttpResponseMessage> SerializeAndPostAsync(object model, string path = AppConfig.ApiHost)
+        public async Task<HttpResponseMessage> SerializeAndPostAsync(object model, string path = AppConfig.DefaultApiPath)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace Lornebex.Mobile
         /// Status codes are not checked here; an error body is still parsed as T, and a parse
         /// failure yields default(T).
         /// </summary>
-        public async Task<T> PostAsync<T>(FormUrlEncodedContent content, string path = AppConfig.ApiHost)
+        public async Task<T> PostAsync<T>(FormUrlEncodedContent content, string path = AppConfig.DefaultApiPath)
         {
             try
             {
@@ -86,7 +86,7 @@ namespace Lornebex.Mobile
             }
         }
 
-        public async Task<T> PostAsync<T>(MultipartFormDataContent content, string path = AppConfig.ApiHost)
+        public async Task<T> PostAsync<T>(MultipartFormDataContent content, string path = AppConfig.DefaultApiPath)
         {
             try
             {
@@ -99,7 +99,7 @@ namespace Lornebex.Mobile
             }
         }
 
-        public async Task<T> SerializeAndPutAsync<T>(object model, string path = AppConfig.ApiHost)
+        public async Task<T> SerializeAndPutAsync<T>(object model, string path = AppConfig.DefaultApiPath)
         {
             try
             {
