@@ -128,7 +128,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
             // '▪' separates elements. Split always returns at least one entry, so the length check
             // below never fires, and empty entries are caught by the per-element check.
-            var elements = statement.Split('▪');
+            var elements = statement.Split(Delimiter);
             if (elements.Length < 1)
             {
                 result.ErrorType = ErrorType.ParseError;
@@ -249,7 +249,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         try
                         {
                             var listElement = element.Substring(length + 1);
-                            var listElements = listElement.Split(':');
+                            var listElements = listElement.Split(ScopeDelimiter);
                             if (listElements.Count() < 2)
                             {
                                 result.ErrorType = ErrorType.ParseError;
@@ -297,7 +297,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         break;
                     case "QA":
-                        var questionElements = element.Substring(length + 1).Split(':');
+                        var questionElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         var questionResultItem = new ExpressionModel { Type = StatementItemType.Question, Value = element.Substring(length) };
                         ProcessCrfQuestion(questionElements, ref questionResultItem, ref result);
                         if (result.ErrorType.HasValue)
@@ -311,7 +311,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "CS":
                     case "TQ":
 
-                        var scopeElements = element.Substring(length + 1).Split(':');
+                        var scopeElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         var currentScope = element.Substring(0, length);
 
@@ -420,7 +420,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         break;
                     case "DE":
-                        var timerElements = element.Substring(length + 1).Split(':');
+                        var timerElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         if (result.ErrorType.HasValue)
                             return result;
 
@@ -440,7 +440,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "SC":
                         var questionTimeItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameter, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
-                        var questionTimeElements = element.Substring(length + 1).Split(':');
+                        var questionTimeElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         CheckScope(ref questionTimeElements, ref result, 1, 6);
                         if (result.ErrorType.HasValue)
@@ -474,7 +474,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "SD":
                         var questionTimeComplexItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameters, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
-                        var questionTimeComplexElements = element.Substring(length + 1).Split(':');
+                        var questionTimeComplexElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         // A difference takes between 2 and 12 colon-separated elements, which is
                         // room for two full question scopes of up to 6 elements each.
@@ -649,7 +649,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         break;
                     case "FO"://form
                         var formResultItem = new FormDataExtendedModel();
-                        var formElements = element.Substring(length + 1).Split(':');
+                        var formElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         bool isDate = false;
 
                         foreach (var item in formElements)
@@ -726,7 +726,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         break;
 
                     case "VI"://visit
-                        var visitElements = element.Substring(length + 1).Split(':');
+                        var visitElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         // This tests the whole statement's elements, which is never empty here,
                         // and not visitElements.
