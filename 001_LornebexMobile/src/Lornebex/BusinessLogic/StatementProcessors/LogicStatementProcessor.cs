@@ -218,11 +218,11 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     // return value escapted by ' for comparison with value
                     case StatementItemType.Value:
                         // if previous item is comparison operator likes "<=>=", do not add ' character around value - for number comparison like SSN digit calculation
-                        var curLogicExpOperationIndex = index - 1 >= 0 ? statement.Items[index - 1] : null;
+                        var previousItem = index - 1 >= 0 ? statement.Items[index - 1] : null;
                         // Contains checks for a substring, so any operator value that occurs
                         // inside "<=>=" makes the value go in unquoted. Examples are "<", ">",
                         // "=", "<=", ">=" and "=>".
-                        if (curLogicExpOperationIndex != null && "<=>=".Contains(curLogicExpOperationIndex.Value))
+                        if (previousItem != null && "<=>=".Contains(previousItem.Value))
                         {
                             bSQL.Append(" " + item.Value.Replace("'", "\\'"));
                             break;
