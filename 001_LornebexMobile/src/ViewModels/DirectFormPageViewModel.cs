@@ -77,14 +77,13 @@ namespace Lornebex.Mobile.ViewModels
             // An empty Id means no instance exists yet, so the form is looked up by its FormId.
             // Otherwise the existing instance is loaded by its own Id. ANodeId is sent in both
             // cases.
-            var currentDirectForm =
+            CurrentDirectForm =
                 formData.f_uid != Guid.Empty
                     ? await _lornebexClient.GetAsync<FormExtendedModel>(
                         $"api/v1.0/directFormInstances?id={formData.f_uid}&instanceId={formData.f_a_node_uid}")
                     : await _lornebexClient.GetAsync<FormExtendedModel>(
                         $"api/v1.0/directFormInstances?formId={formData.f_form_uid}&instanceId={formData.f_a_node_uid}");
 
-            CurrentDirectForm = currentDirectForm;
             CurrentFormData = formData;
 
             FormId = formData.f_form_uid;
@@ -151,10 +150,8 @@ namespace Lornebex.Mobile.ViewModels
             var allListItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>(
                 $"api/v1.0/listItems/{CurrentDirectForm.f_study_uid}");
 
-            var questionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
+            QuestionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
                     $"api/v1.0/questionData/{_subjectId}");
-
-            QuestionDatas = questionDatas;
 
             // The processor is created after QuestionDatas is assigned so that it sees the
             // subject's stored answers.
@@ -193,10 +190,6 @@ namespace Lornebex.Mobile.ViewModels
                 }
 
                 controlModel.Type = control.f_type;
-
-                var labelControl = ctrl.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid &&
-                                                               item.f_section_uid == control.f_section_uid &&
-                                                               item.f_type == Lornebex.Models.ControlType.Label);
 
                 controlModel.LabelText = control.Question.f_html;
 

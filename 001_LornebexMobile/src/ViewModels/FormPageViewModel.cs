@@ -109,15 +109,12 @@ namespace Lornebex.Mobile.ViewModels
             RaisePropertyChanged(nameof(Footer));
             RaisePropertyChanged(nameof(IsVisibleFooter));
           }
-          var visitId = form.Visit.f_uid;
-          VisitId = visitId;
+          VisitId = form.Visit.f_uid;
           // For a form instance the occurrence numbers come from the instance and visit data; the
           // other two branches read them from the form itself.
           FormOccurrence = form.Data.f_occurrence;
           VisitOccurrence = form.Visit.Data.f_occurrence;
           var studyId = form.f_study_uid;
-          var visitStudyId = form.Visit.f_study_uid;
-          var subjectId = form.Visit.f_subject_uid;
           var questions = await _lornebexClient.GetAsync<IEnumerable<QuestionExtendedModel>>($"api/v1.0/questions/{studyId}");
           var listItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>($"api/v1.0/listItems/{studyId}");
           QuestionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>($"api/v1.0/questionData/{_listItemData.SubjectID}");
@@ -145,13 +142,10 @@ namespace Lornebex.Mobile.ViewModels
             RaisePropertyChanged(nameof(Footer));
             RaisePropertyChanged(nameof(IsVisibleFooter));
           }
-          var visitId = form.Visit.f_uid;
-          VisitId = visitId;
+          VisitId = form.Visit.f_uid;
           FormOccurrence = form.f_form_occurrance;
           VisitOccurrence = form.f_visit_occurrance;
           var studyId = form.f_study_uid;
-          var visitStudyId = form.Visit.f_study_uid;
-          var subjectId = form.Visit.f_subject_uid;
           var questions = await _lornebexClient.GetAsync<IEnumerable<QuestionExtendedModel>>($"api/v1.0/questions/{studyId}");
           var listItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>($"api/v1.0/listItems/{studyId}");
           QuestionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>($"api/v1.0/questionData/{_listItemData.SubjectID}");
@@ -178,13 +172,10 @@ namespace Lornebex.Mobile.ViewModels
             RaisePropertyChanged(nameof(Footer));
             RaisePropertyChanged(nameof(IsVisibleFooter));
           }
-          var visitId = form.Visit.f_uid;
-          VisitId = visitId;
+          VisitId = form.Visit.f_uid;
           FormOccurrence = form.f_form_occurrance;
           VisitOccurrence = form.f_visit_occurrance;
           var studyId = form.f_study_uid;
-          var visitStudyId = form.Visit.f_study_uid;
-          var subjectId = form.Visit.f_subject_uid;
           var questions = await _lornebexClient.GetAsync<IEnumerable<QuestionExtendedModel>>($"api/v1.0/questions/{studyId}");
           var listItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>($"api/v1.0/listItems/{studyId}");
           QuestionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>($"api/v1.0/questionData/{_listItemData.SubjectID}");
@@ -231,8 +222,6 @@ namespace Lornebex.Mobile.ViewModels
 
         controlModel.Type = control.f_type;
 
-        // Looks up the caption control for the same question and section.
-        var captionControl = controls.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid && item.f_section_uid == control.f_section_uid && item.f_type == ControlType.Label);
         // Assumes control.Question is set whenever f_question_uid has a value; a null Question
         // throws here.
         controlModel.LabelText = control.Question.f_html;
