@@ -30,7 +30,7 @@ namespace Lornebex.Mobile.ViewModels
         /// <summary>
         /// The styles are swapped in application-wide resources, so every page using FrameStyle,
         /// LabelStyle or MessageLabelStyle changes at once, not just this screen. Each source key
-        /// must exist or the cast fails.
+        /// must exist or the lookup throws.
         /// </summary>
         public void ShowInfo(string message, bool isError = false)
         {
@@ -39,15 +39,15 @@ namespace Lornebex.Mobile.ViewModels
             {
                 // Error style keys must be present in the application resources; a missing key
                 // throws here.
-                Application.Current.Resources["FrameStyle"] = (Style)Application.Current.Resources["ErrorFrameStyle"];
-                Application.Current.Resources["LabelStyle"] = (Style)Application.Current.Resources["WhiteLabelStyle"];
-                Application.Current.Resources["MessageLabelStyle"] = (Style)Application.Current.Resources["ErrorLabelStyle"];
+                Application.Current.Resources["FrameStyle"] = Application.Current.Resources["ErrorFrameStyle"];
+                Application.Current.Resources["LabelStyle"] = Application.Current.Resources["WhiteLabelStyle"];
+                Application.Current.Resources["MessageLabelStyle"] = Application.Current.Resources["ErrorLabelStyle"];
             }
             else
             {
-                Application.Current.Resources["FrameStyle"] = (Style)Application.Current.Resources["InfoFrameStyle"];
-                Application.Current.Resources["LabelStyle"] = (Style)Application.Current.Resources["InfoLabelStyle"];
-                Application.Current.Resources["MessageLabelStyle"] = (Style)Application.Current.Resources["InfoLabelStyle"];
+                Application.Current.Resources["FrameStyle"] = Application.Current.Resources["InfoFrameStyle"];
+                Application.Current.Resources["LabelStyle"] = Application.Current.Resources["InfoLabelStyle"];
+                Application.Current.Resources["MessageLabelStyle"] = Application.Current.Resources["InfoLabelStyle"];
             }
 
             InfoVisible = true;
