@@ -74,9 +74,9 @@ namespace Lornebex.Mobile.ViewModels
             // to Count - 1.
             var formData = _directForms.ElementAt(_currentDirectFormPosition);
 
-            // An empty Id means no instance exists yet, so the form is looked up by its FormId.
-            // Otherwise the existing instance is loaded by its own Id. ANodeId is sent in both
-            // cases.
+            // An empty f_uid means no instance exists yet, so the form is looked up by its
+            // f_form_uid. Otherwise the existing instance is loaded by its own f_uid. f_a_node_uid
+            // is sent in both cases.
             CurrentDirectForm =
                 formData.f_uid != Guid.Empty
                     ? await _lornebexClient.GetAsync<FormExtendedModel>(
@@ -183,7 +183,7 @@ namespace Lornebex.Mobile.ViewModels
                     controlModel.IsEnabled = CurrentDirectForm.Data?.f_status != FormDataStatus.New;
                 }
 
-                // A Rowspan of 0 or less keeps the model's default RowSpan.
+                // An f_rowspan of 0 or less keeps the model's default RowSpan.
                 if (control.f_rowspan > 0)
                 {
                     controlModel.RowSpan = control.f_rowspan;
@@ -337,8 +337,8 @@ namespace Lornebex.Mobile.ViewModels
                 request.Content = new StringContent(JsonConvert.SerializeObject(questionDatas.AsEnumerable()),
                     Encoding.UTF8,
                     "application/json");
-                // This uses the same Id-or-FormId choice as Init, so the PUT addresses the same
-                // instance that was loaded.
+                // This uses the same f_uid-or-f_form_uid choice as Init, so the PUT addresses the
+                // same instance that was loaded.
                 request.RequestUri = CurrentFormData.f_uid != Guid.Empty 
                     ? new Uri($"api/v1.0/directFormInstances?id={CurrentFormData.f_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative) 
                     : new Uri($"api/v1.0/directFormInstances?formId={CurrentFormData.f_form_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative);

@@ -322,7 +322,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
 
                         // The type set here is overwritten by the switch below. TQ takes the
-                        // QuestionData type but goes through the count-and-score scope without
+                        // Question type but goes through the count-and-score scope without
                         // ApplyQuestionForStatementItem, so no question metadata is attached.
                         var statementItem = new ExpressionModel { Type = currentScope == "CO" ? StatementItemType.Count : StatementItemType.Score };
 
@@ -346,7 +346,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        // Counts only answers that are COMPLETE, not marked missed, and have no
+                        // Counts only answers that are Filled, not marked missed, and have no
                         // opened or answered conversations. A query on an answer removes it from
                         // the count and from the score. The match is on exact visit and form
                         // occurrence, so an occurrence left null matches only data with a null
@@ -446,7 +446,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        // A single element with leading digit 7 adds a QuestionDataCount
+                        // A single element with leading digit 7 adds a Count
                         // placeholder without question data. ProcessBaseDateTime then finds no
                         // Question on it and returns a null result.
                         if (questionTimeElements.Length == 1 && int.Parse(questionTimeElements[0].Substring(0, 1)) == 7)
@@ -486,8 +486,8 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // Scans backwards from the last element for the first one, other than
                         // index 0, whose leading digit is 7 or 0. That index starts the second
                         // operand, and everything before it forms the first. If no such element is
-                        // found, startIndex stays 0, and the branch at 439 is skipped unless only
-                        // one element exists.
+                        // found, startIndex stays 0, and the first branch below is skipped unless
+                        // only one element exists.
                         for (int i = questionTimeComplexElements.Length - 1; i > 0; i--)
                         {
                             var item = questionTimeComplexElements[i];
@@ -566,7 +566,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         try
                         {
                             // The payload skips one separator after the prefix. A leading '-'
-                            // means the expression tests for NOT_SIGNED. The rest must parse as
+                            // means the expression tests for Unsigned. The rest must parse as
                             // the signer profile Guid, or the element fails with the exception
                             // message.
                             var scope = element.Substring(length + 2);
@@ -680,7 +680,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         break;
                                     case crfEnum.Property:
                                         // A property element adds its own item and suppresses the
-                                        // FormDataItem, so a scope with a property is never
+                                        // Form item, so a scope with a property is never
                                         // checked for a signature.
                                         if (item.Substring(1) == "#")
                                         {
@@ -719,7 +719,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
                         }
 
-                        // A plain form scope becomes a FormDataItem. ProcessForms later requires
+                        // A plain form scope becomes a Form item. ProcessForms later requires
                         // it to be followed by a compare operator and a signature.
                         if (!isDate)
                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Form, Value = element.Substring(length), FormData = formResultItem });
@@ -866,7 +866,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         /// <param name="result">Result StatementContainerModel</param>
         private void ApplyQuestionForStatementItem(ExpressionModel statementItem, ref StatementContainerModel<T> result)
         {
-            // An unknown question id ends with a validation error, and the item keeps no Question.
+            // An unknown question id ends with a parse error, and the item keeps no Question.
             var currentStudyQuestion = _studyQuestions.FirstOrDefault(item => item.f_uid == statementItem.f_question_uid);
             if (currentStudyQuestion == null)
             {
@@ -938,7 +938,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 {
                     // The leading digit of each element selects its role, and the rest of the
                     // element is the payload. A non-digit leading character or an unknown role
-                    // stops parsing with a validation error. The loop breaks at the first error,
+                    // stops parsing with a parse error. The loop breaks at the first error,
                     // so later elements are ignored.
                     switch ((crfEnum)int.Parse(item[0].ToString()))
                     {
@@ -1017,7 +1017,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 try
                 {
-                    // DATE and TIME answers must be exactly in AppConfig.DateFormat and
+                    // Date and Time answers must be exactly in AppConfig.DateFormat and
                     // AppConfig.TimeFormat, as the pages write them. Other formats, empty answers
                     // and parse failures give a null result and return 0.
                     if (parameter.Question.f_format == Format.Date)
@@ -1058,7 +1058,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     return dateTime.Second;
             }
 
-            // An unknown part code is treated as a server error rather than a validation error,
+            // An unknown part code is treated as an execute error rather than a parse error,
             // since Parse only creates the six codes listed above.
             statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {parameter.Value}.";
@@ -1067,9 +1067,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         }
 
         /// <summary>
-        /// Parses the DateTimeNow or DateTimeToday.
+        /// Parses the Time (now) or Date (today).
         /// </summary>
-        /// <param name="model">DateTimeNow or DateTimeToday item to parese</param>
+        /// <param name="model">Time (now) or Date (today) item to parese</param>
         /// <param name="statement">Result StatementContainerModel</param>
         /// <returns></returns>
         protected int ProcessTestBaseDateTime(ExpressionModel model, ref StatementContainerModel<T> statement)
@@ -1080,7 +1080,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 try
                 {
-                    // Both DATE and TIME use local DateTime.Now, unlike the UTC clock used by the
+                    // Both Date and Time use local DateTime.Now, unlike the UTC clock used by the
                     // difference methods. For a time question, the year, month and day parts still
                     // come from today.
                     if (model.Question.f_format == Format.Date)
@@ -1106,7 +1106,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             }
 
             // The part selector is taken from model.Value. Parse stores the two-letter code there
-            // for DateTimeQuestionData items.
+            // for FunctionWithParameter items.
             switch (model.Value)
             {
                 case "YE":
@@ -1150,7 +1150,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         var second = model.FunctionParameters.Last();
 
-                        // A DateTimeToday operand takes the clock at evaluation time in UTC, not
+                        // A Date (today) operand takes the clock at evaluation time in UTC, not
                         // the Date captured during Parse. Question values are parsed without a
                         // kind, so a question operand is compared against UTC as if it were in the
                         // same zone.

@@ -314,7 +314,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 var expression = new Expression(bSQL.ToString());
                 // Any result that is not a bool makes the cast throw. That exception, like parse
-                // and evaluation errors, is turned into a Setting error below.
+                // and evaluation errors, is turned into an ExecuteError below.
                 var result = (bool?)expression.Evaluate();
                 // A null result means some part had no value yet. It is reported through
                 // NullResult, and Result is left as it was.
