@@ -420,17 +420,17 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         break;
                     case "DE":
-                        var timerElements = element.Substring(length + 1).Split(ScopeDelimiter);
+                        var dependencyElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        var timerItem = new ExpressionModel { Type = StatementItemType.Dependency };
-                        ProcessCrfQuestion(timerElements, ref timerItem, ref result);
+                        var dependencyItem = new ExpressionModel { Type = StatementItemType.Dependency };
+                        ProcessCrfQuestion(dependencyElements, ref dependencyItem, ref result);
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        ApplyIsCurrentFormState(timerItem);
-                        result.Items.Add(timerItem);
+                        ApplyIsCurrentFormState(dependencyItem);
+                        result.Items.Add(dependencyItem);
                         break;
                     case "YE":
                     case "MO":
@@ -650,7 +650,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "FO"://form
                         var formResultItem = new FormDataExtendedModel();
                         var formElements = element.Substring(length + 1).Split(ScopeDelimiter);
-                        bool isDate = false;
+                        bool isProperty = false;
 
                         foreach (var item in formElements)
                         {
@@ -685,17 +685,17 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         if (item.Substring(1) == "#")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Occurrence, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else if (item.Substring(1) == "date")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Date, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else if (item.Substring(1) == "desc")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Description, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else
                                         {
@@ -721,7 +721,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         // A plain form scope becomes a Form item. ProcessForms later requires
                         // it to be followed by a compare operator and a signature.
-                        if (!isDate)
+                        if (!isProperty)
                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Form, Value = element.Substring(length), FormData = formResultItem });
                         break;
 
