@@ -25,12 +25,8 @@ namespace Lornebex.Mobile.ViewModels
 
         private ObservableCollection<PickerItem> _timeZoneOptions;
 
-#pragma warning disable 649
         private ObservableCollection<PickerItem> _dateFormatOptions;
-#pragma warning restore 649
-#pragma warning disable 649
         private ObservableCollection<PickerItem> _timeFormatOptions;
-#pragma warning restore 649
 
         public ICommand SaveSettingsCommand { get; set; }
 
