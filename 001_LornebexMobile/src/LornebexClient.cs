@@ -41,9 +41,6 @@ namespace Lornebex.Mobile
             try
             {
                 var response = await _client.GetAsync(path);
-                await response.Content.ReadAsStringAsync();
-                // Reading the content twice works only because it is buffered; the first result is
-                // discarded.
                 string ret = await response.Content.ReadAsStringAsync();
                 return Deserialize<T>(ret);
             }
