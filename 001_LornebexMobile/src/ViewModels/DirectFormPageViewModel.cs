@@ -74,17 +74,16 @@ namespace Lornebex.Mobile.ViewModels
             // to Count - 1.
             var formData = _directForms.ElementAt(_currentDirectFormPosition);
 
-            // An empty Id means no instance exists yet, so the form is looked up by its FormId.
-            // Otherwise the existing instance is loaded by its own Id. ANodeId is sent in both
-            // cases.
-            var currentDirectForm =
+            // An empty f_uid means no instance exists yet, so the form is looked up by its
+            // f_form_uid. Otherwise the existing instance is loaded by its own f_uid. f_a_node_uid
+            // is sent in both cases.
+            CurrentDirectForm =
                 formData.f_uid != Guid.Empty
                     ? await _lornebexClient.GetAsync<FormExtendedModel>(
                         $"api/v1.0/directFormInstances?id={formData.f_uid}&instanceId={formData.f_a_node_uid}")
                     : await _lornebexClient.GetAsync<FormExtendedModel>(
                         $"api/v1.0/directFormInstances?formId={formData.f_form_uid}&instanceId={formData.f_a_node_uid}");
 
-            CurrentDirectForm = currentDirectForm;
             CurrentFormData = formData;
 
             FormId = formData.f_form_uid;
@@ -151,10 +150,8 @@ namespace Lornebex.Mobile.ViewModels
             var allListItems = await _lornebexClient.GetAsync<IEnumerable<ListItemModel>>(
                 $"api/v1.0/listItems/{CurrentDirectForm.f_study_uid}");
 
-            var questionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
+            QuestionDatas = await _lornebexClient.GetAsync<List<QuestionDataExtendedModel>>(
                     $"api/v1.0/questionData/{_subjectId}");
-
-            QuestionDatas = questionDatas;
 
             // The processor is created after QuestionDatas is assigned so that it sees the
             // subject's stored answers.
@@ -186,17 +183,13 @@ namespace Lornebex.Mobile.ViewModels
                     controlModel.IsEnabled = CurrentDirectForm.Data?.f_status != FormDataStatus.New;
                 }
 
-                // A Rowspan of 0 or less keeps the model's default RowSpan.
+                // An f_rowspan of 0 or less keeps the model's default RowSpan.
                 if (control.f_rowspan > 0)
                 {
                     controlModel.RowSpan = control.f_rowspan;
                 }
 
                 controlModel.Type = control.f_type;
-
-                var labelControl = ctrl.FirstOrDefault(item => item.f_question_uid == control.Question.f_uid &&
-                                                               item.f_section_uid == control.f_section_uid &&
-                                                               item.f_type == Lornebex.Models.ControlType.Label);
 
                 controlModel.LabelText = control.Question.f_html;
 
@@ -344,8 +337,8 @@ namespace Lornebex.Mobile.ViewModels
                 request.Content = new StringContent(JsonConvert.SerializeObject(questionDatas.AsEnumerable()),
                     Encoding.UTF8,
                     "application/json");
-                // This uses the same Id-or-FormId choice as Init, so the PUT addresses the same
-                // instance that was loaded.
+                // This uses the same f_uid-or-f_form_uid choice as Init, so the PUT addresses the
+                // same instance that was loaded.
                 request.RequestUri = CurrentFormData.f_uid != Guid.Empty 
                     ? new Uri($"api/v1.0/directFormInstances?id={CurrentFormData.f_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative) 
                     : new Uri($"api/v1.0/directFormInstances?formId={CurrentFormData.f_form_uid}&instanceId={CurrentFormData.f_a_node_uid}", UriKind.Relative);

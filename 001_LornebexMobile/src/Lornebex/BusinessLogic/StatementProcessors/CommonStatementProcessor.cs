@@ -128,7 +128,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
             // '▪' separates elements. Split always returns at least one entry, so the length check
             // below never fires, and empty entries are caught by the per-element check.
-            var elements = statement.Split('▪');
+            var elements = statement.Split(Delimiter);
             if (elements.Length < 1)
             {
                 result.ErrorType = ErrorType.ParseError;
@@ -249,7 +249,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         try
                         {
                             var listElement = element.Substring(length + 1);
-                            var listElements = listElement.Split(':');
+                            var listElements = listElement.Split(ScopeDelimiter);
                             if (listElements.Count() < 2)
                             {
                                 result.ErrorType = ErrorType.ParseError;
@@ -297,7 +297,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         break;
                     case "QA":
-                        var questionElements = element.Substring(length + 1).Split(':');
+                        var questionElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         var questionResultItem = new ExpressionModel { Type = StatementItemType.Question, Value = element.Substring(length) };
                         ProcessCrfQuestion(questionElements, ref questionResultItem, ref result);
                         if (result.ErrorType.HasValue)
@@ -311,7 +311,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "CS":
                     case "TQ":
 
-                        var scopeElements = element.Substring(length + 1).Split(':');
+                        var scopeElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         var currentScope = element.Substring(0, length);
 
@@ -322,7 +322,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
 
                         // The type set here is overwritten by the switch below. TQ takes the
-                        // QuestionData type but goes through the count-and-score scope without
+                        // Question type but goes through the count-and-score scope without
                         // ApplyQuestionForStatementItem, so no question metadata is attached.
                         var statementItem = new ExpressionModel { Type = currentScope == "CO" ? StatementItemType.Count : StatementItemType.Score };
 
@@ -346,7 +346,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        // Counts only answers that are COMPLETE, not marked missed, and have no
+                        // Counts only answers that are Filled, not marked missed, and have no
                         // opened or answered conversations. A query on an answer removes it from
                         // the count and from the score. The match is on exact visit and form
                         // occurrence, so an occurrence left null matches only data with a null
@@ -420,17 +420,17 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         break;
                     case "DE":
-                        var timerElements = element.Substring(length + 1).Split(':');
+                        var dependencyElements = element.Substring(length + 1).Split(ScopeDelimiter);
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        var timerItem = new ExpressionModel { Type = StatementItemType.Dependency };
-                        ProcessCrfQuestion(timerElements, ref timerItem, ref result);
+                        var dependencyItem = new ExpressionModel { Type = StatementItemType.Dependency };
+                        ProcessCrfQuestion(dependencyElements, ref dependencyItem, ref result);
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        ApplyIsCurrentFormState(timerItem);
-                        result.Items.Add(timerItem);
+                        ApplyIsCurrentFormState(dependencyItem);
+                        result.Items.Add(dependencyItem);
                         break;
                     case "YE":
                     case "MO":
@@ -440,13 +440,13 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "SC":
                         var questionTimeItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameter, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
-                        var questionTimeElements = element.Substring(length + 1).Split(':');
+                        var questionTimeElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         CheckScope(ref questionTimeElements, ref result, 1, 6);
                         if (result.ErrorType.HasValue)
                             return result;
 
-                        // A single element with leading digit 7 adds a QuestionDataCount
+                        // A single element with leading digit 7 adds a Count
                         // placeholder without question data. ProcessBaseDateTime then finds no
                         // Question on it and returns a null result.
                         if (questionTimeElements.Length == 1 && int.Parse(questionTimeElements[0].Substring(0, 1)) == 7)
@@ -474,7 +474,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     case "SD":
                         var questionTimeComplexItemResultItem = new ExpressionModel { Type = StatementItemType.FunctionWithParameters, Value = element.Substring(0, length), FunctionParameters = new List<ExpressionModel>() };
 
-                        var questionTimeComplexElements = element.Substring(length + 1).Split(':');
+                        var questionTimeComplexElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         // A difference takes between 2 and 12 colon-separated elements, which is
                         // room for two full question scopes of up to 6 elements each.
@@ -486,8 +486,8 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         // Scans backwards from the last element for the first one, other than
                         // index 0, whose leading digit is 7 or 0. That index starts the second
                         // operand, and everything before it forms the first. If no such element is
-                        // found, startIndex stays 0, and the branch at 439 is skipped unless only
-                        // one element exists.
+                        // found, startIndex stays 0, and the first branch below is skipped unless
+                        // only one element exists.
                         for (int i = questionTimeComplexElements.Length - 1; i > 0; i--)
                         {
                             var item = questionTimeComplexElements[i];
@@ -566,7 +566,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         try
                         {
                             // The payload skips one separator after the prefix. A leading '-'
-                            // means the expression tests for NOT_SIGNED. The rest must parse as
+                            // means the expression tests for Unsigned. The rest must parse as
                             // the signer profile Guid, or the element fails with the exception
                             // message.
                             var scope = element.Substring(length + 2);
@@ -649,8 +649,8 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                         break;
                     case "FO"://form
                         var formResultItem = new FormDataExtendedModel();
-                        var formElements = element.Substring(length + 1).Split(':');
-                        bool isDate = false;
+                        var formElements = element.Substring(length + 1).Split(ScopeDelimiter);
+                        bool isProperty = false;
 
                         foreach (var item in formElements)
                         {
@@ -680,22 +680,22 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                                         break;
                                     case crfEnum.Property:
                                         // A property element adds its own item and suppresses the
-                                        // FormDataItem, so a scope with a property is never
+                                        // Form item, so a scope with a property is never
                                         // checked for a signature.
                                         if (item.Substring(1) == "#")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Occurrence, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else if (item.Substring(1) == "date")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Date, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else if (item.Substring(1) == "desc")
                                         {
                                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Description, Value = item.Substring(1) });
-                                            isDate = true;
+                                            isProperty = true;
                                         }
                                         else
                                         {
@@ -719,14 +719,14 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                             }
                         }
 
-                        // A plain form scope becomes a FormDataItem. ProcessForms later requires
+                        // A plain form scope becomes a Form item. ProcessForms later requires
                         // it to be followed by a compare operator and a signature.
-                        if (!isDate)
+                        if (!isProperty)
                             result.Items.Add(new ExpressionModel { Type = StatementItemType.Form, Value = element.Substring(length), FormData = formResultItem });
                         break;
 
                     case "VI"://visit
-                        var visitElements = element.Substring(length + 1).Split(':');
+                        var visitElements = element.Substring(length + 1).Split(ScopeDelimiter);
 
                         // This tests the whole statement's elements, which is never empty here,
                         // and not visitElements.
@@ -866,7 +866,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         /// <param name="result">Result StatementContainerModel</param>
         private void ApplyQuestionForStatementItem(ExpressionModel statementItem, ref StatementContainerModel<T> result)
         {
-            // An unknown question id ends with a validation error, and the item keeps no Question.
+            // An unknown question id ends with a parse error, and the item keeps no Question.
             var currentStudyQuestion = _studyQuestions.FirstOrDefault(item => item.f_uid == statementItem.f_question_uid);
             if (currentStudyQuestion == null)
             {
@@ -938,7 +938,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                 {
                     // The leading digit of each element selects its role, and the rest of the
                     // element is the payload. A non-digit leading character or an unknown role
-                    // stops parsing with a validation error. The loop breaks at the first error,
+                    // stops parsing with a parse error. The loop breaks at the first error,
                     // so later elements are ignored.
                     switch ((crfEnum)int.Parse(item[0].ToString()))
                     {
@@ -1017,7 +1017,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 try
                 {
-                    // DATE and TIME answers must be exactly in AppConfig.DateFormat and
+                    // Date and Time answers must be exactly in AppConfig.DateFormat and
                     // AppConfig.TimeFormat, as the pages write them. Other formats, empty answers
                     // and parse failures give a null result and return 0.
                     if (parameter.Question.f_format == Format.Date)
@@ -1058,7 +1058,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
                     return dateTime.Second;
             }
 
-            // An unknown part code is treated as a server error rather than a validation error,
+            // An unknown part code is treated as an execute error rather than a parse error,
             // since Parse only creates the six codes listed above.
             statement.ErrorType = ErrorType.ExecuteError;
             statement.ErrorDescrption = $"Unrecognized type {parameter.Value}.";
@@ -1067,9 +1067,9 @@ namespace Lornebex.BusinessLogic.StatementProcessors
         }
 
         /// <summary>
-        /// Parses the DateTimeNow or DateTimeToday.
+        /// Parses the Time (now) or Date (today).
         /// </summary>
-        /// <param name="model">DateTimeNow or DateTimeToday item to parese</param>
+        /// <param name="model">Time (now) or Date (today) item to parese</param>
         /// <param name="statement">Result StatementContainerModel</param>
         /// <returns></returns>
         protected int ProcessTestBaseDateTime(ExpressionModel model, ref StatementContainerModel<T> statement)
@@ -1080,7 +1080,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             {
                 try
                 {
-                    // Both DATE and TIME use local DateTime.Now, unlike the UTC clock used by the
+                    // Both Date and Time use local DateTime.Now, unlike the UTC clock used by the
                     // difference methods. For a time question, the year, month and day parts still
                     // come from today.
                     if (model.Question.f_format == Format.Date)
@@ -1106,7 +1106,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
             }
 
             // The part selector is taken from model.Value. Parse stores the two-letter code there
-            // for DateTimeQuestionData items.
+            // for FunctionWithParameter items.
             switch (model.Value)
             {
                 case "YE":
@@ -1150,7 +1150,7 @@ namespace Lornebex.BusinessLogic.StatementProcessors
 
                         var second = model.FunctionParameters.Last();
 
-                        // A DateTimeToday operand takes the clock at evaluation time in UTC, not
+                        // A Date (today) operand takes the clock at evaluation time in UTC, not
                         // the Date captured during Parse. Question values are parsed without a
                         // kind, so a question operand is compared against UTC as if it were in the
                         // same zone.
