@@ -4,7 +4,7 @@ namespace Lornebex.Mobile.Pages
 {
     public partial class SubjectsPage: BasePage
     {
-		#region LoadDataTemplate
+		#region LoadNormalTemplate
 		/// <summary>
 		/// Builds one ViewCell per list item: a tick, the form title and a plus button in three
 		/// columns. Item-level bindings resolve against the row's own data, while commands are
