@@ -36,9 +36,7 @@ namespace Lornebex.Mobile
 				return Container.Resolve(type);
 			});
 
-			var loginPage = new LoginPage();
-
-			MainPage = new NavigationPage(loginPage);
+			MainPage = new NavigationPage(new LoginPage());
 		}
 
 		protected override async void OnStart()

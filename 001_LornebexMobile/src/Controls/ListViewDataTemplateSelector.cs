@@ -46,9 +46,7 @@ namespace Lornebex.Mobile.Controls
         {
             if (element == null) return null;
 
-            var result = element as ListView ?? GetListView((element as Element)?.Parent);
-
-            return result;
+            return element as ListView ?? GetListView((element as Element)?.Parent);
         }
     }
 }

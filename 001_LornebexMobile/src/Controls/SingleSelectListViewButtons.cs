@@ -140,13 +140,11 @@ namespace Lornebex.Mobile.Controls
 
             radioStack.Children.Add(valueLabelFrame);
 
-            var cell = new ViewCell
+            return new ViewCell
             {
                 View = radioStack,
                 IsEnabled = !ReadOnly
             };
-
-            return cell;
         }
     }
 }

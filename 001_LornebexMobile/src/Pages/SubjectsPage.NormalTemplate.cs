@@ -11,9 +11,6 @@ namespace Lornebex.Mobile.Pages
 		/// bound to the page's view model.
 		/// </summary>
 		private object LoadNormalTemplate() {
-			// Commands live on the page's view model, not on the row item, so it is captured here
-			// and used as an explicit binding source.
-			var viewModel = ViewModel;
 			var col0 = new ColumnDefinition();
 			col0.Width = GridLength.Auto;
 			var col1 = new ColumnDefinition();
@@ -77,7 +74,7 @@ namespace Lornebex.Mobile.Pages
 			var labelGestureRecognizer = new TapGestureRecognizer();
 			labelGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandProperty,
-				new Binding("OpenMainFormCommand", source: viewModel)
+				new Binding("OpenMainFormCommand", source: ViewModel)
 			);
 			labelGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandParameterProperty,
@@ -102,7 +99,7 @@ namespace Lornebex.Mobile.Pages
 			var addButtonGestureRecognizer = new TapGestureRecognizer();
 			addButtonGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandProperty,
-				new Binding("AddNewCommand", source: viewModel)
+				new Binding("AddNewCommand", source: ViewModel)
 			);
 			addButtonGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandParameterProperty,
