@@ -25,7 +25,7 @@ namespace Lornebex.Mobile.Behaviors
         {
             var isValid = !string.IsNullOrEmpty(args.NewTextValue);
 
-            ((BorderedEditor)sender).BackgroundColor = isValid ? (Color)AppConfig.ValidFieldColor : (Color)AppConfig.NotValidFieldColor;
+            ((BorderedEditor)sender).BackgroundColor = isValid ? AppConfig.ValidFieldColor : AppConfig.NotValidFieldColor;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Lornebex.Mobile.Behaviors
         {
             var isValid = !string.IsNullOrEmpty(args.NewTextValue);
 
-            ((Entry)sender).BackgroundColor = isValid ? (Color)AppConfig.ValidFieldColor : (Color)AppConfig.NotValidFieldColor;
+            ((Entry)sender).BackgroundColor = isValid ? AppConfig.ValidFieldColor : AppConfig.NotValidFieldColor;
             ((Entry)sender).PlaceholderColor = isValid ? (Color)App.Current.Resources["GrayColor"] : Color.White;
         }
     }

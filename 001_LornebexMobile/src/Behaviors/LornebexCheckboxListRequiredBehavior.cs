@@ -20,8 +20,8 @@ namespace Lornebex.Mobile.Behaviors
             ((LornebexCheckboxList)sender).IsValid = ((LornebexCheckboxList) sender).Values.Count > 0;
             ((LornebexCheckboxList) sender).ValidChanged();
             ((LornebexCheckboxList) sender).BackgroundColor = ((LornebexCheckboxList)sender).IsValid
-                ? (Color) AppConfig.ValidFieldColor
-                : (Color) AppConfig.NotValidFieldColor;
+                ? AppConfig.ValidFieldColor
+                : AppConfig.NotValidFieldColor;
         }
 
         protected override void OnDetachingFrom(LornebexCheckboxList checkboxList)

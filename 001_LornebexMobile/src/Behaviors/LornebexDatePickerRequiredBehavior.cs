@@ -25,8 +25,8 @@ namespace Lornebex.Mobile.Behaviors
                 ((LornebexDatePicker) sender).IsValid = ((LornebexDatePicker) sender).NullableDate.HasValue;
                 ((LornebexDatePicker) sender).ValidChanged();
                 ((LornebexDatePicker) sender).BackgroundColor = ((LornebexDatePicker) sender).IsValid
-                    ? (Color) AppConfig.ValidFieldColor
-                    : (Color) AppConfig.NotValidFieldColor;
+                    ? AppConfig.ValidFieldColor
+                    : AppConfig.NotValidFieldColor;
             }
         }
 

@@ -24,8 +24,8 @@ namespace Lornebex.Mobile.Behaviors
             ((LornebexEditor) sender).IsValid = !string.IsNullOrEmpty(args.NewTextValue);
             ((LornebexEditor) sender).ValidChanged();
             ((LornebexEditor) sender).BackgroundColor = ((LornebexEditor) sender).IsValid 
-                ? (Color) AppConfig.ValidFieldColor 
-                : (Color) AppConfig.NotValidFieldColor;
+                ? AppConfig.ValidFieldColor 
+                : AppConfig.NotValidFieldColor;
         }
     }
 }

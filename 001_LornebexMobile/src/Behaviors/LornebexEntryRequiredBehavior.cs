@@ -35,8 +35,8 @@ namespace Lornebex.Mobile.Behaviors
             ((LornebexEntry) sender).IsValid = !string.IsNullOrEmpty(args.NewTextValue);
             ((LornebexEntry) sender).ValidChanged();
             ((LornebexEntry) sender).BackgroundColor = ((LornebexEntry) sender).IsValid 
-                ? (Color) AppConfig.ValidFieldColor 
-                : (Color) AppConfig.NotValidFieldColor;
+                ? AppConfig.ValidFieldColor 
+                : AppConfig.NotValidFieldColor;
         }
     }
 }

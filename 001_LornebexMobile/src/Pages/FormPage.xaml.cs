@@ -656,7 +656,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexEntry) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexEntry) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -679,7 +679,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexEditor) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexEditor) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -732,7 +732,7 @@ namespace Lornebex.Mobile.Pages
                     else
                     {
                         ((LornebexPicker) mainLayoutChild).BackgroundColor =
-                            (Color) AppConfig.NotValidFieldColor;
+                            AppConfig.NotValidFieldColor;
 
                         return false;
                     }
@@ -762,7 +762,7 @@ namespace Lornebex.Mobile.Pages
                         if (!items.Any(i => i.IsSelected))
                         {
                             ((LornebexRadio) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -803,7 +803,7 @@ namespace Lornebex.Mobile.Pages
                         if (!items.Any(i => i.IsSelected))
                         {
                             ((LornebexRadioButtons) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -841,7 +841,7 @@ namespace Lornebex.Mobile.Pages
                     {
                         if (!items.Any(i => i.IsSelected))
                         {
-                            picker.BackgroundColor = (Color) AppConfig.NotValidFieldColor;
+                            picker.BackgroundColor = AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -868,7 +868,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexDatePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexDatePicker) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -891,7 +891,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexTimePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexTimePicker) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -919,7 +919,7 @@ namespace Lornebex.Mobile.Pages
                         if (entry.ControlModel?.Question?.f_required ?? false)
                         {
                             entry.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -962,7 +962,7 @@ namespace Lornebex.Mobile.Pages
                         if (slider.ControlModel?.Question?.f_required ?? false)
                         {
                             slider.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -986,7 +986,7 @@ namespace Lornebex.Mobile.Pages
                         if (slider.ControlModel?.Question?.f_required ?? false)
                         {
                             slider.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
