@@ -347,7 +347,7 @@ namespace Lornebex.Mobile.Pages
                         // minimum 0 step 5 turns 12 into 10 and 13 into 15. Math.Round rounds
                         // halves to even, so with minimum 0 and step 5 a value of 12.5 gives 10.
                         double rounded = Math.Round((e.NewValue - slider.Minimum) / step);
-                        slider.Value = (double?)(slider.Minimum + rounded * step);
+                        slider.Value = slider.Minimum + rounded * step;
                     };
                     slider.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(slider, 0, 1);
@@ -401,7 +401,7 @@ namespace Lornebex.Mobile.Pages
                     slider.ValueChanged += (sender, e) =>
                     {
                         double rounded = Math.Round((e.NewValue - slider.Minimum) / step);
-                        slider.Value = (double?)(slider.Minimum + rounded * step);
+                        slider.Value = slider.Minimum + rounded * step;
                     };
                     slider.IsEnabled = controlModel.IsEnabled;
                     this._mainLayout.Children.Add(slider, 0, 1);

@@ -157,7 +157,7 @@ namespace Lornebex.Mobile.Pages
                 Text = controlModel.LabelText,
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.Start,
-                FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
             }, 0, 0);
 
             if (controlModel.Type == ControlType.Editbox)
@@ -174,7 +174,7 @@ namespace Lornebex.Mobile.Pages
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         VerticalOptions = LayoutOptions.Start,
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -244,7 +244,7 @@ namespace Lornebex.Mobile.Pages
                         Format = AppConfig.DateFormat,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -278,7 +278,7 @@ namespace Lornebex.Mobile.Pages
                         NullableTime = time,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -298,7 +298,7 @@ namespace Lornebex.Mobile.Pages
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.StartAndExpand,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -318,7 +318,7 @@ namespace Lornebex.Mobile.Pages
                     Text = controlModel.ValueText,
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     ControlModel = controlModel,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
 
                 if (controlModel.Question?.f_required ?? false)
@@ -370,7 +370,7 @@ namespace Lornebex.Mobile.Pages
                         SelectedIndex = selectedIndex,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -461,8 +461,8 @@ namespace Lornebex.Mobile.Pages
                         Maximum = controlModel.Question.f_scale_max_limit ?? 100,
                         Value = value,
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
-                        DescriptionFontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        DescriptionFontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
                         TopAnchorText = controlModel.Question.f_scale_increase_text,
                         ValueDescription = controlModel.Question.f_scale_value_text,
                         IsBoxedDescription = controlModel.Question.f_scale_value_display_type,
@@ -521,8 +521,8 @@ namespace Lornebex.Mobile.Pages
                         MaximumTrackColor = Color.Black,
                         ThumbColor = (Color) Application.Current.Resources["BlueColor"],
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
-                        DescriptionFontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        DescriptionFontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
                         TopAnchorText = controlModel.Question.f_scale_increase_text,
                         ValueDescription = controlModel.Question.f_scale_value_text,
                         IsBoxedDescription = controlModel.Question.f_scale_value_display_type,
@@ -579,7 +579,7 @@ namespace Lornebex.Mobile.Pages
                 var label = new Label
                 {
                     Text = controlModel.ValueText,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
                 _mainLayout.Children.Add(label, 0, 1);
             }
@@ -612,7 +612,7 @@ namespace Lornebex.Mobile.Pages
                     HorizontalTextAlignment = TextAlignment.Center,
                     TextColor = (Color) Application.Current.Resources["RedColor"],
                     BindingContext = validator,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
                 validLabel.SetBinding(IsVisibleProperty, new Binding(nameof(validator.IsValid),
                     converter: new BoolInverter()));
@@ -968,7 +968,7 @@ namespace Lornebex.Mobile.Pages
                         }
                     }
 
-                    if ((slider).Value != null)
+                    if (slider.Value != null)
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
@@ -992,7 +992,7 @@ namespace Lornebex.Mobile.Pages
                         }
                     }
 
-                    if ((slider).Value != null)
+                    if (slider.Value != null)
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
