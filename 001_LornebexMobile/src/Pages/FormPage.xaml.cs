@@ -724,14 +724,14 @@ namespace Lornebex.Mobile.Pages
                         control.ValueText = items.Where(l => l.IsSelected)
                             .Select(l => l.Key.ToString()).FirstOrDefault();
                     }
-                    else if (!(((LornebexPicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false) ||
+                    else if (!(picker.ControlModel?.Question?.f_required ?? false) ||
                              back)
                     {
                         continue;
                     }
                     else
                     {
-                        ((LornebexPicker) mainLayoutChild).BackgroundColor =
+                        picker.BackgroundColor =
                             AppConfig.NotValidFieldColor;
 
                         return false;
@@ -947,7 +947,7 @@ namespace Lornebex.Mobile.Pages
                             entry.Text?.ToString(nfi);
                     }
 
-                    if (!string.IsNullOrEmpty(((LornebexNumbersEntry) mainLayoutChild).Text))
+                    if (!string.IsNullOrEmpty(entry.Text))
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
