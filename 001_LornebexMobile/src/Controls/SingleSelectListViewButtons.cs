@@ -88,7 +88,7 @@ namespace Lornebex.Mobile.Controls
                 HeightRequest = Device.Idiom == TargetIdiom.Tablet ? 70 : 50
             };
 
-            var valueLabelCurrentLanguage = new Label
+            var unselectedValueLabel = new Label
             {
                 TextColor = (Color)Application.Current.Resources["BlueColor"],
                 VerticalOptions = LayoutOptions.Center,
@@ -99,7 +99,7 @@ namespace Lornebex.Mobile.Controls
                 MaxLines = 2
             };
 
-            var valueLabelOtherLanguage = new Label
+            var selectedValueLabel = new Label
             {
                 TextColor = (Color)Application.Current.Resources["BlueColor"],
                 VerticalOptions = LayoutOptions.Center,
@@ -111,16 +111,16 @@ namespace Lornebex.Mobile.Controls
                 MaxLines = 2
             };
 
-            valueLabelCurrentLanguage.SetBinding(Label.TextProperty, nameof(SelectListItem.Value));
-            valueLabelOtherLanguage.SetBinding(Label.TextProperty, nameof(SelectListItem.Value));
+            unselectedValueLabel.SetBinding(Label.TextProperty, nameof(SelectListItem.Value));
+            selectedValueLabel.SetBinding(Label.TextProperty, nameof(SelectListItem.Value));
 
             // The two labels show the same Value and exactly one is visible at a time, so
             // selection switches the text between regular and bold weight.
             valueLabelFrame.SetBinding(VisualElement.BackgroundColorProperty, new Binding(nameof(SelectListItem.IsSelected),
                 converter: new BoolToBackgroundColorConverter()));
-            valueLabelCurrentLanguage.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(SelectListItem.IsSelected),
+            unselectedValueLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(SelectListItem.IsSelected),
                 converter: new BoolInverter()));
-            valueLabelOtherLanguage.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(SelectListItem.IsSelected)));
+            selectedValueLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(SelectListItem.IsSelected)));
 
             var valueLabelsStack = new StackLayout
             {
@@ -128,8 +128,8 @@ namespace Lornebex.Mobile.Controls
                 VerticalOptions = LayoutOptions.Center,
                 Padding = new Thickness(10, 0)
             };
-            valueLabelsStack.Children.Add(valueLabelCurrentLanguage);
-            valueLabelsStack.Children.Add(valueLabelOtherLanguage);
+            valueLabelsStack.Children.Add(unselectedValueLabel);
+            valueLabelsStack.Children.Add(selectedValueLabel);
 
             valueLabelFrame.Content = valueLabelsStack;
 

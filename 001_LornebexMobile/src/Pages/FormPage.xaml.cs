@@ -557,7 +557,7 @@ namespace Lornebex.Mobile.Pages
                     items.Add(new SelectListItem(item.Key, item.Label, item.IsSelected));
                 }
 
-                var chechBoxList = new LornebexCheckboxList
+                var checkboxList = new LornebexCheckboxList
                 {
                     ItemsSource = items,
                     ControlModel = controlModel,
@@ -567,12 +567,12 @@ namespace Lornebex.Mobile.Pages
 
                 if (controlModel.Question?.f_required ?? false)
                 {
-                    chechBoxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
+                    checkboxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
                 }
 
-                chechBoxList.ReadOnly = !controlModel.IsEnabled;
+                checkboxList.ReadOnly = !controlModel.IsEnabled;
 
-                _mainLayout.Children.Add(chechBoxList, 0, 1);
+                _mainLayout.Children.Add(checkboxList, 0, 1);
             }
             else if (controlModel.Type == ControlType.Label)
             {
@@ -824,8 +824,8 @@ namespace Lornebex.Mobile.Pages
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexCheckboxList))
                 {
-                    var picker = (LornebexCheckboxList) mainLayoutChild;
-                    var items = ((ObservableCollection<SelectListItem>) picker.ItemsSource)
+                    var checkboxList = (LornebexCheckboxList) mainLayoutChild;
+                    var items = ((ObservableCollection<SelectListItem>) checkboxList.ItemsSource)
                         .Select(c =>
                         {
                             return new ListItem()
@@ -837,11 +837,11 @@ namespace Lornebex.Mobile.Pages
                         })
                         .ToList();
 
-                    if ((picker.ControlModel?.Question?.f_required ?? false) && !back)
+                    if ((checkboxList.ControlModel?.Question?.f_required ?? false) && !back)
                     {
                         if (!items.Any(i => i.IsSelected))
                         {
-                            picker.BackgroundColor = AppConfig.NotValidFieldColor;
+                            checkboxList.BackgroundColor = AppConfig.NotValidFieldColor;
 
                             return false;
                         }
