@@ -157,7 +157,7 @@ namespace Lornebex.Mobile.Pages
                 Text = controlModel.LabelText,
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 VerticalOptions = LayoutOptions.Start,
-                FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
             }, 0, 0);
 
             if (controlModel.Type == ControlType.Editbox)
@@ -174,7 +174,7 @@ namespace Lornebex.Mobile.Pages
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         VerticalOptions = LayoutOptions.Start,
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -244,7 +244,7 @@ namespace Lornebex.Mobile.Pages
                         Format = AppConfig.DateFormat,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -278,7 +278,7 @@ namespace Lornebex.Mobile.Pages
                         NullableTime = time,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -298,7 +298,7 @@ namespace Lornebex.Mobile.Pages
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.StartAndExpand,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -318,7 +318,7 @@ namespace Lornebex.Mobile.Pages
                     Text = controlModel.ValueText,
                     VerticalOptions = LayoutOptions.FillAndExpand,
                     ControlModel = controlModel,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
 
                 if (controlModel.Question?.f_required ?? false)
@@ -370,7 +370,7 @@ namespace Lornebex.Mobile.Pages
                         SelectedIndex = selectedIndex,
                         ControlModel = controlModel,
                         VerticalOptions = LayoutOptions.Start,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                     };
 
                     if (controlModel.Question?.f_required ?? false)
@@ -461,8 +461,8 @@ namespace Lornebex.Mobile.Pages
                         Maximum = controlModel.Question.f_scale_max_limit ?? 100,
                         Value = value,
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
-                        DescriptionFontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        DescriptionFontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
                         TopAnchorText = controlModel.Question.f_scale_increase_text,
                         ValueDescription = controlModel.Question.f_scale_value_text,
                         IsBoxedDescription = controlModel.Question.f_scale_value_display_type,
@@ -521,8 +521,8 @@ namespace Lornebex.Mobile.Pages
                         MaximumTrackColor = Color.Black,
                         ThumbColor = (Color) Application.Current.Resources["BlueColor"],
                         ControlModel = controlModel,
-                        FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
-                        DescriptionFontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
+                        DescriptionFontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"],
                         TopAnchorText = controlModel.Question.f_scale_increase_text,
                         ValueDescription = controlModel.Question.f_scale_value_text,
                         IsBoxedDescription = controlModel.Question.f_scale_value_display_type,
@@ -557,7 +557,7 @@ namespace Lornebex.Mobile.Pages
                     items.Add(new SelectListItem(item.Key, item.Label, item.IsSelected));
                 }
 
-                var chechBoxList = new LornebexCheckboxList
+                var checkboxList = new LornebexCheckboxList
                 {
                     ItemsSource = items,
                     ControlModel = controlModel,
@@ -567,19 +567,19 @@ namespace Lornebex.Mobile.Pages
 
                 if (controlModel.Question?.f_required ?? false)
                 {
-                    chechBoxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
+                    checkboxList.Behaviors.Add(new LornebexCheckboxListRequiredBehavior());
                 }
 
-                chechBoxList.ReadOnly = !controlModel.IsEnabled;
+                checkboxList.ReadOnly = !controlModel.IsEnabled;
 
-                _mainLayout.Children.Add(chechBoxList, 0, 1);
+                _mainLayout.Children.Add(checkboxList, 0, 1);
             }
             else if (controlModel.Type == ControlType.Label)
             {
                 var label = new Label
                 {
                     Text = controlModel.ValueText,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
                 _mainLayout.Children.Add(label, 0, 1);
             }
@@ -612,7 +612,7 @@ namespace Lornebex.Mobile.Pages
                     HorizontalTextAlignment = TextAlignment.Center,
                     TextColor = (Color) Application.Current.Resources["RedColor"],
                     BindingContext = validator,
-                    FontSize = (double) (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
+                    FontSize = (OnIdiom<double>) Application.Current.Resources["XSmallSize"]
                 };
                 validLabel.SetBinding(IsVisibleProperty, new Binding(nameof(validator.IsValid),
                     converter: new BoolInverter()));
@@ -656,7 +656,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexEntry) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexEntry) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -679,7 +679,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexEditor) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexEditor) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -724,15 +724,15 @@ namespace Lornebex.Mobile.Pages
                         control.ValueText = items.Where(l => l.IsSelected)
                             .Select(l => l.Key.ToString()).FirstOrDefault();
                     }
-                    else if (!(((LornebexPicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false) ||
+                    else if (!(picker.ControlModel?.Question?.f_required ?? false) ||
                              back)
                     {
                         continue;
                     }
                     else
                     {
-                        ((LornebexPicker) mainLayoutChild).BackgroundColor =
-                            (Color) AppConfig.NotValidFieldColor;
+                        picker.BackgroundColor =
+                            AppConfig.NotValidFieldColor;
 
                         return false;
                     }
@@ -762,7 +762,7 @@ namespace Lornebex.Mobile.Pages
                         if (!items.Any(i => i.IsSelected))
                         {
                             ((LornebexRadio) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -803,7 +803,7 @@ namespace Lornebex.Mobile.Pages
                         if (!items.Any(i => i.IsSelected))
                         {
                             ((LornebexRadioButtons) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -824,8 +824,8 @@ namespace Lornebex.Mobile.Pages
                 }
                 else if (mainLayoutChild.GetType() == typeof(LornebexCheckboxList))
                 {
-                    var picker = (LornebexCheckboxList) mainLayoutChild;
-                    var items = ((ObservableCollection<SelectListItem>) picker.ItemsSource)
+                    var checkboxList = (LornebexCheckboxList) mainLayoutChild;
+                    var items = ((ObservableCollection<SelectListItem>) checkboxList.ItemsSource)
                         .Select(c =>
                         {
                             return new ListItem()
@@ -837,11 +837,11 @@ namespace Lornebex.Mobile.Pages
                         })
                         .ToList();
 
-                    if ((picker.ControlModel?.Question?.f_required ?? false) && !back)
+                    if ((checkboxList.ControlModel?.Question?.f_required ?? false) && !back)
                     {
                         if (!items.Any(i => i.IsSelected))
                         {
-                            picker.BackgroundColor = (Color) AppConfig.NotValidFieldColor;
+                            checkboxList.BackgroundColor = AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -868,7 +868,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexDatePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexDatePicker) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -891,7 +891,7 @@ namespace Lornebex.Mobile.Pages
                         if (((LornebexTimePicker) mainLayoutChild).ControlModel?.Question?.f_required ?? false)
                         {
                             ((LornebexTimePicker) mainLayoutChild).BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -919,7 +919,7 @@ namespace Lornebex.Mobile.Pages
                         if (entry.ControlModel?.Question?.f_required ?? false)
                         {
                             entry.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
@@ -947,7 +947,7 @@ namespace Lornebex.Mobile.Pages
                             entry.Text?.ToString(nfi);
                     }
 
-                    if (!string.IsNullOrEmpty(((LornebexNumbersEntry) mainLayoutChild).Text))
+                    if (!string.IsNullOrEmpty(entry.Text))
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
@@ -962,13 +962,13 @@ namespace Lornebex.Mobile.Pages
                         if (slider.ControlModel?.Question?.f_required ?? false)
                         {
                             slider.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
                     }
 
-                    if ((slider).Value != null)
+                    if (slider.Value != null)
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;
@@ -986,13 +986,13 @@ namespace Lornebex.Mobile.Pages
                         if (slider.ControlModel?.Question?.f_required ?? false)
                         {
                             slider.BackgroundColor =
-                                (Color) AppConfig.NotValidFieldColor;
+                                AppConfig.NotValidFieldColor;
 
                             return false;
                         }
                     }
 
-                    if ((slider).Value != null)
+                    if (slider.Value != null)
                     {
                         control.QuestionDataStatus =
                             Lornebex.Models.QuestionDataStatus.Filled;

@@ -4,16 +4,13 @@ namespace Lornebex.Mobile.Pages
 {
     public partial class SubjectsPage: BasePage
     {
-		#region LoadDataTemplate
+		#region LoadNormalTemplate
 		/// <summary>
 		/// Builds one ViewCell per list item: a tick, the form title and a plus button in three
 		/// columns. Item-level bindings resolve against the row's own data, while commands are
 		/// bound to the page's view model.
 		/// </summary>
 		private object LoadNormalTemplate() {
-			// Commands live on the page's view model, not on the row item, so it is captured here
-			// and used as an explicit binding source.
-			var viewModel = ViewModel;
 			var col0 = new ColumnDefinition();
 			col0.Width = GridLength.Auto;
 			var col1 = new ColumnDefinition();
@@ -77,7 +74,7 @@ namespace Lornebex.Mobile.Pages
 			var labelGestureRecognizer = new TapGestureRecognizer();
 			labelGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandProperty,
-				new Binding("OpenMainFormCommand", source: viewModel)
+				new Binding("OpenMainFormCommand", source: ViewModel)
 			);
 			labelGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandParameterProperty,
@@ -102,7 +99,7 @@ namespace Lornebex.Mobile.Pages
 			var addButtonGestureRecognizer = new TapGestureRecognizer();
 			addButtonGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandProperty,
-				new Binding("AddNewCommand", source: viewModel)
+				new Binding("AddNewCommand", source: ViewModel)
 			);
 			addButtonGestureRecognizer.SetBinding(
 				TapGestureRecognizer.CommandParameterProperty,
