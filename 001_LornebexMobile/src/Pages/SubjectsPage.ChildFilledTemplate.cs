@@ -63,8 +63,8 @@ namespace Lornebex.Mobile.Pages
 
                 // Only the title responds to taps. The check mark does not.
                 var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
-                // Each row's BindingContext is its subject, so the command is taken from the page's
-                // ViewModel. The "." parameter passes the tapped subject itself.
+                // Each row's BindingContext is its form, so the command is taken from the page's
+                // ViewModel. The "." parameter passes the tapped form itself.
                 tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("OpenFormCommand", source: ViewModel));
                 tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
                 title.GestureRecognizers.Add(tap);

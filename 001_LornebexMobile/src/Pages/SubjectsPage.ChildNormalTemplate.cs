@@ -87,7 +87,7 @@ namespace Lornebex.Mobile.Pages
                 // only through the parameter below.
                 tapGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("OpenFormCommand", source: ViewModel));
                 // The "." path passes the whole row item as the parameter, so the command receives
-                // the tapped subject rather than just its title.
+                // the tapped form rather than just its title.
                 tapGesture.SetBinding(TapGestureRecognizer.CommandParameterProperty, new Binding("."));
                 titleLabel.GestureRecognizers.Add(tapGesture);
                 content.Children.Add(titleLabel);

@@ -11,14 +11,14 @@ namespace Lornebex.Mobile.Pages
     {
         DataTemplate LoadFilledTemplate()
         {
-            return new DataTemplate(CreateSubjectCell);
+            return new DataTemplate(CreateFilledCell);
         }
 
         /// <summary>
         /// Called once per realized cell by the DataTemplate, so each row gets its own grid and
         /// recognizers.
         /// </summary>
-        ViewCell CreateSubjectCell()
+        ViewCell CreateFilledCell()
         {
             var grid = new Grid
             {
